@@ -1,0 +1,48 @@
+using Evvoto.KittensTwo;
+using strange.extensions.command.impl;
+
+namespace Evvoto.KittensTwo
+{
+    /// <summary>
+    /// Loads saved progress from disk when a save exists. Otherwise it requests the initial
+    /// progress.
+    /// </summary>
+    public class LoadGameProgressCommand : Command
+    {
+
+        [Inject]
+        public IGameProgressUpdater Updater { get; set; }
+
+        [Inject]
+        public Evvoto.Framework.IGameLoader GameLoader{ get; set; }
+
+        [Inject]
+        public LoadingSignals.NeedToLoadInitialGameProgress NeedToLoadInitialGameProgress { get; set; }
+
+        [Inject]
+        public LoadingSignals.ErrorLoadingGameProgressFromDisk SignalLoadGameProgressFailed { get; set; }
+
+        [Inject]
+        public LoadingSignals.FinishedLoadingRegularGameProgress FinishedLoadingRegular { get; set; }
+
+        [Inject]
+        public LoadingSignals.GameProgressUpdatedSignal NeedToUpdateGameProgress { get; set; }
+
+
+        public override void Execute()
+        {
+            
+            if (GameLoader.HasSavedGame)
+            {
+                // The `as` cast yields null if the loaded object is not an IKTGameProgress, and
+                // null is then dispatched.
+                IKTGameProgress game = GameLoader.LoadGame() as IKTGameProgress;
+                FinishedLoadingRegular.Dispatch(game);
+            }
+            else { 
+                NeedToLoadInitialGameProgress.Dispatch();
+            }
+
+        }
+    }
+}

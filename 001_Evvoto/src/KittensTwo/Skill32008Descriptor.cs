@@ -1,0 +1,24 @@
+using Evvoto.Framework;
+
+namespace Evvoto.KittensTwo
+{
+  /// <summary>
+  /// The format takes two values: full magical damage and half of it. The kitten must not be null.
+  /// </summary>
+  public class Skill32008Descriptor : ISkillDescriptor
+  {
+    public Skill32008Descriptor()
+    {
+    }
+
+    public string Describe(ISkill skill, IKitten kitten)
+    {
+      BFDebug.AssertNotNull(skill);
+
+      var format = Language.Get("SkillDescriptionFormat_" + skill.Definition.Code);
+      var multiplierText = "<color=#008000ff>" + (skill.AttackMultiplier * kitten.MagicalAttack).ToString("0.00") + "</color>";
+      var multiplierText2 = "<color=#008000ff>" + (skill.AttackMultiplier * kitten.MagicalAttack * 0.5f).ToString("0.00") + "</color>";
+      return string.Format(format, multiplierText, multiplierText2);
+    }
+  }
+}

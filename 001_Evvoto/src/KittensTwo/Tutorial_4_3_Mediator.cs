@@ -1,0 +1,40 @@
+using Evvoto.Framework; 
+using System;
+
+namespace Evvoto.KittensTwo
+{
+	/// <summary>
+	/// Tutorial step 4.3 closes on any squad tap.
+	/// </summary>
+	public class Tutorial_4_3_Mediator : strange.extensions.mediation.impl.EventMediator
+	{
+		#region Injects
+		[Inject]					public Tutorial_4_3_View		View {get;set;}
+		[Inject]					public MenuSignals.SquadTapped	SquadTappedSignal {get;set;}
+		#endregion
+
+		public override void OnRegister()
+		{
+			base.OnRegister ();
+			this.SquadTappedSignal.AddListener (OnSquadTapped);
+
+			this.View.Initialize();
+		}
+
+		public override void OnRemove()
+		{
+			base.OnRemove ();
+			this.SquadTappedSignal.RemoveListener (OnSquadTapped);
+		}
+
+		#region Listeners
+		private void OnSquadTapped (Type t)
+		{
+			// The squad type is ignored here.
+			BFDebug.NotUsed (t);
+			this.View.Close ();
+		}
+		#endregion
+
+	}
+}
