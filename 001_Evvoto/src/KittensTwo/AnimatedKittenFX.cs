@@ -9,7 +9,7 @@ namespace Evvoto.KittensTwo
 	/// </summary>
 	public class AnimatedKittenFX : MonoBehaviour{
 		
-		GameObject Kitten{ get; set; }
+		public GameObject Kitten{ get; private set; }
 		
 		public void StartUp( IKitten kitten, IGameObjectsFactory gameObjectsFactory){
 

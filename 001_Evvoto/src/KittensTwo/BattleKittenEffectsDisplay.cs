@@ -3,7 +3,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using Evvoto.Framework;
-using Evvoto.Common;
 
 namespace Evvoto.KittensTwo{
 

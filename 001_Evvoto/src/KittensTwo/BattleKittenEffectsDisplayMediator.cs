@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using strange.extensions.mediation.impl;
-using Evvoto.Common;
 using Evvoto.Framework;
 
 

@@ -8,7 +8,6 @@ using strange.extensions.sequencer.impl;
 using strange.extensions.signal.impl;
 using strange.extensions.mediation.api;
 using Evvoto.Framework;
-using TMPro;
 namespace Evvoto.KittensTwo {
     public class BattleTestContext : KTContext
     {

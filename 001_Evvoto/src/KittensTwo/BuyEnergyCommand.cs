@@ -1,6 +1,5 @@
 using UnityEngine;
 using Evvoto.Framework;
-using Evvoto.Framework.Signals;
 using Evvoto.KittensTwo;
 using Evvoto.Framework.Store;
 

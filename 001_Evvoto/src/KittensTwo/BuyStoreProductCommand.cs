@@ -1,6 +1,5 @@
 using UnityEngine;
 using Evvoto.Framework;
-using Evvoto.Framework.Signals;
 using Evvoto.Framework.Store;
 using System.Collections.Generic;
 using Evvoto.KittensTwo;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Evvoto.Framework;
 using Evvoto.KittensTwo;
-using Evvoto.Framework.Signals;
 
 namespace Evvoto.KittensTwo
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Evvoto.Framework;
 using Evvoto.Framework.Store;
-using Evvoto.Framework.Signals;
 using Evvoto.KittensTwo;
 
 namespace Evvoto.KittensTwo

@@ -1,5 +1,4 @@
 using Evvoto.Framework;
-using Evvoto.Framework.Signals;
 using Evvoto.Framework.Store;
 using Evvoto.KittensTwo;
 

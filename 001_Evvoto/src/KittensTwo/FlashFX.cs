@@ -90,9 +90,9 @@ namespace Evvoto.KittensTwo
 				flashOn = !flashOn;
 				foreach (MeshDefinition m in MeshDefinitions)
 				{
-					// Only meshes with MaterialType NONE are flashed, and the others are left
+					// Only opaque toon meshes are flashed; alpha meshes (eyes, mouth) are left
 					// unchanged.
-					if (m.MaterialType == MeshFXMatType.NONE)
+					if (m.MaterialType == MeshMaterialType.TOON_OPAQUE)
 					{
 						if (flashOn)
 						{

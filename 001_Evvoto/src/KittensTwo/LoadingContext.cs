@@ -1,6 +1,5 @@
 using UnityEngine;
 using Evvoto.Framework;
-using Evvoto.Framework.Commands;
 using strange.extensions.command.api;
 using strange.extensions.command.impl;
 using strange.extensions.context.api;

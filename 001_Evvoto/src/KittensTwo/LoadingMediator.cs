@@ -1,4 +1,3 @@
-using Evvoto.AlfheimBase;
 using strange.extensions.mediation.impl;
 
 namespace Evvoto.KittensTwo

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Evvoto.Framework;
-using Evvoto.Framework.UI;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,8 +1,6 @@
 using UnityEngine;
 using strange.extensions.mediation.impl;
-using Evvoto.Common;
 using Evvoto.Framework;
-using Evvoto.Framework.Signals;
 
 namespace Evvoto.KittensTwo{
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Evvoto.Commons;
 using Evvoto.Framework;
 
 namespace Evvoto.KittensTwo {

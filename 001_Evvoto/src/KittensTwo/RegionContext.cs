@@ -3,7 +3,6 @@ using strange.extensions.context.api;
 using strange.extensions.command.api;
 using strange.extensions.signal.impl;
 using strange.extensions.injector.api;
-using ProceduralNamespace;
 using Evvoto.Framework;
 
 namespace Evvoto.KittensTwo

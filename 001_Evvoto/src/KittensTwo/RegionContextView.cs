@@ -1,6 +1,5 @@
 using UnityEngine;
 using strange.extensions.context.impl;
-using ProceduralNamespace;
 
 namespace Evvoto.KittensTwo {
     public class RegionContextView: ContextView

@@ -2,9 +2,7 @@ using strange.extensions.mediation.impl;
 
 using UnityEngine;
 using UnityEngine.UI;
-using Evvoto.Common;
 using Evvoto.Framework;
-using Evvoto.Framework.Signals;
 
 namespace Evvoto.KittensTwo{
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Evvoto.Common;
 using Evvoto.Framework;
 
 namespace Evvoto.KittensTwo{

@@ -2,8 +2,6 @@ using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
 using System.Collections.Generic;
-using MarkLight.Views.UI;
-using MarkLight;
 using Evvoto.Framework;
 
 namespace Evvoto.KittensTwo

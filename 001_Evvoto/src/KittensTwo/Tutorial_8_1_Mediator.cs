@@ -1,6 +1,5 @@
 using UnityEngine;
 using strange.extensions.mediation.impl;
-using Evvoto.AlfheimBase;
 using System;
 using Evvoto.KittensTwo;
 using Evvoto.Framework;

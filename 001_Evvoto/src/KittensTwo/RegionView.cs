@@ -1,0 +1,72 @@
+using System;
+using System.Collections;
+using UnityEngine;
+using Evvoto.Framework;
+
+namespace Evvoto.KittensTwo
+{
+	/// <summary>
+	/// The region map. Its terrain and nodes are loaded for it (LoadRegionPrefabSignal), and a
+	/// node tapped on the map, or the current location's button, asks its mediator to open that
+	/// location. Going home, it keeps itself shown as the cross-scene "Region Screen" until
+	/// HomeView fades it out, as the loading screen does.
+	/// </summary>
+	public class RegionView : ScreenView
+	{
+		[Inject] public ICrossScenesGameObjectContainer CrossScenesContainer { get; set; }
+		[Inject] public IWorld World { get; set; }
+
+		public Action<uint> OnNodeTappedAction { get; set; }
+		public Action OnHomeTappedAction { get; set; }
+
+		public void NodeTapped(uint locationCode)
+		{
+			if (OnNodeTappedAction != null)
+			{
+				OnNodeTappedAction(locationCode);
+			}
+		}
+
+		public void CurrentLocationTapped()
+		{
+			NodeTapped((uint)World.CurrentLocation.Code);
+		}
+
+		public void HomeTapped()
+		{
+			CrossScenesContainer.SaveObject(gameObject, Constants.CrossSceneObjects.RegionScreen);
+			if (OnHomeTappedAction != null)
+			{
+				OnHomeTappedAction();
+			}
+		}
+
+		public void FadeOutAndDestroy()
+		{
+			StartCoroutine(RemoveRegionScreen());
+		}
+
+		private IEnumerator RemoveRegionScreen()
+		{
+			Animator animator = GetComponent<Animator>();
+			if (animator != null)
+			{
+				animator.enabled = true;
+				animator.Play("Region Fade Out");
+			}
+
+			yield return new WaitForSeconds(1);
+
+			CrossScenesContainer.DestroyObjectWithKey(Constants.CrossSceneObjects.RegionScreen);
+		}
+
+		public override void PlayOpeningSound()
+		{
+		}
+
+		public override void BackButtonPushed()
+		{
+			HomeTapped();
+		}
+	}
+}
