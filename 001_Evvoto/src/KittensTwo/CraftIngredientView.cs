@@ -161,7 +161,7 @@ namespace Evvoto.KittensTwo
                     Inventory.RemoveIngredient(Ingredient.CraftBase3Def, (uint)Ingredient.CraftQtty3);
                 }
                 // Each craft produces exactly one of the ingredient.
-                Inventory.AddIngredient(Ingredient);
+                Inventory.AddIngredient(Ingredient, 1);
             }
         }
     }

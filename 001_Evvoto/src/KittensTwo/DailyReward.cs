@@ -133,7 +133,7 @@ namespace Evvoto.KittensTwo
       allLootCodes = allLootCodes.Randomize();
       allLootCodes = allLootCodes.GetRange(0, Math.Min(allLootCodes.Count, (int)this.NumberOfItems));
 
-      this._Items = this.LootFactory.CalculateLootsWithCodes(allLootCodes);
+      this._Items = this.LootFactory.CalculateLootsWithCodes(allLootCodes, false);
     }
   }
 }

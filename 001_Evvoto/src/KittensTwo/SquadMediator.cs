@@ -1,7 +1,7 @@
-using BattleHudSignals;
+using static Evvoto.KittensTwo.BattleHudSignals;
 using strange.extensions.mediation.impl;
-using ModelSignals;
-using SquadViewSignals;
+using static Evvoto.KittensTwo.ModelSignals;
+using static Evvoto.KittensTwo.SquadViewSignals;
 
 
 namespace Evvoto.KittensTwo

@@ -248,7 +248,7 @@ namespace Evvoto.KittensTwo
             enemy.PlayIdleAnim();
             enemy.HitAnimationType = HitAnimationType.Default;
 
-            Kitten.DoMagicalAttackTo(battleKitten, Kitten.UltimateMultiplier, isExtra: true, canBeCrit: false);
+            Kitten.DoMagicalAttackTo(battleKitten, Kitten.UltimateMultiplier, true, false);
             FXPool.PlayGroundImpactBig(enemy.transform.position);
             SoundPlayer.PlaySound(SoundIdentifier.HIT_THE_GROUND);
             Cam.StartShake(TornadoTextureSpeed);

@@ -268,7 +268,7 @@ namespace Evvoto.KittensTwo
                             float damageMultiplier = UnityEngine.Random.Range(1.0f, 1.5f) * Kitten.UltimateMultiplier;
 
                             enemyView.HitAnimationType = HitAnimationType.Squashed;
-                            Kitten.DoMagicalAttackTo(enemy, damageMultiplier, isExtra: true, canBeCrit:false);
+                            Kitten.DoMagicalAttackTo(enemy, damageMultiplier, true, false);
                             FXPool.PlayGroundImpact(enemyView.transform.position);
                             enemyView.SetRotationTarget(enemyView.OriginalRot);
                             FXPool.PlayHeavyHit(enemyView);
