@@ -1,0 +1,79 @@
+// Replaces StrangeIoC's small API types (written from the game's calls): the instance provider,
+// the context interface and start-up flags, the pool type the game's IPooledCommandBinder names,
+// and one internal type for each namespace the game imports without taking anything from it.
+using System;
+
+namespace strange.framework.api
+{
+    public interface IInstanceProvider
+    {
+        T GetInstance<T>();
+
+        object GetInstance(Type key);
+    }
+}
+
+namespace strange.extensions.context.api
+{
+    /// <summary>MANUAL_MAPPING skips mapBindings and the view sweep; MANUAL_LAUNCH skips Launch.</summary>
+    [Flags]
+    public enum ContextStartupFlags
+    {
+        AUTOMATIC = 0,
+        MANUAL_MAPPING = 1,
+        MANUAL_LAUNCH = 2,
+    }
+
+    public interface IContext
+    {
+    }
+}
+
+namespace strange.extensions.pool.impl
+{
+    public class Pool<T>
+    {
+    }
+}
+
+namespace strange.extensions.signal.api
+{
+    internal class NamespacePlaceholder
+    {
+    }
+}
+
+namespace strange.extensions.implicitBind.api
+{
+    internal class NamespacePlaceholder
+    {
+    }
+}
+
+namespace strange.extensions.implicitBind.impl
+{
+    internal class NamespacePlaceholder
+    {
+    }
+}
+
+namespace strange.extensions.invoked.api
+{
+    internal class NamespacePlaceholder
+    {
+    }
+}
+
+namespace strange.extensions.sequencer.impl
+{
+    internal class NamespacePlaceholder
+    {
+    }
+}
+
+namespace strange.extensions.mvcs.core
+{
+    internal class NamespacePlaceholder
+    {
+    }
+}
