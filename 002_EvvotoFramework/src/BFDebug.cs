@@ -30,7 +30,7 @@ namespace Evvoto.Framework
 				// A null reason skips the log, but the exception is still thrown.
 				if (reason != null)
 				{
-					Debug.LogError("******** ASSERTION Failed: " + reason);	
+					UnityEngine.Debug.LogError("******** ASSERTION Failed: " + reason);	
 				}
 				throw new AssertException();
 			}
@@ -43,7 +43,7 @@ namespace Evvoto.Framework
 			{
 				// Frame 0 is Trace itself, so frame 1 is the method that called it.
 				var frame = t.GetFrame(1);
-				Debug.Log(frame.GetMethod().DeclaringType.FullName + " " + frame.GetMethod());
+				UnityEngine.Debug.Log(frame.GetMethod().DeclaringType.FullName + " " + frame.GetMethod());
 			}
 		}
 		

@@ -39,6 +39,14 @@ namespace Evvoto.Framework
         {
         }
 
+        protected virtual void OnEnable()
+        {
+        }
+
+        protected virtual void OnDisable()
+        {
+        }
+
         #region IUIElement
 
         public virtual bool Visible

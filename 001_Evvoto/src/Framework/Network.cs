@@ -14,7 +14,7 @@ namespace Evvoto.Framework
 			{
 				// Any reachability other than carrier data or local network, including
 				// NotReachable, counts as offline.
-				switch (Application.internetReachability)
+				switch (UnityEngine.Application.internetReachability)
 				{
 					case NetworkReachability.ReachableViaCarrierDataNetwork:
 						return true;

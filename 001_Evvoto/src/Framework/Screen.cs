@@ -8,6 +8,8 @@ namespace Evvoto.Framework
 		bool IsEnabled { get; }
 		void Enable ();
 		void Disable ();
+		IScreenView Open (Type t);
+		T Open<T> () where T : IScreenView;
 	}
 
 	public class Screen : IUIElement, IScreen

@@ -16,7 +16,7 @@ namespace Evvoto.Framework
 			foreach (PropertyInfo p in properties)
 			{
 				// Stops at the first property carrying any of the four serialization attributes.
-				var flag = p.GetCustomAttributes(typeof(SerializedBasicType), false).Length > 0 ||
+				var flag = p.GetCustomAttributes(typeof(SerializedBasicTypeAttribute), false).Length > 0 ||
 					p.GetCustomAttributes(typeof(SerializedAssociation), false).Length > 0 ||
 						p.GetCustomAttributes(typeof(SerializedAssociationList), false).Length > 0 ||
 						p.GetCustomAttributes(typeof(SerializedReference), false).Length > 0;
@@ -41,7 +41,7 @@ namespace Evvoto.Framework
 
 		static bool IsSerializedBasicType(this PropertyInfo property)
 		{
-			return property.ContainsCustomAttributeOfType(typeof(SerializedBasicType));
+			return property.ContainsCustomAttributeOfType(typeof(SerializedBasicTypeAttribute));
 		}
 
 		static bool IsSerializedAssociation(this PropertyInfo property)

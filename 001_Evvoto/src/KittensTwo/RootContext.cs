@@ -10,10 +10,10 @@ using strange.extensions.injector.api;
 
 using Evvoto.Framework;
 using Evvoto.Framework.Store;
-using Evvoto.Framework.ApplicationSignals;
-using Evvoto.Framework.GameLoaderSignals;
-using Evvoto.Framework.UISignals;
-using Evvoto.Framework.ResourceManagerSignals;
+using static Evvoto.Framework.ApplicationSignals;
+using static Evvoto.Framework.GameLoaderSignals;
+using static Evvoto.Framework.UISignals;
+using static Evvoto.Framework.ResourceManagerSignals;
 using ModelSignals = Evvoto.KittensTwo.ModelSignals;
 using BattleSignals = Evvoto.KittensTwo.BattleSignals;
 using BattleViewSignals = Evvoto.KittensTwo.BattleViewSignals;

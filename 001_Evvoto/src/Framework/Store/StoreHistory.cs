@@ -35,7 +35,7 @@ namespace Evvoto.Framework.Store {
             FinishedPurchases = new List<PurchaseInfo>();
         }
 
-        private string LogFilePath { get { return Path.Combine(Application.persistentDataPath, "StoreHistory.xml"); } }
+        private string LogFilePath { get { return Path.Combine(UnityEngine.Application.persistentDataPath, "StoreHistory.xml"); } }
 
         [Inject]
         public IGameClock Clock { get; set; }

@@ -49,7 +49,7 @@ namespace Evvoto.Framework.Store {
                 new CrossPlatformValidator(
                     GooglePlayTangle.Data(),
                     AppleTangle.Data(),
-                    Application.bundleIdentifier);
+                    UnityEngine.Application.bundleIdentifier);
 
             UnityPurchasing.Initialize(this, builder);
         }
@@ -74,8 +74,8 @@ namespace Evvoto.Framework.Store {
         public void RestorePurchases() {
             BFDebug.AssertNotNull(Delegate);
             FailIfNotInitializedOr();
-            if(Application.platform == RuntimePlatform.IPhonePlayer ||
-               Application.platform == RuntimePlatform.OSXPlayer) {
+            if(UnityEngine.Application.platform == RuntimePlatform.IPhonePlayer ||
+               UnityEngine.Application.platform == RuntimePlatform.OSXPlayer) {
                 Action<bool> result =
                     (result_) => {
                         if(result_) {
@@ -198,9 +198,9 @@ namespace Evvoto.Framework.Store {
 
         private IBillerPurchaseReceipt ReceiptForCurrentPlatform(List<IPurchaseReceipt> result) {
             IPurchaseReceipt theReceipt = null;
-            if(Application.platform == RuntimePlatform.Android) {
+            if(UnityEngine.Application.platform == RuntimePlatform.Android) {
                 theReceipt = result.Find(p => p.GetType() == typeof(GooglePlayReceipt));
-            } else if(Application.platform == RuntimePlatform.IPhonePlayer) {
+            } else if(UnityEngine.Application.platform == RuntimePlatform.IPhonePlayer) {
                 theReceipt = result.Find(p => p.GetType() == typeof(AppleInAppPurchaseReceipt));
             }
             
@@ -210,9 +210,9 @@ namespace Evvoto.Framework.Store {
 
         private bool ValidatePurchase(IBillerProduct theProduct) {
             var theReceipt = default(IBillerPurchaseReceipt);
-            if(Application.platform == RuntimePlatform.Android ||
-                Application.platform == RuntimePlatform.IPhonePlayer ||
-                Application.platform == RuntimePlatform.OSXPlayer ||
+            if(UnityEngine.Application.platform == RuntimePlatform.Android ||
+                UnityEngine.Application.platform == RuntimePlatform.IPhonePlayer ||
+                UnityEngine.Application.platform == RuntimePlatform.OSXPlayer ||
                 theProduct.Id.Equals("android.test.purchased")
                 || theProduct.Id.Equals("android.test.refunded")
                 || theProduct.Id.Equals("android.test.canceled")

@@ -1,0 +1,10 @@
+namespace Evvoto
+{
+    public enum GlowColour
+    {
+        BLUE,
+        GREEN,
+        RED,
+        YELLOW
+    }
+}

@@ -1,0 +1,7 @@
+namespace Evvoto.Framework
+{
+    public interface IAsyncTaskProgress<T>
+    {
+        void Report(T value);
+    }
+}

@@ -1,0 +1,8 @@
+namespace Evvoto.Framework
+{
+    public interface IAsyncTaskResult
+    {
+        bool IsSuccess { get; }
+        bool IsError { get; }
+    }
+}

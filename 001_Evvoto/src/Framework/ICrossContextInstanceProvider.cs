@@ -1,0 +1,6 @@
+namespace Evvoto.Framework
+{
+    public interface ICrossContextInstanceProvider : strange.framework.api.IInstanceProvider
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Evvoto.Framework
+{
+    public interface IDefinitionsContainerLoader
+    {
+        void LoadDefinitionsFromMultipleDefSpecs(string json, IDefinitionsContainer container);
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace Evvoto.Framework
+{
+    public interface IGameClock
+    {
+        DateTime Now { get; }
+    }
+}

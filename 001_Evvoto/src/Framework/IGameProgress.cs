@@ -1,0 +1,7 @@
+namespace Evvoto.Framework
+{
+    public interface IGameProgress
+    {
+        string GameVersion { get; set; }
+    }
+}

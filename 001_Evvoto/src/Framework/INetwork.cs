@@ -1,0 +1,7 @@
+namespace Evvoto.Framework
+{
+    public interface INetwork
+    {
+        bool IsInternetAvailable { get; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace Evvoto.Framework
+{
+    public interface IStringSigner
+    {
+        string SignString(string serializedProgress);
+        string ExtractOriginalFromSignedString(string signedJsonRepresentation);
+    }
+}

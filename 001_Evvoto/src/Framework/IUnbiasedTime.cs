@@ -1,0 +1,9 @@
+using System;
+
+namespace Evvoto.Framework
+{
+    public interface IUnbiasedTime
+    {
+        DateTime Now { get; }
+    }
+}

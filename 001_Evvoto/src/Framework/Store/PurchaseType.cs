@@ -1,0 +1,9 @@
+namespace Evvoto.Framework.Store
+{
+    public enum PurchaseType
+    {
+        Consumable,
+        NonConsumable,
+        Subscription
+    }
+}
