@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using strange.extensions.context.api;
 using Evvoto.Framework;
+using Evvoto.KittensTwo;
 
 /// <summary>
 /// Dust emitter that follows the kitten along the ground.
