@@ -71,7 +71,7 @@ namespace Evvoto.KittensTwo
         private string AppendPath(string path)
         {
             string diskPath = string.Empty;
-            diskPath = Application.persistentDataPath + "/" + path;
+            diskPath = UnityEngine.Application.persistentDataPath + "/" + path;
             return diskPath;
         }
     }

@@ -26,7 +26,7 @@ namespace Evvoto.KittensTwo
         private string DataPathForVersion(string version)
         {
             string diskPath = string.Empty;
-            diskPath = Application.persistentDataPath + "/" + CONST_DATA_SAVE_FILE + version;
+            diskPath = UnityEngine.Application.persistentDataPath + "/" + CONST_DATA_SAVE_FILE + version;
             return diskPath;
 
         }
