@@ -73,46 +73,6 @@ namespace Evvoto.KittensTwo {
 
         }
 
-        protected override void BindNonCommandSignals(IInjectionBinder binder)
-        {
-            base.BindNonCommandSignals(binder);
-
-            // Signals are singletons so dispatchers and listeners share one instance; otherwise
-            // listeners would never hear dispatches.
-            binder.Bind<BattleSignals.BattleStarted>().ToSingleton();
-            binder.Bind<BattleSignals.BattleWaveFinished>().ToSingleton();
-            binder.Bind<BattleSignals.BattleHasKittenReadyToAttack>().ToSingleton();
-            binder.Bind<BattleSignals.BattleOpenChestSucceeded>().ToSingleton();
-
-            binder.Bind<BattleSignals.KittenReceivedAttack>().ToSingleton();
-            binder.Bind<BattleSignals.KittenHealed>().ToSingleton();
-            binder.Bind<BattleSignals.KittenDamaged>().ToSingleton();
-
-            binder.Bind<BattleSignals.KittenPerformedBasicAttack>().ToSingleton();
-            binder.Bind<BattleSignals.KittenPerformedSpecialAttack>().ToSingleton();
-            binder.Bind<BattleSignals.KittenPerformedUltimateAttack>().ToSingleton();
-
-            binder.Bind<BattleSignals.KittenComeback>().ToSingleton();
-            binder.Bind<BattleSignals.KittenHitPointsUpdated>().ToSingleton();
-            binder.Bind<BattleSignals.KittenEnergyUpdated>().ToSingleton();
-
-            binder.Bind<BattleSignals.KittenEffectRemoved>().ToSingleton();
-            binder.Bind<BattleSignals.KittenEffectAdded>().ToSingleton();
-
-            binder.Bind<BattleViewSignals.BattleFinishedIntro>().ToSingleton();
-            binder.Bind<BattleViewSignals.BattleKittenViewReturnedToIdle>().ToSingleton();
-            binder.Bind<BattleViewSignals.BattleKittenViewDied>().ToSingleton();
-            binder.Bind<BattleViewSignals.HeartPickedUp>().ToSingleton();
-
-            binder.Bind<BattleHudSignals.EnemyKittenHudRemoved>().ToSingleton();
-            binder.Bind<BattleHudSignals.HudTriggersTarget>().ToSingleton();
-            binder.Bind<BattleHudSignals.HudTriggersUltimate>().ToSingleton();
-
-            binder.Bind<BattleSignals.KittenDidDamage>().ToSingleton();
-            binder.Bind<BattleSignals.KittenDied>().ToSingleton();
-
-        }
-
         protected override void BindCommands(ICommandBinder binder)
         {
             // The start signal's three commands run InSequence, so the battle starts only after
