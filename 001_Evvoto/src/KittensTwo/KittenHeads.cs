@@ -14,17 +14,25 @@ namespace Evvoto.KittensTwo
 
 		public Mesh GetHeadMesh(HeadType headType)
 		{
-			return HeadMeshes[(int)headType];
+			return MeshAt(HeadMeshes, headType);
 		}
 
 		public Mesh GetEyesMesh(HeadType headType)
 		{
-			return EyesMeshes[(int)headType];
+			return MeshAt(EyesMeshes, headType);
 		}
 
 		public Mesh GetMouthMesh(HeadType headType)
 		{
-			return MouthMeshes[(int)headType];
+			return MeshAt(MouthMeshes, headType);
+		}
+
+		/// <summary>
+		/// Missing art (no mesh for the type) gives null, a blank mesh.
+		/// </summary>
+		private static Mesh MeshAt(Mesh[] meshes, HeadType headType)
+		{
+			return meshes != null && (int)headType < meshes.Length ? meshes[(int)headType] : null;
 		}
 	}
 }

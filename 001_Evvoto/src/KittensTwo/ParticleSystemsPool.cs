@@ -27,7 +27,7 @@ namespace Evvoto.KittensTwo
 				UltimateChargeLoopSystems = new GameObject[PLAYER_KITTENS];
 				for (int i = 0; i < PLAYER_KITTENS; i++)
 				{
-					UltimateChargeLoopSystems[i] = CreateParticleObject(Constants.Prefabs.Particles.Ultimate_Charge_Loop);
+					UltimateChargeLoopSystems[i] = CreateControlledParticle(Constants.Prefabs.Particles.Ultimate_Charge_Loop).gameObject;
 					UltimateChargeLoopSystems[i].transform.SetParent(transform);
 				}
 			}
@@ -35,12 +35,12 @@ namespace Evvoto.KittensTwo
 
 		public ParticleSystem CreateParticle(string particleStr)
 		{
-			return CreateParticleObject(particleStr).GetComponent<ParticleSystem>();
+			return Ensure<ParticleSystem>(CreateParticleObject(particleStr));
 		}
 
 		public ParticleControl CreateControlledParticle(string particleStr)
 		{
-			return CreateParticleObject(particleStr).GetComponent<ParticleControl>();
+			return Ensure<ParticleControl>(CreateParticleObject(particleStr));
 		}
 
 		/// <summary>
@@ -50,7 +50,7 @@ namespace Evvoto.KittensTwo
 		{
 			if (DashDust == null)
 			{
-				DashDust = CreateParticleObject(Constants.Prefabs.Particles.DashDust).GetComponent<KittenDashDust>();
+				DashDust = Ensure<KittenDashDust>(CreateParticleObject(Constants.Prefabs.Particles.DashDust));
 			}
 			return DashDust;
 		}
@@ -111,7 +111,19 @@ namespace Evvoto.KittensTwo
 		{
 			GameObject prefab = Resources.Load(Path.ForParticlePrefab(particleStr)) as GameObject;
 			BFDebug.AssertNotNull(prefab);
-			return Instantiate(prefab) as GameObject;
+			GameObject particleGO = Instantiate(prefab) as GameObject;
+			Ensure<ParticleSystem>(particleGO);
+			return particleGO;
+		}
+
+		/// <summary>
+		/// A prefab whose art is missing (a blank placeholder) gets the component it should carry,
+		/// so the effect still plays, showing nothing.
+		/// </summary>
+		private static T Ensure<T>(GameObject go) where T : Component
+		{
+			T component = go.GetComponent<T>();
+			return component != null ? component : go.AddComponent<T>();
 		}
 	}
 }

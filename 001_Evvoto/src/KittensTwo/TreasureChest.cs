@@ -17,6 +17,7 @@ namespace Evvoto.KittensTwo
 		protected const string ROUTINE_OPEN_DELAY = "OpenDelayRoutine";
 
 		private const float OPENING_TIME = 0.5f;
+		private const float AUTO_OPEN_DELAY = 1.5f;
 		private const float FINISH_DELAY = 2f;
 
 		[SerializeField] protected ParticleSystem SparkleFX;
@@ -26,19 +27,24 @@ namespace Evvoto.KittensTwo
 		public bool IsOpen { get; private set; }
 		public bool IsOpening { get; private set; }
 
-		private float OpenDelay { get; set; }
-		private Texture[] Textures { get; set; }
-		private Renderer Renderer { get; set; }
+		/// <summary>
+		/// How long the open delay routine waits; a chest started without OpenChest opens by
+		/// itself after AUTO_OPEN_DELAY.
+		/// </summary>
+		private float OpenDelay = AUTO_OPEN_DELAY;
 
 		/// <summary>
-		/// Textures are closed, opening and open, in that order.
+		/// The textures from GetTextures go to the chest's renderers in order (body, lid, trim).
 		/// </summary>
 		protected void Initiate(ISoundPlayer soundPlayer)
 		{
 			SoundPlayer = soundPlayer;
-			Renderer = gameObject.GetComponentInChildren<Renderer>();
-			Textures = GetTextures();
-			SetTexture(0);
+			Renderer[] renderers = gameObject.GetComponentsInChildren<Renderer>();
+			Texture[] textures = GetTextures();
+			for (int i = 0; i < renderers.Length && i < textures.Length; i++)
+			{
+				renderers[i].material.mainTexture = textures[i];
+			}
 			SparkleFX.Stop();
 			GlowFX.Stop();
 		}
@@ -53,9 +59,16 @@ namespace Evvoto.KittensTwo
 			return new Texture[0];
 		}
 
+		/// <summary>
+		/// A tap opens the chest at once, but only once it can be opened (it has landed, or its
+		/// screen is ready).
+		/// </summary>
 		public void Tapped()
 		{
-			OpenChest(0);
+			if (CanBeOpened)
+			{
+				OpenChest(0);
+			}
 		}
 
 		public void OpenChest(float delay)
@@ -64,13 +77,18 @@ namespace Evvoto.KittensTwo
 		}
 
 		/// <summary>
-		/// A forced open does not wait for the chest to become openable.
+		/// With glowWhileWaiting the chest glows through the delay, before it opens. A tap during
+		/// the delay still opens it at once.
 		/// </summary>
-		public void OpenChest(float delay, bool force)
+		public void OpenChest(float delay, bool glowWhileWaiting)
 		{
-			if (IsOpen || IsOpening || !(CanBeOpened || force))
+			if (IsOpen || IsOpening)
 			{
 				return;
+			}
+			if (glowWhileWaiting)
+			{
+				GlowFX.Play();
 			}
 			OpenDelay = delay;
 			StopCoroutine(ROUTINE_OPEN_DELAY);
@@ -89,12 +107,15 @@ namespace Evvoto.KittensTwo
 		private IEnumerator OpenRoutine()
 		{
 			IsOpening = true;
-			SetTexture(1);
+			Animator animator = GetComponent<Animator>();
+			if (animator != null)
+			{
+				animator.Play("Open");
+			}
 			SoundPlayer.PlaySound(SoundIdentifier.TREASURE_ITEM);
 
 			yield return new WaitForSeconds(OPENING_TIME);
 
-			SetTexture(2);
 			SparkleFX.Play();
 			GlowFX.Play();
 			IsOpening = false;
@@ -135,14 +156,6 @@ namespace Evvoto.KittensTwo
 		{
 			GameObject pickupGO = GameObjectsFactory.InstantiatePrefab(Path.ForPickupPrefab(Constants.Prefabs.Pickups.ChestLoot), null);
 			pickupGO.GetComponent<ChestLootPickup>().Run(spawnPoint, facingDir, iconName);
-		}
-
-		private void SetTexture(int index)
-		{
-			if (Renderer != null && index < Textures.Length)
-			{
-				Renderer.material.mainTexture = Textures[index];
-			}
 		}
 	}
 }
