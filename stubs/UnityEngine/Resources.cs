@@ -1,0 +1,201 @@
+// Stands in for the Unity engine (UnityEngine.Resources and TextAsset). A file under the output's
+// Resources/ folder gives a TextAsset. Art is not shipped: a path with no file gives a blank
+// placeholder of the asked type, and a GameObject path a blank prefab carrying the component
+// that the path's last segment names (Prefabs/<TypeName>), its serialized references filled
+// with blank children.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+
+namespace UnityEngine
+{
+    public sealed class TextAsset : Object
+    {
+        internal TextAsset(byte[] bytes)
+        {
+            this.bytes = bytes;
+        }
+
+        public string text
+        {
+            get { return new UTF8Encoding(false).GetString(bytes).TrimStart('\uFEFF'); }
+        }
+
+        public byte[] bytes { get; }
+    }
+
+    public static class Resources
+    {
+        internal static readonly Dictionary<(string, Type), Object> cache = new Dictionary<(string, Type), Object>();
+        static readonly Dictionary<string, Type> componentTypes = new Dictionary<string, Type>();
+
+        public static Object Load(string path)
+        {
+            return Load(path, typeof(Object));
+        }
+
+        public static T Load<T>(string path) where T : Object
+        {
+            return Load(path, typeof(T)) as T;
+        }
+
+        public static Object Load(string path, Type systemTypeInstance)
+        {
+            Object asset;
+            if (cache.TryGetValue((path, systemTypeInstance), out asset) && asset != null)
+            {
+                return asset;
+            }
+            string file = FindFile(path);
+            string name = path.Substring(path.LastIndexOf('/') + 1);
+            if (file != null && systemTypeInstance.IsAssignableFrom(typeof(TextAsset)))
+            {
+                asset = new TextAsset(File.ReadAllBytes(file));
+            }
+            else if (systemTypeInstance == typeof(Object) || systemTypeInstance == typeof(GameObject))
+            {
+                asset = BlankPrefab(name);
+            }
+            else
+            {
+                asset = Blank(systemTypeInstance);
+            }
+            if (asset != null)
+            {
+                asset.name = name;
+                cache[(path, systemTypeInstance)] = asset;
+            }
+            return asset;
+        }
+
+        static string FindFile(string path)
+        {
+            string full = Path.Combine(AppContext.BaseDirectory, "Resources", path);
+            string dir = Path.GetDirectoryName(full);
+            if (File.Exists(full) || !Directory.Exists(dir))
+            {
+                return File.Exists(full) ? full : null;
+            }
+            string fileName = Path.GetFileName(full);
+            return Directory.GetFiles(dir, fileName + ".*").OrderBy(f => f, StringComparer.Ordinal)
+                .FirstOrDefault(f => Path.GetFileNameWithoutExtension(f) == fileName);
+        }
+
+        // A blank asset (missing art) of the given type, or null for types that are not art.
+        internal static Object Blank(Type type)
+        {
+            if (type == typeof(Texture))
+            {
+                type = typeof(Texture2D);
+            }
+            if (!typeof(Object).IsAssignableFrom(type) || type.IsAbstract || typeof(Component).IsAssignableFrom(type)
+                || type == typeof(GameObject) || type == typeof(TextAsset)
+                || type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) == null)
+            {
+                return null;
+            }
+            Object blank = (Object)Activator.CreateInstance(type, true);
+            Sprite sprite = blank as Sprite;
+            if (sprite != null)
+            {
+                sprite.texture = new Texture2D();
+            }
+            return blank;
+        }
+
+        static GameObject BlankPrefab(string typeName)
+        {
+            PlayerLoop.assetMode++;
+            try
+            {
+                GameObject prefab = new GameObject(typeName);
+                Type type = ComponentType(typeName);
+                if (type != null)
+                {
+                    Fill(prefab.AddComponent(type), new HashSet<Type> { type });
+                }
+                return prefab;
+            }
+            finally
+            {
+                PlayerLoop.assetMode--;
+            }
+        }
+
+        static Type ComponentType(string typeName)
+        {
+            Type found;
+            if (!componentTypes.TryGetValue(typeName, out found))
+            {
+                found = AppDomain.CurrentDomain.GetAssemblies().SelectMany(Types)
+                    .FirstOrDefault(t => t.Name == typeName && typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && !t.ContainsGenericParameters);
+                componentTypes[typeName] = found;
+            }
+            return found;
+        }
+
+        static IEnumerable<Type> Types(Assembly assembly)
+        {
+            try
+            {
+                return assembly.GetTypes();
+            }
+            catch (ReflectionTypeLoadException e)
+            {
+                return e.Types.Where(t => t != null);
+            }
+        }
+
+        // Fills the null serialized object references of a blank prefab's component with blank
+        // children and assets, without entering a component type twice on one path.
+        static void Fill(Component component, HashSet<Type> path)
+        {
+            for (Type t = component.GetType(); t != null && !Cloner.IsEngine(t); t = t.BaseType)
+            {
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    Type type = f.FieldType;
+                    if (!Cloner.IsSerialized(f) || f.GetValue(component) != null || !typeof(Object).IsAssignableFrom(type.IsArray ? type.GetElementType() : type))
+                    {
+                        continue;
+                    }
+                    object value = null;
+                    if (type.IsArray)
+                    {
+                        value = Array.CreateInstance(type.GetElementType(), 0);
+                    }
+                    else if (type == typeof(GameObject))
+                    {
+                        value = Child(component, f.Name);
+                    }
+                    else if (typeof(Component).IsAssignableFrom(type))
+                    {
+                        if (!type.IsAbstract && path.Add(type))
+                        {
+                            GameObject child = Child(component, f.Name);
+                            Component added = typeof(Transform).IsAssignableFrom(type) ? child.transform : child.AddComponent(type);
+                            Fill(added, path);
+                            path.Remove(type);
+                            value = added;
+                        }
+                    }
+                    else
+                    {
+                        value = Blank(type);
+                    }
+                    f.SetValue(component, value);
+                }
+            }
+        }
+
+        static GameObject Child(Component owner, string name)
+        {
+            GameObject child = new GameObject(name);
+            child.transform.Attach(owner.transform);
+            return child;
+        }
+    }
+}
