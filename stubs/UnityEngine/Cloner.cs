@@ -54,7 +54,9 @@ namespace UnityEngine
             clone.transform.localPos = source.transform.position;
             clone.transform.localRot = source.transform.rotation;
             clone.transform.localScl = source.transform.LossyScale;
-            PlayerLoop.GoLive(clone);
+            List<GameObject> tree = new List<GameObject>();
+            PlayerLoop.Flatten(clone, tree);
+            PlayerLoop.GoLive(tree);
             return (Object)map[original];
         }
 

@@ -23,10 +23,14 @@ namespace UnityEngine
             ownTransform = new RectTransform();
             ownTransform.go = this;
             components.Add(ownTransform);
-            asset = PlayerLoop.assetMode > 0;
+            asset = PlayerLoop.assetMode > 0 || PlayerLoop.sceneBuild != null;
             if (!asset)
             {
                 PlayerLoop.Register(this);
+            }
+            else if (PlayerLoop.assetMode == 0)
+            {
+                PlayerLoop.sceneBuild.Add(this);
             }
         }
 

@@ -22,6 +22,7 @@ namespace UnityEngine
         static readonly Dictionary<string, Action> builders = new Dictionary<string, Action>();
         static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
         static string buildingScene;
+        internal static List<GameObject> sceneBuild;
 
         public static float FrameTime { get; set; } = 1f / 30f;
 
@@ -66,9 +67,22 @@ namespace UnityEngine
 
         public static void Run(float seconds)
         {
-            for (float t = 0f; t < seconds; t += FrameTime)
+            for (int i = (int)Math.Ceiling(seconds / FrameTime - 0.001f); i > 0; i--)
             {
                 RunFrame();
+            }
+        }
+
+        // Sends OnApplicationPause to every live behaviour, as the device does when the app goes
+        // to the background (true) or comes back (false).
+        public static void Pause(bool paused)
+        {
+            foreach (MonoBehaviour mb in behaviours.ToArray())
+            {
+                if (!mb.destroyed && mb.awoken)
+                {
+                    Send(mb, "OnApplicationPause", paused);
+                }
             }
         }
 
@@ -91,6 +105,7 @@ namespace UnityEngine
             Time.deltaTime = 0f;
             Time.timeScale = 1f;
             Resources.cache.Clear();
+            PlayerPrefs.values = null;
         }
 
         internal static void Register(GameObject go)
@@ -115,6 +130,7 @@ namespace UnityEngine
             {
                 mb.awoken = true;
                 Send(mb, "Awake");
+                Send(mb, "OnApplicationPause", false);
             }
             if (mb.enabled && !mb.destroyed && mb.gameObject.activeInHierarchy)
             {
@@ -158,11 +174,11 @@ namespace UnityEngine
             }
         }
 
-        // Makes a tree built in asset mode live: registers it and wakes its active behaviours.
-        internal static void GoLive(GameObject root)
+        // Makes objects built in asset mode live: registers them, then wakes their active
+        // behaviours (as Unity does once a whole scene or prefab is in place).
+        internal static void GoLive(List<GameObject> tree)
         {
-            List<GameObject> tree = new List<GameObject>();
-            Flatten(root, tree);
+            tree = tree.FindAll(go => !go.destroyed);
             foreach (GameObject go in tree)
             {
                 go.asset = false;
@@ -288,12 +304,16 @@ namespace UnityEngine
                 }
                 loadedScenes.Add(load.Key);
                 buildingScene = load.Key;
+                sceneBuild = new List<GameObject>();
+                List<GameObject> built = sceneBuild;
                 try
                 {
                     build();
                 }
                 finally
                 {
+                    sceneBuild = null;
+                    GoLive(built);
                     buildingScene = null;
                 }
             }

@@ -7,7 +7,7 @@ namespace UnityEngine
 {
     public static class PlayerPrefs
     {
-        static Dictionary<string, int> values;
+        internal static Dictionary<string, int> values;
         static string file;
 
         static Dictionary<string, int> Values
