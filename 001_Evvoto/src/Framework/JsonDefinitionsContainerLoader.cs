@@ -17,9 +17,6 @@ namespace Evvoto.Framework
         [Inject]
         public IGameEntityDefinitionBuilder Builder { get; set; }
 
-        [Inject]
-        public IGameEntityDescriptor Descriptor { get; set; }
-
         public void LoadDefinitionsFromMultipleDefSpecs(string json, IDefinitionsContainer container)
         {
             var specs = MiniJSON.Json.Deserialize(json) as Dictionary<string, object>;
@@ -28,7 +25,7 @@ namespace Evvoto.Framework
             var definitionsPerType = new Dictionary<Type, List<IGameEntityDef>>();
             foreach (var spec in specs)
             {
-                Type definitionType = Descriptor.DefinitionTypeWithName(spec.Key);
+                Type definitionType = DefinitionTypeWithName(spec.Key);
                 var rows = spec.Value as List<object>;
                 BFDebug.AssertNotNull(rows, "The definitions of " + spec.Key + " are not a list");
                 var definitions = new List<IGameEntityDef>();
@@ -43,6 +40,21 @@ namespace Evvoto.Framework
             {
                 container.SetDefinitions(pair.Key, pair.Value);
             }
+        }
+
+        /// <summary>
+        /// Looks the class up in the same namespaces that the JsonSerializer searches.
+        /// </summary>
+        private Type DefinitionTypeWithName(string className)
+        {
+            Type type = Type.GetType("Evvoto.KittensTwo." + className);
+            if ((object)type == null)
+            {
+                type = Type.GetType("Evvoto.Framework." + className);
+            }
+            BFDebug.Assert(type != null, "The definition class does not exist: " + className);
+            BFDebug.Assert(typeof(IGameEntityDef).IsAssignableFrom(type), "Not a definition class: " + className);
+            return type;
         }
     }
 }
