@@ -39,14 +39,6 @@ namespace Evvoto.Framework
         {
         }
 
-        protected virtual void OnEnable()
-        {
-        }
-
-        protected virtual void OnDisable()
-        {
-        }
-
         #region IUIElement
 
         public virtual bool Visible
