@@ -28,7 +28,6 @@ namespace Evvoto.KittensTwo
 				for (int i = 0; i < PLAYER_KITTENS; i++)
 				{
 					UltimateChargeLoopSystems[i] = CreateControlledParticle(Constants.Prefabs.Particles.Ultimate_Charge_Loop).gameObject;
-					UltimateChargeLoopSystems[i].transform.SetParent(transform);
 				}
 			}
 		}
@@ -101,7 +100,6 @@ namespace Evvoto.KittensTwo
 			if (!Pool.TryGetValue(particleStr, out particle) || particle == null)
 			{
 				particle = CreateControlledParticle(particleStr);
-				particle.transform.SetParent(transform);
 				Pool[particleStr] = particle;
 			}
 			return particle;
@@ -112,6 +110,8 @@ namespace Evvoto.KittensTwo
 			GameObject prefab = Resources.Load(Path.ForParticlePrefab(particleStr)) as GameObject;
 			BFDebug.AssertNotNull(prefab);
 			GameObject particleGO = Instantiate(prefab) as GameObject;
+			// Kept under the pool, and so under its context, which the dash dust (a view) needs.
+			particleGO.transform.SetParent(transform);
 			Ensure<ParticleSystem>(particleGO);
 			return particleGO;
 		}
