@@ -32,8 +32,15 @@ namespace Evvoto.KittensTwo
 			NodeTapped((uint)World.CurrentLocation.Code);
 		}
 
+		/// <summary>
+		/// A second tap while Home loads does nothing.
+		/// </summary>
 		public void HomeTapped()
 		{
+			if (CrossScenesContainer.HasGameObjectWithKey(Constants.CrossSceneObjects.RegionScreen))
+			{
+				return;
+			}
 			CrossScenesContainer.SaveObject(gameObject, Constants.CrossSceneObjects.RegionScreen);
 			if (OnHomeTappedAction != null)
 			{
