@@ -319,9 +319,10 @@ namespace UnityEngine
             }
         }
 
+        // As Unity, the last loaded scene can't be unloaded: the next Single load replaces it.
         internal static bool Unload(string sceneName)
         {
-            if (!loadedScenes.Remove(sceneName))
+            if (loadedScenes.Count < 2 || !loadedScenes.Remove(sceneName))
             {
                 return false;
             }
