@@ -21,7 +21,7 @@ namespace UnityEngine
             return !f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute), false) && (f.IsPublic || f.IsDefined(typeof(SerializeField), true));
         }
 
-        internal static Object Instantiate(Object original)
+        internal static Object Instantiate(Object original, Transform parent = null)
         {
             if (original == null)
             {
@@ -54,9 +54,21 @@ namespace UnityEngine
             clone.transform.localPos = source.transform.position;
             clone.transform.localRot = source.transform.rotation;
             clone.transform.localScl = source.transform.LossyScale;
+            if (parent != null)
+            {
+                clone.transform.Attach(parent);
+            }
             List<GameObject> tree = new List<GameObject>();
             PlayerLoop.Flatten(clone, tree);
-            PlayerLoop.GoLive(tree);
+            if (PlayerLoop.sceneBuild != null)
+            {
+                // A scene's objects wake together once the whole scene is in place.
+                PlayerLoop.sceneBuild.AddRange(tree);
+            }
+            else
+            {
+                PlayerLoop.GoLive(tree);
+            }
             return (Object)map[original];
         }
 

@@ -74,6 +74,11 @@ namespace UnityEngine
             return Cloner.Instantiate(original);
         }
 
+        public static Object Instantiate(Object original, Transform parent)
+        {
+            return Cloner.Instantiate(original, parent);
+        }
+
         public static T Instantiate<T>(T original) where T : Object
         {
             return (T)Cloner.Instantiate(original);
