@@ -65,6 +65,7 @@ namespace UnityEngine
             GameObject clone = new GameObject(source.name);
             clone.tag = source.tag;
             clone.layer = source.layer;
+            clone.blank = source.blank;
             if (!source.activeSelf)
             {
                 clone.SetActive(false);

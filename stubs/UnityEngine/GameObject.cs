@@ -9,6 +9,7 @@ namespace UnityEngine
     {
         internal readonly List<Component> components = new List<Component>();
         internal bool asset;
+        internal bool blank;
         internal string sceneName;
         bool active = true;
         readonly Transform ownTransform;
@@ -79,16 +80,11 @@ namespace UnityEngine
 
         public T GetComponent<T>()
         {
-            foreach (Component c in components)
-            {
-                if (c is T && !c.destroyed)
-                {
-                    return (T)(object)c;
-                }
-            }
-            return default(T);
+            return (T)(object)GetComponent(typeof(T));
         }
 
+        // On a blank placeholder object (a prefab with no data, see Resources) an engine component
+        // that the code looks for stands for the prefab's missing data: a blank one is added.
         public Component GetComponent(Type type)
         {
             foreach (Component c in components)
@@ -97,6 +93,10 @@ namespace UnityEngine
                 {
                     return c;
                 }
+            }
+            if (blank && !destroyed && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && Cloner.IsEngine(type))
+            {
+                return AddComponent(type);
             }
             return null;
         }

@@ -2,7 +2,7 @@
 // Resources/ folder gives a TextAsset. Art is not shipped: a path with no file gives a blank
 // placeholder of the asked type, and a GameObject path a blank prefab carrying the component
 // that the path's last segment names (Prefabs/<TypeName>), its serialized references filled
-// with blank children.
+// with blank children (engine components looked up on them are added blank, see GameObject).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -112,6 +112,7 @@ namespace UnityEngine
             try
             {
                 GameObject prefab = new GameObject(typeName);
+                prefab.blank = true;
                 Type type = ComponentType(typeName);
                 if (type != null)
                 {
@@ -194,6 +195,7 @@ namespace UnityEngine
         static GameObject Child(Component owner, string name)
         {
             GameObject child = new GameObject(name);
+            child.blank = true;
             child.transform.Attach(owner.transform);
             return child;
         }
