@@ -96,15 +96,15 @@ namespace Evvoto.Framework
 		static List<PropertyInfo> Properties(this Type theType)
 		{
 			// NonPublic is included so private properties, such as Inventory's dictionaries, are
-			// serialized too.
-			PropertyInfo[] properties = theType.GetProperties(BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public);
+			// serialized too. DeclaredOnly: an inherited property is taken from the type that
+			// declares it, where its private setter can be seen.
+			PropertyInfo[] properties = theType.GetProperties(BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly);
 			List<PropertyInfo> list = new List<PropertyInfo>();
 			list.AddRange(properties);
 			return list;
 		}
 		/// <summary>
-		/// Adds each base type's declared properties up to, but not including, object. Inherited
-		/// public properties may appear more than once, so a visitor can see them repeatedly.
+		/// Adds each base type's declared properties up to, but not including, object.
 		/// </summary>
 		static List<PropertyInfo> AllHierarchyProperties(this Type theType)
 		{
