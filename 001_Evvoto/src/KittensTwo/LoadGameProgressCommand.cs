@@ -1,3 +1,4 @@
+using Evvoto.Framework;
 using Evvoto.KittensTwo;
 using strange.extensions.command.impl;
 
@@ -35,8 +36,19 @@ namespace Evvoto.KittensTwo
             if (GameLoader.HasSavedGame)
             {
                 // The `as` cast yields null if the loaded object is not an IKTGameProgress, and
-                // null is then dispatched.
-                IKTGameProgress game = GameLoader.LoadGame() as IKTGameProgress;
+                // null is then dispatched. A save that fails to load (its signature doesn't
+                // match, or it doesn't parse) goes to the restore path.
+                IKTGameProgress game;
+                try
+                {
+                    game = GameLoader.LoadGame() as IKTGameProgress;
+                }
+                catch (System.Exception e)
+                {
+                    BFDebug.NotUsed(e);
+                    SignalLoadGameProgressFailed.Dispatch();
+                    return;
+                }
                 FinishedLoadingRegular.Dispatch(game);
             }
             else { 
