@@ -13,6 +13,9 @@ namespace MiniJSON
 {
     public static class Json
     {
+        // Escapes only what JSON requires, as MiniJSON does (quotes as \", not \u0022).
+        static readonly JsonSerializerOptions Relaxed = new JsonSerializerOptions { Encoder = System.Text.Encodings.Web.JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
+
         // Returns null when the text is null or not valid JSON, as MiniJSON does.
         public static object Deserialize(string json)
         {
@@ -85,7 +88,7 @@ namespace MiniJSON
             }
             else if (value is string || value is char)
             {
-                builder.Append(JsonSerializer.Serialize(value.ToString()));
+                builder.Append(JsonSerializer.Serialize(value.ToString(), Relaxed));
             }
             else if (value is bool)
             {
