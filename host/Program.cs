@@ -7,7 +7,6 @@ using System.Linq;
 using System.Reflection;
 using Evvoto.Framework;
 using Evvoto.KittensTwo;
-using strange.extensions.context.impl;
 using strange.extensions.mediation.impl;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -162,7 +161,7 @@ public static class Program
             return;
         }
         View view = go.GetComponent<View>();
-        if (view != null && !(view is ContextView))
+        if (view != null)
         {
             string labels = string.Join(" | ", Labels(go).Where(t => !string.IsNullOrEmpty(t)).Select(t => "\"" + t + "\""));
             string taps = string.Join(" ", TapTargets(view.GetType()));
