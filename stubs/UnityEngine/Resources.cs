@@ -31,6 +31,7 @@ namespace UnityEngine
     {
         internal static readonly Dictionary<(string, Type), Object> cache = new Dictionary<(string, Type), Object>();
         static readonly Dictionary<string, Type> componentTypes = new Dictionary<string, Type>();
+        static List<KeyValuePair<string, string[]>> prefabComponents;
 
         public static Object Load(string path)
         {
@@ -57,7 +58,7 @@ namespace UnityEngine
             }
             else if (systemTypeInstance == typeof(Object) || systemTypeInstance == typeof(GameObject))
             {
-                asset = BlankPrefab(name);
+                asset = BlankPrefab(path, name);
             }
             else
             {
@@ -106,17 +107,24 @@ namespace UnityEngine
             return blank;
         }
 
-        static GameObject BlankPrefab(string typeName)
+        // The prefab carries the component that its name names, and the components that
+        // Resources/PrefabComponents.json lists for the first pattern (* for any text) that fits
+        // its path: the prefabs whose name is not a type.
+        static GameObject BlankPrefab(string path, string typeName)
         {
             PlayerLoop.assetMode++;
             try
             {
                 GameObject prefab = new GameObject(typeName);
-                prefab.blank = true;
-                Type type = ComponentType(typeName);
-                if (type != null)
+                List<string> names = new List<string> { typeName };
+                names.AddRange(PrefabComponents(path));
+                foreach (string name in names)
                 {
-                    Fill(prefab.AddComponent(type), new HashSet<Type> { type });
+                    Type type = ComponentType(name);
+                    if (type != null && prefab.GetComponent(type) == null)
+                    {
+                        Fill(prefab.AddComponent(type), new HashSet<Type> { type });
+                    }
                 }
                 return prefab;
             }
@@ -124,6 +132,24 @@ namespace UnityEngine
             {
                 PlayerLoop.assetMode--;
             }
+        }
+
+        static IEnumerable<string> PrefabComponents(string path)
+        {
+            if (prefabComponents == null)
+            {
+                string file = FindFile("PrefabComponents");
+                prefabComponents = file == null ? new List<KeyValuePair<string, string[]>>()
+                    : System.Text.Json.JsonSerializer.Deserialize<Dictionary<string, string[]>>(File.ReadAllText(file)).ToList();
+            }
+            foreach (KeyValuePair<string, string[]> pattern in prefabComponents)
+            {
+                if (System.Text.RegularExpressions.Regex.IsMatch(path, "^" + System.Text.RegularExpressions.Regex.Escape(pattern.Key).Replace("\\*", ".*") + "$"))
+                {
+                    return pattern.Value;
+                }
+            }
+            return new string[0];
         }
 
         static Type ComponentType(string typeName)
