@@ -116,6 +116,7 @@ namespace UnityEngine
             try
             {
                 GameObject prefab = new GameObject(typeName);
+                prefab.blank = true;
                 List<string> names = new List<string> { typeName };
                 names.AddRange(PrefabComponents(path));
                 foreach (string name in names)
