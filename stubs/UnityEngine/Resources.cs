@@ -109,7 +109,9 @@ namespace UnityEngine
 
         // The prefab carries the component that its name names, and the components that
         // Resources/PrefabComponents.json lists for the first pattern (* for any text) that fits
-        // its path: the prefabs whose name is not a type.
+        // its path: the prefabs whose name is not a type. An entry "Field=Type" also wires the
+        // serialized fields of that name to the component of that type on the prefab itself; "tag=Name"
+        // tags the prefab.
         static GameObject BlankPrefab(string path, string typeName)
         {
             PlayerLoop.assetMode++;
@@ -119,13 +121,41 @@ namespace UnityEngine
                 prefab.blank = true;
                 List<string> names = new List<string> { typeName };
                 names.AddRange(PrefabComponents(path));
+                List<Component> added = new List<Component>();
+                Dictionary<string, Object> wired = new Dictionary<string, Object>();
                 foreach (string name in names)
                 {
-                    Type type = ComponentType(name);
-                    if (type != null && prefab.GetComponent(type) == null)
+                    string[] pair = name.Split('=');
+                    if (pair[0] == "tag")
                     {
-                        Fill(prefab.AddComponent(type), new HashSet<Type> { type });
+                        prefab.tag = pair[1];
+                        continue;
                     }
+                    // "Child/Path/Type": the component sits on that named child (Transform: none).
+                    GameObject owner = prefab;
+                    string[] parts = pair[pair.Length - 1].Split('/');
+                    for (int i = 0; i < parts.Length - 1; i++)
+                    {
+                        owner = Child(owner.transform, parts[i]);
+                    }
+                    Type type = ComponentType(parts[parts.Length - 1]);
+                    if (type == null)
+                    {
+                        continue;
+                    }
+                    Component component = owner.components.FirstOrDefault(c => c.GetType() == type);
+                    if (component == null)
+                    {
+                        added.Add(component = owner.AddComponent(type));
+                    }
+                    if (pair.Length > 1)
+                    {
+                        wired[pair[0]] = component;
+                    }
+                }
+                foreach (Component component in added)
+                {
+                    Fill(component, new HashSet<Type> { component.GetType() }, wired);
                 }
                 return prefab;
             }
@@ -179,8 +209,42 @@ namespace UnityEngine
 
         // Fills the null serialized object references of a blank prefab's component with blank
         // children and assets, without entering a component type twice on one path.
-        static void Fill(Component component, HashSet<Type> path)
+        static void Fill(Component component, HashSet<Type> path, Dictionary<string, Object> wired)
         {
+            // A component type listed in Resources/PrefabComponents.json brings the components
+            // that always sit beside it (or on its named children: "Child/Type"); "Field=Type":
+            // that field refers to a prefab (an asset, not a child) carrying that type.
+            foreach (string name in PrefabComponents(component.GetType().Name))
+            {
+                string[] pair = name.Split('=');
+                if (pair.Length > 1)
+                {
+                    if (!wired.ContainsKey(pair[0]))
+                    {
+                        GameObject asset = new GameObject(pair[0]);
+                        asset.blank = true;
+                        Type assetType = ComponentType(pair[1]);
+                        if (assetType != null)
+                        {
+                            Fill(asset.AddComponent(assetType), new HashSet<Type> { assetType }, wired);
+                        }
+                        wired[pair[0]] = asset;
+                    }
+                    continue;
+                }
+                GameObject owner = component.gameObject;
+                string[] parts = name.Split('/');
+                for (int i = 0; i < parts.Length - 1; i++)
+                {
+                    owner = Child(owner.transform, parts[i]);
+                }
+                Type type = ComponentType(parts[parts.Length - 1]);
+                if (type != null && owner.GetComponent(type) == null && path.Add(type))
+                {
+                    Fill(owner.AddComponent(type), path, wired);
+                    path.Remove(type);
+                }
+            }
             for (Type t = component.GetType(); t != null && !Cloner.IsEngine(t); t = t.BaseType)
             {
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
@@ -191,21 +255,26 @@ namespace UnityEngine
                         continue;
                     }
                     object value = null;
-                    if (type.IsArray)
+                    Object own;
+                    if (wired.TryGetValue(f.Name, out own) && type.IsInstanceOfType(own))
+                    {
+                        value = own;
+                    }
+                    else if (type.IsArray)
                     {
                         value = Array.CreateInstance(type.GetElementType(), 0);
                     }
                     else if (type == typeof(GameObject))
                     {
-                        value = Child(component, f.Name);
+                        value = Child(component.transform, f.Name);
                     }
                     else if (typeof(Component).IsAssignableFrom(type))
                     {
                         if (!type.IsAbstract && path.Add(type))
                         {
-                            GameObject child = Child(component, f.Name);
-                            Component added = typeof(Transform).IsAssignableFrom(type) ? child.transform : child.AddComponent(type);
-                            Fill(added, path);
+                            GameObject child = Child(component.transform, f.Name);
+                            Component added = typeof(Transform).IsAssignableFrom(type) ? child.transform : child.GetComponent(type) ?? child.AddComponent(type);
+                            Fill(added, path, wired);
                             path.Remove(type);
                             value = added;
                         }
@@ -219,11 +288,17 @@ namespace UnityEngine
             }
         }
 
-        static GameObject Child(Component owner, string name)
+        // The owner's child of that name, made blank if there is none yet.
+        static GameObject Child(Transform owner, string name)
         {
+            Transform found = owner.Find(name);
+            if (found != null)
+            {
+                return found.gameObject;
+            }
             GameObject child = new GameObject(name);
             child.blank = true;
-            child.transform.Attach(owner.transform);
+            child.transform.Attach(owner);
             return child;
         }
     }

@@ -94,18 +94,30 @@ namespace UnityEngine
             return children[index];
         }
 
+        // On a blank placeholder object (a prefab with no data, see Resources) a child that the
+        // code looks for stands for the prefab's missing parts: a blank one is added.
         public Transform Find(string path)
         {
             Transform t = this;
             foreach (string part in path.Split('/'))
             {
-                t = t.children.Find(c => c.go.name == part);
+                t = t.children.Find(c => c.go.name == part) ?? (t.go.blank ? BlankChild(t, part) : null);
                 if (t == null)
                 {
                     return null;
                 }
             }
             return t;
+        }
+
+        static Transform BlankChild(Transform parent, string name)
+        {
+            PlayerLoop.assetMode += parent.go.asset ? 1 : 0;
+            GameObject child = new GameObject(name);
+            PlayerLoop.assetMode -= parent.go.asset ? 1 : 0;
+            child.blank = true;
+            child.transform.Attach(parent);
+            return child.transform;
         }
 
         public void SetParent(Transform newParent)
