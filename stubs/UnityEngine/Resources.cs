@@ -110,8 +110,8 @@ namespace UnityEngine
         // The prefab carries the component that its name names, and the components that
         // Resources/PrefabComponents.json lists for the first pattern (* for any text) that fits
         // its path: the prefabs whose name is not a type. An entry "Field=Type" also wires the
-        // serialized fields of that name to the component of that type on the prefab itself; "tag=Name"
-        // tags the prefab.
+        // serialized fields of that name to the component of that type on the prefab itself
+        // ("Field=null": the prefab leaves that field empty); "tag=Name" tags the prefab.
         static GameObject BlankPrefab(string path, string typeName)
         {
             PlayerLoop.assetMode++;
@@ -141,6 +141,10 @@ namespace UnityEngine
                     Type type = ComponentType(parts[parts.Length - 1]);
                     if (type == null)
                     {
+                        if (pair.Length > 1 && pair[1] == "null")
+                        {
+                            wired[pair[0]] = null;
+                        }
                         continue;
                     }
                     Component component = owner.components.FirstOrDefault(c => c.GetType() == type);
@@ -256,7 +260,7 @@ namespace UnityEngine
                     }
                     object value = null;
                     Object own;
-                    if (wired.TryGetValue(f.Name, out own) && type.IsInstanceOfType(own))
+                    if (wired.TryGetValue(f.Name, out own) && ((object)own == null || type.IsInstanceOfType(own)))
                     {
                         value = own;
                     }
