@@ -121,10 +121,17 @@ namespace UnityEngine
                 names.AddRange(PrefabComponents(path));
                 foreach (string name in names)
                 {
-                    Type type = ComponentType(name);
-                    if (type != null && prefab.GetComponent(type) == null)
+                    // "Child/Path/Type": the component sits on that named child (Transform: none).
+                    GameObject owner = prefab;
+                    string[] parts = name.Split('/');
+                    for (int i = 0; i < parts.Length - 1; i++)
                     {
-                        Fill(prefab.AddComponent(type), new HashSet<Type> { type });
+                        owner = Child(owner.transform, parts[i]);
+                    }
+                    Type type = ComponentType(parts[parts.Length - 1]);
+                    if (type != null && owner.GetComponent(type) == null)
+                    {
+                        Fill(owner.AddComponent(type), new HashSet<Type> { type });
                     }
                 }
                 return prefab;
@@ -181,6 +188,17 @@ namespace UnityEngine
         // children and assets, without entering a component type twice on one path.
         static void Fill(Component component, HashSet<Type> path)
         {
+            // A component type listed in Resources/PrefabComponents.json brings the components
+            // that always sit beside it.
+            foreach (string name in PrefabComponents(component.GetType().Name))
+            {
+                Type type = ComponentType(name);
+                if (type != null && component.gameObject.GetComponent(type) == null && path.Add(type))
+                {
+                    Fill(component.gameObject.AddComponent(type), path);
+                    path.Remove(type);
+                }
+            }
             for (Type t = component.GetType(); t != null && !Cloner.IsEngine(t); t = t.BaseType)
             {
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
@@ -197,14 +215,14 @@ namespace UnityEngine
                     }
                     else if (type == typeof(GameObject))
                     {
-                        value = Child(component, f.Name);
+                        value = Child(component.transform, f.Name);
                     }
                     else if (typeof(Component).IsAssignableFrom(type))
                     {
                         if (!type.IsAbstract && path.Add(type))
                         {
-                            GameObject child = Child(component, f.Name);
-                            Component added = typeof(Transform).IsAssignableFrom(type) ? child.transform : child.AddComponent(type);
+                            GameObject child = Child(component.transform, f.Name);
+                            Component added = typeof(Transform).IsAssignableFrom(type) ? child.transform : child.GetComponent(type) ?? child.AddComponent(type);
                             Fill(added, path);
                             path.Remove(type);
                             value = added;
@@ -219,11 +237,17 @@ namespace UnityEngine
             }
         }
 
-        static GameObject Child(Component owner, string name)
+        // The owner's child of that name, made blank if there is none yet.
+        static GameObject Child(Transform owner, string name)
         {
+            Transform found = owner.Find(name);
+            if (found != null)
+            {
+                return found.gameObject;
+            }
             GameObject child = new GameObject(name);
             child.blank = true;
-            child.transform.Attach(owner.transform);
+            child.transform.Attach(owner);
             return child;
         }
     }
