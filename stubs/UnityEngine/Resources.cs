@@ -181,6 +181,17 @@ namespace UnityEngine
         // children and assets, without entering a component type twice on one path.
         static void Fill(Component component, HashSet<Type> path)
         {
+            // A component type listed in Resources/PrefabComponents.json brings the components
+            // that always sit beside it.
+            foreach (string name in PrefabComponents(component.GetType().Name))
+            {
+                Type type = ComponentType(name);
+                if (type != null && component.gameObject.GetComponent(type) == null && path.Add(type))
+                {
+                    Fill(component.gameObject.AddComponent(type), path);
+                    path.Remove(type);
+                }
+            }
             for (Type t = component.GetType(); t != null && !Cloner.IsEngine(t); t = t.BaseType)
             {
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
