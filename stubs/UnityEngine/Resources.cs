@@ -121,9 +121,10 @@ namespace UnityEngine
                 prefab.blank = true;
                 List<string> names = new List<string> { typeName };
                 names.AddRange(PrefabComponents(path));
-                List<Component> added = new List<Component>();
+                List<Component> wiredComponents = new List<Component>();
                 Dictionary<string, Object> wired = new Dictionary<string, Object>();
-                foreach (string name in names)
+                // The wired components first, so that the fields filled below find them.
+                foreach (string name in names.OrderBy(n => n.Contains("=") ? 0 : 1))
                 {
                     string[] pair = name.Split('=');
                     if (pair[0] == "tag")
@@ -139,25 +140,24 @@ namespace UnityEngine
                         owner = Child(owner.transform, parts[i]);
                     }
                     Type type = ComponentType(parts[parts.Length - 1]);
-                    if (type == null)
-                    {
-                        if (pair.Length > 1 && pair[1] == "null")
-                        {
-                            wired[pair[0]] = null;
-                        }
-                        continue;
-                    }
-                    Component component = owner.components.FirstOrDefault(c => c.GetType() == type);
-                    if (component == null)
-                    {
-                        added.Add(component = owner.AddComponent(type));
-                    }
                     if (pair.Length > 1)
                     {
-                        wired[pair[0]] = component;
+                        Component component = type == null ? null : owner.components.FirstOrDefault(c => c.GetType() == type);
+                        if (type != null && component == null)
+                        {
+                            wiredComponents.Add(component = owner.AddComponent(type));
+                        }
+                        if (type != null || pair[1] == "null")
+                        {
+                            wired[pair[0]] = component;
+                        }
+                    }
+                    else if (type != null && owner.GetComponent(type) == null)
+                    {
+                        Fill(owner.AddComponent(type), new HashSet<Type> { type }, wired);
                     }
                 }
-                foreach (Component component in added)
+                foreach (Component component in wiredComponents)
                 {
                     Fill(component, new HashSet<Type> { component.GetType() }, wired);
                 }
