@@ -121,12 +121,21 @@ namespace UnityEngine
                 names.AddRange(PrefabComponents(path));
                 foreach (string name in names)
                 {
-                    Type type = ComponentType(name);
-                    if (type != null && prefab.GetComponent(type) == null)
+                    // "Child/Path/Type": the component sits on that named child (Transform: none).
+                    GameObject owner = prefab;
+                    string[] parts = name.Split('/');
+                    for (int i = 0; i < parts.Length - 1; i++)
                     {
-                        Fill(prefab.AddComponent(type), new HashSet<Type> { type });
+                        owner = Child(owner.transform, parts[i]);
+                    }
+                    Type type = ComponentType(parts[parts.Length - 1]);
+                    if (type != null && owner.GetComponent(type) == null)
+                    {
+                        Fill(owner.AddComponent(type), new HashSet<Type> { type });
                     }
                 }
+
+                FillLists(prefab);
                 return prefab;
             }
             finally
@@ -177,10 +186,70 @@ namespace UnityEngine
             }
         }
 
+        // A serialized list or array of components holds those on the children of the child named
+        // after it (that Resources/PrefabComponents.json gives: "List/Item/Type"), else none, in order.
+        static void FillLists(GameObject go)
+        {
+            foreach (Component component in go.components.ToArray())
+            {
+                for (Type t = component.GetType(); t != null && !Cloner.IsEngine(t); t = t.BaseType)
+                {
+                    foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    {
+                        Type type = f.FieldType;
+                        Type element = type.IsArray ? type.GetElementType() : type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>) ? type.GetGenericArguments()[0] : null;
+                        if (!Cloner.IsSerialized(f) || element == null || !typeof(Component).IsAssignableFrom(element)
+                            || f.GetValue(component) != null && ((System.Collections.IList)f.GetValue(component)).Count > 0)
+                        {
+                            continue;
+                        }
+                        List<Component> items = new List<Component>();
+                        Transform holder = component.transform.Find(f.Name);
+                        foreach (Transform item in holder == null ? new List<Transform>() : holder.children)
+                        {
+                            Component found = item.gameObject.GetComponent(element);
+                            if (found != null)
+                            {
+                                items.Add(found);
+                            }
+                        }
+                        System.Collections.IList list = type.IsArray ? Array.CreateInstance(element, items.Count) : (System.Collections.IList)Activator.CreateInstance(type);
+                        for (int i = 0; i < items.Count; i++)
+                        {
+                            if (type.IsArray)
+                            {
+                                list[i] = items[i];
+                            }
+                            else
+                            {
+                                list.Add(items[i]);
+                            }
+                        }
+                        f.SetValue(component, list);
+                    }
+                }
+            }
+            foreach (Transform child in go.transform.children.ToArray())
+            {
+                FillLists(child.gameObject);
+            }
+        }
+
         // Fills the null serialized object references of a blank prefab's component with blank
         // children and assets, without entering a component type twice on one path.
         static void Fill(Component component, HashSet<Type> path)
         {
+            // A component type listed in Resources/PrefabComponents.json brings the components
+            // that always sit beside it.
+            foreach (string name in PrefabComponents(component.GetType().Name))
+            {
+                Type type = ComponentType(name);
+                if (type != null && component.gameObject.GetComponent(type) == null && path.Add(type))
+                {
+                    Fill(component.gameObject.AddComponent(type), path);
+                    path.Remove(type);
+                }
+            }
             for (Type t = component.GetType(); t != null && !Cloner.IsEngine(t); t = t.BaseType)
             {
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
@@ -197,14 +266,14 @@ namespace UnityEngine
                     }
                     else if (type == typeof(GameObject))
                     {
-                        value = Child(component, f.Name);
+                        value = Child(component.transform, f.Name);
                     }
                     else if (typeof(Component).IsAssignableFrom(type))
                     {
                         if (!type.IsAbstract && path.Add(type))
                         {
-                            GameObject child = Child(component, f.Name);
-                            Component added = typeof(Transform).IsAssignableFrom(type) ? child.transform : child.AddComponent(type);
+                            GameObject child = Child(component.transform, f.Name);
+                            Component added = typeof(Transform).IsAssignableFrom(type) ? child.transform : child.GetComponent(type) ?? child.AddComponent(type);
                             Fill(added, path);
                             path.Remove(type);
                             value = added;
@@ -219,11 +288,17 @@ namespace UnityEngine
             }
         }
 
-        static GameObject Child(Component owner, string name)
+        // The owner's child of that name, made blank if there is none yet.
+        static GameObject Child(Transform owner, string name)
         {
+            Transform found = owner.Find(name);
+            if (found != null)
+            {
+                return found.gameObject;
+            }
             GameObject child = new GameObject(name);
             child.blank = true;
-            child.transform.Attach(owner.transform);
+            child.transform.Attach(owner);
             return child;
         }
     }
