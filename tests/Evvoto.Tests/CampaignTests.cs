@@ -18,6 +18,23 @@ namespace Evvoto.Tests
             Game.Start(10f);
         }
 
+        // Home and back to the map, as the player goes: the map's start runs again.
+        static void ReenterMap()
+        {
+            View<RegionView>().HomeTapped();
+            PlayerLoop.Run(3f);
+            View<HomeView>().OpenAdventureMode();
+            PlayerLoop.Run(0.5f);
+        }
+
+        class TwentyHoursLater : IUnbiasedTime
+        {
+            public System.DateTime Now
+            {
+                get { return System.DateTime.Now.AddHours(20); }
+            }
+        }
+
         static T View<T>() where T : Object
         {
             return Object.FindObjectsOfType<T>().LastOrDefault();
@@ -64,6 +81,122 @@ namespace Evvoto.Tests
             team.Confirm();
             PlayerLoop.Run(2f);
             Assert.Equal("Battle", SceneManager.GetActiveScene().name);
+        }
+
+        [Fact]
+        public void HeroLevelUpShowsOnTheNextEntryToTheMapOnce()
+        {
+            StartOnMap();
+            IHero hero = Game.Root<IHero>();
+            hero.AddXp(50);
+            Assert.Equal(2u, hero.Level);
+            Assert.True(hero.HasLeveledUp);
+
+            View<RegionView>().HomeTapped();
+            PlayerLoop.Run(3f);
+            Assert.Equal("Home", SceneManager.GetActiveScene().name);
+            View<HomeView>().OpenAdventureMode();
+            PlayerLoop.Run(0.5f);
+
+            Assert.Equal("Region", SceneManager.GetActiveScene().name);
+            HeroUpView heroUp = View<HeroUpView>();
+            Assert.False(hero.HasLeveledUp);
+            heroUp.Close();
+            PlayerLoop.Run(0.5f);
+            Assert.NotNull(View<HeroUpView>());
+            PlayerLoop.Run(1f);
+            heroUp.Close();
+            PlayerLoop.Run(1f);
+            Assert.Null(View<HeroUpView>());
+        }
+
+        [Fact]
+        public void KittenXpStopsAtTheHerosLevelAndHeroXpAtLevelThirty()
+        {
+            StartOnMap();
+            IHero hero = Game.Root<IHero>();
+            IKitten kitten = hero.AdventureTeam.AllKittens[0];
+            hero.AddXp(50);
+            kitten.AddXP(10000);
+            Assert.Equal(2u, kitten.Level);
+            kitten.AddXP(10000);
+            Assert.Equal(2u, kitten.Level);
+
+            hero.AddXp(1000000);
+            Assert.Equal(30u, hero.Level);
+        }
+
+        [Fact]
+        public void EliteLocationUnlockedByAWinHasThreeChancesThatComeBackTwentyHoursAfterTheFirstIsSpent()
+        {
+            StartOnMap();
+            IWorld world = Game.Root<IWorld>();
+            world.LastLocation.IsWon = true;
+            ReenterMap();
+            ILocation elite = world.CurrentLocation;
+            Assert.Equal(70002, elite.Code);
+            Assert.True(elite.IsElite);
+            View<RegionView>().CurrentLocationTapped();
+            PlayerLoop.Run(0.5f);
+            BFButton play = View<LocationInfoView>().gameObject.GetComponentInChildren<BFButton>();
+            Assert.True(play.IsEnabled);
+
+            elite.DecreaseChancesLeft();
+            elite.DecreaseChancesLeft();
+            elite.DecreaseChancesLeft();
+            PlayerLoop.Run(0.5f);
+            Assert.False(play.IsEnabled);
+            Assert.InRange(elite.SecondsUntilChancesAreReset, 71990u, 72000u);
+
+            ((GameClock)Game.Root<IGameClock>()).UnbiasedTime = new TwentyHoursLater();
+            PlayerLoop.Run(0.5f);
+            Assert.Equal(3u, elite.ChancesLeft);
+            Assert.True(play.IsEnabled);
+        }
+
+        [Fact]
+        public void WinningARegionsLastLocationTravelsToTheNextRegionOnceTheHeroHasItsLevel()
+        {
+            StartOnMap();
+            IWorld world = Game.Root<IWorld>();
+            world.LastLocation.IsWon = true;
+            ReenterMap();
+            world.LastLocation.IsWon = true;
+            ReenterMap();
+            Assert.Equal(70002, world.LastLocation.Code);
+
+            Game.Root<IHero>().AddXp(50);
+            ReenterMap();
+            PlayerLoop.Run(0.5f);
+
+            Assert.Equal("Region", SceneManager.GetActiveScene().name);
+            Assert.Equal(70003, world.CurrentLocation.Code);
+            Assert.Equal(120002, world.CurrentRegion.Code);
+            Assert.Single(Object.FindObjectsOfType<NodesPathGenerator>());
+            Assert.Equal("Prefab Instance for Region 120002", View<NodesPathGenerator>().name);
+        }
+
+        [Fact]
+        public void TreatChestOfARegionTakesThePlayerToItsFirstLocationDroppingTreats()
+        {
+            StartOnMap();
+            IWorld world = Game.Root<IWorld>();
+            world.LastLocation.IsWon = true;
+            ReenterMap();
+            View<RegionView>().HomeTapped();
+            PlayerLoop.Run(3f);
+
+            // As the squad and the inventory open it for a kitten short of treats.
+            MoreTreatsView moreTreats = Game.Root<IScreen>().Open<MoreTreatsView>();
+            ITreat treat = Game.Root<ITreat>();
+            treat.Code = 2;
+            moreTreats.UpdateWithKittenTreat(treat);
+            PlayerLoop.Run(0.5f);
+            Object.FindObjectsOfType<ChestCell>()[0].Open();
+            PlayerLoop.Run(0.5f);
+
+            Assert.Equal("Region", SceneManager.GetActiveScene().name);
+            Assert.Equal(70001, world.CurrentLocation.Code);
         }
     }
 }
