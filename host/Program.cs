@@ -84,6 +84,7 @@ public static class Program
             Camera(context);
             Put<SceneLight>(context);
             Put<RegionView>(context);
+            Put<MenuView>(context);
             Put<HeroHudView>(context);
             Put<EnergyHudView>(context);
         });

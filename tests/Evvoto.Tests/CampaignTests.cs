@@ -198,5 +198,60 @@ namespace Evvoto.Tests
             Assert.Equal("Region", SceneManager.GetActiveScene().name);
             Assert.Equal(70001, world.CurrentLocation.Code);
         }
+
+        [Fact]
+        public void ChapterThreeTutorialsLeadFromTheMapThroughTheTeamToTheSquad()
+        {
+            StartOnMap();
+            Assert.NotNull(View<Tutorial_3_1_View>());
+            View<RegionView>().CurrentLocationTapped();
+            PlayerLoop.Run(1f);
+            Assert.Null(View<Tutorial_3_1_View>());
+            Assert.NotNull(View<Tutorial_3_2_View>());
+            View<LocationInfoView>().Play();
+            PlayerLoop.Run(1f);
+            Assert.Null(View<Tutorial_3_2_View>());
+            Assert.NotNull(View<Tutorial_3_3_View>());
+            View<ConfigureTeamView>().Close();
+
+            ReenterMap();
+            Assert.NotNull(View<Tutorial_3_4_View>());
+            Assert.True(View<MenuView>().IsOpen);
+            View<MenuView>().OpenSquad();
+            PlayerLoop.Run(1f);
+            Assert.Null(View<Tutorial_3_4_View>());
+            Assert.NotNull(View<SquadView>());
+        }
+
+        [Fact]
+        public void LaterChaptersOpenOnTheMapOnceTheChapterBeforeIsDoneAndAtHomeByHeroLevel()
+        {
+            StartOnMap();
+            ITutorials tutorials = Game.Root<ITutorials>();
+            for (uint step = 2; step <= 6; step++)
+            {
+                tutorials.FinishedTutorial(3, step);
+            }
+            ReenterMap();
+            Assert.NotNull(View<Tutorial_4_1_View>());
+            View<RegionView>().CurrentLocationTapped();
+            PlayerLoop.Run(0.5f);
+            Assert.Null(View<Tutorial_4_1_View>());
+
+            IBank bank = Game.Root<IBank>();
+            uint coins = bank.Coins;
+            ReenterMap();
+            Assert.True(tutorials.HasFinishedTutorial(4, 2));
+            Assert.NotNull(View<Tutorial_4_3_View>());
+            KittenDef siamese = Game.Root<IDefinitionsContainer>().DefinitionWithCode<KittenDef>(4);
+            Assert.Equal(10u, Game.Root<IInventory>().NumberOfTreatsForKitten(siamese));
+            Assert.Equal(coins + siamese.CoinsForUnlock, bank.Coins);
+
+            Game.Root<IHero>().AddXp(5000);
+            View<RegionView>().HomeTapped();
+            PlayerLoop.Run(3f);
+            Assert.NotNull(View<Tutorial_7_1_View>());
+            Assert.Null(View<Tutorial_8_1_View>());
+        }
     }
 }
