@@ -161,6 +161,7 @@ namespace UnityEngine
                 {
                     Fill(component, new HashSet<Type> { component.GetType() }, wired);
                 }
+                FillLists(prefab);
                 return prefab;
             }
             finally
@@ -208,6 +209,55 @@ namespace UnityEngine
             catch (ReflectionTypeLoadException e)
             {
                 return e.Types.Where(t => t != null);
+            }
+        }
+
+        // A serialized list or array of components holds those on the children of the child named
+        // after it (that Resources/PrefabComponents.json gives: "List/Item/Type"), else none, in order.
+        static void FillLists(GameObject go)
+        {
+            foreach (Component component in go.components.ToArray())
+            {
+                for (Type t = component.GetType(); t != null && !Cloner.IsEngine(t); t = t.BaseType)
+                {
+                    foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    {
+                        Type type = f.FieldType;
+                        Type element = type.IsArray ? type.GetElementType() : type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>) ? type.GetGenericArguments()[0] : null;
+                        if (!Cloner.IsSerialized(f) || element == null || !typeof(Component).IsAssignableFrom(element)
+                            || f.GetValue(component) != null && ((System.Collections.IList)f.GetValue(component)).Count > 0)
+                        {
+                            continue;
+                        }
+                        List<Component> items = new List<Component>();
+                        Transform holder = component.transform.Find(f.Name);
+                        foreach (Transform item in holder == null ? new List<Transform>() : holder.children)
+                        {
+                            Component found = item.gameObject.GetComponent(element);
+                            if (found != null)
+                            {
+                                items.Add(found);
+                            }
+                        }
+                        System.Collections.IList list = type.IsArray ? Array.CreateInstance(element, items.Count) : (System.Collections.IList)Activator.CreateInstance(type);
+                        for (int i = 0; i < items.Count; i++)
+                        {
+                            if (type.IsArray)
+                            {
+                                list[i] = items[i];
+                            }
+                            else
+                            {
+                                list.Add(items[i]);
+                            }
+                        }
+                        f.SetValue(component, list);
+                    }
+                }
+            }
+            foreach (Transform child in go.transform.children.ToArray())
+            {
+                FillLists(child.gameObject);
             }
         }
 
