@@ -70,5 +70,75 @@ namespace Evvoto.Tests
             Assert.Equal(1500u, Game.Root<IBank>().Coins);
             Assert.Single(Object.FindObjectsOfType<KittenUnlockView>());
         }
+
+        [Fact]
+        public void SelectedKittenEvolvesForTreatsAndCoins()
+        {
+            SquadView squad = OpenSquad(601);
+            IKitten kitten = Game.Root<IHero>().UnlockedKittens[0];
+            Game.Root<IInventory>().AddTreatsForKitten(kitten.Definition, 20);
+
+            Tap(squad.UpgradeKittenEvolution);
+            Tap(Newest<ConfirmRarityUpView>().Unlock);
+
+            Assert.Equal(2u, kitten.EvolutionLevel);
+            Assert.Equal(0u, Game.Root<IInventory>().NumberOfTreatsForKitten(kitten.Definition));
+            Assert.Equal(1700u, Game.Root<IBank>().Coins);
+            Assert.Single(Object.FindObjectsOfType<RarityUpView>());
+        }
+
+        [Fact]
+        public void PromotionEquipsTheFiveArmorsFromTheInventoryAndItsIngredientsThenRanksUp()
+        {
+            SquadView squad = OpenSquad(304, 305);
+            IKitten kitten = Game.Root<IHero>().UnlockedKittens[0];
+            IInventory inventory = Game.Root<IInventory>();
+            inventory.AddArmor(Def<ArmorDef>(20001), 1);
+            inventory.AddArmor(Def<ArmorDef>(20002), 1);
+            inventory.AddArmor(Def<ArmorDef>(20003), 2);
+            inventory.AddIngredient(Def<IngredientDef>(40001), 2);
+            inventory.AddIngredient(Def<IngredientDef>(40002), 1);
+
+            Tap(squad.UpgradeKittenPromotion);
+            Tap(Newest<ConfirmRankUpView>().Unlock);
+            PlayerLoop.Run(1f);
+            Tap(Newest<RankUpView>().Close);
+
+            Assert.Equal(2u, kitten.PromotionLevel);
+            Assert.Null(kitten.ArmorAt(0));
+            Assert.Equal(0u, inventory.NumberOfArmors(Def<ArmorDef>(20003)));
+            Assert.Equal(0u, inventory.NumberOfIngredients(Def<IngredientDef>(40001)));
+            Assert.Equal(1900u, Game.Root<IBank>().Coins);
+        }
+
+        [Fact]
+        public void SkillGoesUpForASkillPointAndCoinsUpToTheKittensLevel()
+        {
+            OpenSquad();
+            IKitten kitten = Game.Root<IHero>().UnlockedKittens[0];
+            kitten.Level = 2;
+            SquadSkillCell cell = Newest<SquadSkillCell>();
+
+            Tap(cell.Upgrade);
+            Tap(cell.Upgrade);
+
+            Assert.Equal(4u, kitten.PassiveSkill.Level + kitten.SecondaryAttackSkill.Level + kitten.UltimateAttackSkill.Level);
+            Assert.Equal(9u, Game.Root<IHero>().SkillPoints);
+            Assert.Equal(1760u, Game.Root<IBank>().Coins);
+            Assert.Single(Object.FindObjectsOfType<SkillPointsRefillView>());
+        }
+
+        [Fact]
+        public void SkillPointsAreRefilledForCatnip()
+        {
+            OpenSquad();
+            Game.Root<IHero>().SkillPoints = 0;
+
+            Tap(Newest<SquadSkillsView>().Refill);
+            Tap(Newest<SkillPointsRefillView>().Confirm);
+
+            Assert.Equal(10u, Game.Root<IHero>().SkillPoints);
+            Assert.Equal(530u, Game.Root<IBank>().Catnip);
+        }
     }
 }
