@@ -2,7 +2,9 @@
 // Resources/ folder gives a TextAsset. Art is not shipped: a path with no file gives a blank
 // placeholder of the asked type, and a GameObject path a blank prefab carrying the component
 // that the path's last segment names (Prefabs/<TypeName>), its serialized references filled
-// with blank children (engine components looked up on them are added blank, see GameObject).
+// with blank children (engine components looked up on them are added blank, see GameObject);
+// Resources/PrefabComponents.json adds the components of prefabs whose name is not a type, of
+// their named children, and those that always sit beside a component type.
 using System;
 using System.Collections.Generic;
 using System.IO;

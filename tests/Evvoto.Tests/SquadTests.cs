@@ -140,5 +140,102 @@ namespace Evvoto.Tests
             Assert.Equal(10u, Game.Root<IHero>().SkillPoints);
             Assert.Equal(530u, Game.Root<IBank>().Catnip);
         }
+
+        [Fact]
+        public void ArmorFromTheInventoryIsEquippedIntoAnEmptySlot()
+        {
+            OpenSquad();
+            IKitten kitten = Game.Root<IHero>().UnlockedKittens[0];
+            Game.Root<IInventory>().AddArmor(Def<ArmorDef>(20001), 1);
+
+            Tap(Newest<ArmorEquipView>().ArmorInfo);
+            Tap(Newest<CraftItemView>().Equip);
+
+            Assert.Equal(20001, kitten.ArmorAt(0).Code);
+            Assert.Equal(0u, Game.Root<IInventory>().NumberOfArmors(Def<ArmorDef>(20001)));
+            Assert.Empty(Object.FindObjectsOfType<CraftItemView>());
+        }
+
+        [Fact]
+        public void WornCosmeticBreadIsPutOnTheKitten()
+        {
+            SquadView squad = OpenSquad();
+            IKitten kitten = Game.Root<IHero>().UnlockedKittens[0];
+            Game.Root<IHero>().AddUnlockedBread(20003);
+
+            Tap(squad.FilterBread);
+            Tap(Newest<BreadView>().Equip);
+
+            Assert.Equal(20003u, kitten.BreadCode);
+            Assert.Single(Object.FindObjectsOfType<CosmeticBreadView>());
+        }
+
+        // The inventory opened from the menu on a new game (its first tutorial left open over Home).
+        static InventoryView OpenInventory()
+        {
+            Game.NewDataFolder();
+            Game.Start(10f);
+            Newest<MenuView>().OpenInventory();
+            PlayerLoop.Run(1f);
+            return Newest<InventoryView>();
+        }
+
+        // The shown portraits in the order of the inventory's entries.
+        static InventoryLootPortraitView Portrait(int index)
+        {
+            return Object.FindObjectsOfType<InventoryLootPortraitView>()[index];
+        }
+
+        [Fact]
+        public void InventoryListsEachKindAndOpensTheScreenOfEach()
+        {
+            InventoryView view = OpenInventory();
+            IInventory inventory = Game.Root<IInventory>();
+            inventory.AddTreatsForKitten(Def<KittenDef>(1), 3);
+            inventory.AddIngredient(Def<IngredientDef>(40001), 1);
+            Tap(view.FilterTreats);
+
+            Tap(Portrait(0).Info);
+            Assert.Single(Object.FindObjectsOfType<MoreTreatsView>());
+            Tap(view.FilterIngredients);
+            Tap(Portrait(0).Info);
+            Assert.Single(Object.FindObjectsOfType<IngredientDetailsView>());
+        }
+
+        [Fact]
+        public void ArmorIsCraftedFromItsIngredientsAndUnlocksItsBread()
+        {
+            InventoryView view = OpenInventory();
+            IInventory inventory = Game.Root<IInventory>();
+            inventory.AddArmor(Def<ArmorDef>(20003), 1);
+            inventory.AddIngredient(Def<IngredientDef>(40001), 2);
+            inventory.AddIngredient(Def<IngredientDef>(40002), 1);
+            Tap(view.FilterArmor);
+
+            Tap(Portrait(0).Info);
+            Tap(Newest<CraftItemView>().Craft);
+
+            Assert.Equal(2u, inventory.NumberOfArmors(Def<ArmorDef>(20003)));
+            Assert.Equal(0u, inventory.NumberOfIngredients(Def<IngredientDef>(40001)));
+            Assert.Equal(0u, inventory.NumberOfIngredients(Def<IngredientDef>(40002)));
+            Assert.True(Game.Root<IHero>().HasUnlockedBread(20003));
+            Assert.Single(Object.FindObjectsOfType<ArmorCraftedView>());
+        }
+
+        [Fact]
+        public void IngredientIsCraftedFromItsBase()
+        {
+            InventoryView view = OpenInventory();
+            IInventory inventory = Game.Root<IInventory>();
+            inventory.AddIngredient(Def<IngredientDef>(40001), 4);
+            inventory.AddIngredient(Def<IngredientDef>(40002), 1);
+            Tap(view.FilterIngredients);
+
+            Tap(Portrait(1).Info);
+            Tap(Newest<CraftIngredientView>().Craft);
+
+            Assert.Equal(2u, inventory.NumberOfIngredients(Def<IngredientDef>(40002)));
+            Assert.Equal(1u, inventory.NumberOfIngredients(Def<IngredientDef>(40001)));
+        }
     }
 }
