@@ -32,6 +32,12 @@ namespace Evvoto.Tests
             return Game.Root<IDefinitionsContainer>().DefinitionWithCode<T>(code);
         }
 
+        // The squad row of that kitten.
+        static SmallKittenHudView Hud(int code)
+        {
+            return Object.FindObjectsOfType<SmallKittenHudView>().First(h => h.KittenInfo.Definition.Code == code);
+        }
+
         static void Tap(System.Action tap)
         {
             tap();
@@ -62,7 +68,7 @@ namespace Evvoto.Tests
             Game.Root<IInventory>().AddTreatsForKitten(pepper, 12);
             Tap(squad.OnHeroUpdated);
 
-            Tap(Object.FindObjectsOfType<SmallKittenHudView>().First(h => h.KittenInfo.Definition.Code == 4).OnInteract);
+            Tap(Hud(4).OnInteract);
             Tap(Newest<ConfirmUnlockView>().Unlock);
 
             Assert.True(Game.Root<IHero>().HasUnlockedKittenWithType(pepper));
@@ -236,6 +242,56 @@ namespace Evvoto.Tests
 
             Assert.Equal(2u, inventory.NumberOfIngredients(Def<IngredientDef>(40002)));
             Assert.Equal(1u, inventory.NumberOfIngredients(Def<IngredientDef>(40001)));
+        }
+
+        [Fact]
+        public void LockedKittenShortOfTreatsOrCoinsStaysLocked()
+        {
+            OpenSquad();
+            KittenDef pepper = Def<KittenDef>(4);
+            Tap(Hud(4).OnInteract);
+            Assert.Single(Object.FindObjectsOfType<MoreTreatsView>());
+
+            Game.Root<IInventory>().AddTreatsForKitten(pepper, 10);
+            Game.Root<IBank>().SpendCoins(1600);
+            Tap(Hud(4).OnInteract);
+            Tap(Newest<ConfirmUnlockView>().Unlock);
+
+            Assert.Equal("Not enough coins!", Newest<MessagePopupView>().Message);
+            Assert.False(Game.Root<IHero>().HasUnlockedKittenWithType(pepper));
+            Assert.Equal(10u, Game.Root<IInventory>().NumberOfTreatsForKitten(pepper));
+            Assert.Equal(400u, Game.Root<IBank>().Coins);
+        }
+
+        [Fact]
+        public void SkillUpShortOfCoinsOrSkillPointsLeavesTheSkill()
+        {
+            OpenSquad();
+            IKitten kitten = Game.Root<IHero>().UnlockedKittens[0];
+            kitten.Level = 2;
+            SquadSkillCell cell = Newest<SquadSkillCell>();
+            Game.Root<IHero>().SkillPoints = 0;
+            Tap(cell.Upgrade);
+            Assert.Single(Object.FindObjectsOfType<SkillPointsRefillView>());
+
+            Game.Root<IHero>().SkillPoints = 5;
+            Game.Root<IBank>().SpendCoins(1800);
+            Tap(cell.Upgrade);
+
+            Assert.Single(Object.FindObjectsOfType<MessagePopupView>());
+            Assert.Equal(3u, kitten.PassiveSkill.Level + kitten.SecondaryAttackSkill.Level + kitten.UltimateAttackSkill.Level);
+            Assert.Equal(5u, Game.Root<IHero>().SkillPoints);
+        }
+
+        [Fact]
+        public void RefillNeedsMoreCatnipThanItsCost()
+        {
+            OpenSquad();
+            Game.Root<IBank>().SpendCatnip(530);
+
+            Tap(Newest<SquadSkillsView>().Refill);
+
+            Assert.Empty(Object.FindObjectsOfType<SkillPointsRefillView>());
         }
     }
 }
