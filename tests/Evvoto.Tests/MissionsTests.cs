@@ -2,6 +2,7 @@ using System.Linq;
 using Evvoto.Framework;
 using Evvoto.KittensTwo;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Evvoto.Tests
@@ -23,7 +24,9 @@ namespace Evvoto.Tests
 
             View<HomeView>().OpenMissions();
             PlayerLoop.Run(1f);
-            Object.FindObjectsOfType<MissionView>().First().OnInteract();
+            // The one-kitten mission, found by its name's label.
+            Text name = Object.FindObjectsOfType<Text>().First(t => t.text == "MissionName_1");
+            name.transform.parent.GetComponent<MissionView>().OnInteract();
             PlayerLoop.Run(1f);
             View<MissionConfigCell>().OnInteract();
             View<MissionConfigView>().StartMission();
