@@ -54,6 +54,24 @@ namespace Evvoto.Tests
             Assert.True(kitten.XP >= xp + mission.Definition.XPWon / 2);
         }
 
+        [Fact]
+        public void MissionInProgressKeepsItsTeamAndTimerAcrossARestart()
+        {
+            Game.NewDataFolder();
+            Game.Start(10f);
+            IMission mission = Game.Root<IMissions>().AvailableMissions.First(m => m.Definition.NumberOfKittens == 1);
+            mission.Kitten1 = Game.Root<IHero>().UnlockedKittens[0];
+            Game.Root<IMissions>().StartMission(mission);
+            Game.Root<GameLoaderSignals.SaveGameSignal>().Dispatch();
+
+            Game.Start(10f);
+
+            IMission loaded = Game.Root<IMissions>().InProgresssMissions.Single();
+            Assert.Same(Game.Root<IHero>().UnlockedKittens[0], loaded.Kitten1);
+            Assert.InRange(loaded.RemainingTime, 1700u, 1800u);
+            Assert.Empty(Game.Root<IMissions>().AvailableMissions);
+        }
+
         static T View<T>() where T : Object
         {
             return Object.FindObjectsOfType<T>().Last();
