@@ -2,6 +2,7 @@ using System.Linq;
 using Evvoto.Framework;
 using Evvoto.KittensTwo;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Evvoto.Tests
@@ -23,7 +24,9 @@ namespace Evvoto.Tests
 
             View<HomeView>().OpenMissions();
             PlayerLoop.Run(1f);
-            Object.FindObjectsOfType<MissionView>().First().OnInteract();
+            // The one-kitten mission, found by its name's label.
+            Text name = Object.FindObjectsOfType<Text>().First(t => t.text == "MissionName_1");
+            name.transform.parent.GetComponent<MissionView>().OnInteract();
             PlayerLoop.Run(1f);
             View<MissionConfigCell>().OnInteract();
             View<MissionConfigView>().StartMission();
@@ -49,6 +52,24 @@ namespace Evvoto.Tests
             Assert.Equal(1u, Game.Root<IHero>().MissionsCompleted);
             Assert.True(Game.Root<IBank>().ValueAt("coins") >= coins + mission.Definition.RewardDef.Coins / 2);
             Assert.True(kitten.XP >= xp + mission.Definition.XPWon / 2);
+        }
+
+        [Fact]
+        public void MissionInProgressKeepsItsTeamAndTimerAcrossARestart()
+        {
+            Game.NewDataFolder();
+            Game.Start(10f);
+            IMission mission = Game.Root<IMissions>().AvailableMissions.First(m => m.Definition.NumberOfKittens == 1);
+            mission.Kitten1 = Game.Root<IHero>().UnlockedKittens[0];
+            Game.Root<IMissions>().StartMission(mission);
+            Game.Root<GameLoaderSignals.SaveGameSignal>().Dispatch();
+
+            Game.Start(10f);
+
+            IMission loaded = Game.Root<IMissions>().InProgresssMissions.Single();
+            Assert.Same(Game.Root<IHero>().UnlockedKittens[0], loaded.Kitten1);
+            Assert.InRange(loaded.RemainingTime, 1700u, 1800u);
+            Assert.Empty(Game.Root<IMissions>().AvailableMissions);
         }
 
         static T View<T>() where T : Object
