@@ -1,6 +1,8 @@
 using System;
 using System.Linq;
+using Evvoto.Framework;
 using Evvoto.KittensTwo;
+using strange.extensions.context.impl;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -34,6 +36,32 @@ namespace Evvoto.Tests
                 tap();
                 PlayerLoop.Run(0.5f);
             }
+        }
+
+        // A saved game past the first battle (tutorials 1_1 and 2_x done), started on the map;
+        // the team's one kitten at the given level, then the current location's team screen
+        // confirmed: the battle opens.
+        static BattleView BattleFromTheMap(uint kittenLevel)
+        {
+            Game.NewDataFolder();
+            Game.Start(10f);
+            foreach (uint step in new uint[] { 1, 2, 3, 4, 5 })
+            {
+                Game.Root<ITutorials>().FinishedTutorial(2, step);
+            }
+            Game.Root<IHero>().AddXp(5000);
+            Game.Root<IHero>().UnlockedKittens[0].Level = kittenLevel;
+            Game.Root<IGameLoader>().SaveGame(Game.Root<IKTGameProgress>());
+            Game.Start(10f);
+            Until<RegionView>().CurrentLocationTapped();
+            Until<LocationInfoView>().Play();
+            Until<ConfigureTeamView>().Confirm();
+            return Until<BattleView>();
+        }
+
+        static IBattle Battle()
+        {
+            return ((MVCSContext)Until<BattleContextView>().context).injectionBinder.GetInstance<IBattle>();
         }
 
         [Fact]
@@ -84,6 +112,58 @@ namespace Evvoto.Tests
             Assert.Equal(energy - 1, Game.Root<IHero>().Energy);
             Assert.NotEqual("Battle", SceneManager.GetActiveScene().name);
             Assert.False(Game.Root<ITutorials>().HasFinishedTutorial(2, 1));
+        }
+    
+
+        [Fact]
+        public void BattleInAutoModeRunsToItsResultOnItsOwn()
+        {
+            BattleFromTheMap(1).ToggleAuto();
+            IBattle battle = Battle();
+            Assert.All(battle.PlayerTeam.Kittens, k => Assert.True(k.IsUltimateAttackEnabledForever));
+
+            for (float t = 0f; t < 120f && UnityEngine.Object.FindObjectsOfType<VictoryView>().Length + UnityEngine.Object.FindObjectsOfType<DefeatedView>().Length == 0; t += 1f)
+            {
+                PlayerLoop.Run(1f);
+            }
+
+            Assert.True(UnityEngine.Object.FindObjectsOfType<VictoryView>().Length == 1 ? battle.EnemyTeam.AllDead : battle.PlayerTeam.AllDead);
+        }
+
+        [Fact]
+        public void WonBattleOpensItsChestThenPaysItsRewardsAndUnlocksTheNextLocation()
+        {
+            BattleFromTheMap(9).ToggleAuto();
+            IHero hero = Game.Root<IHero>();
+            uint energy = hero.Energy, xp = hero.XP;
+            int coins = Game.Root<IBank>().ValueAt("coins");
+            IKitten kitten = hero.UnlockedKittens[0];
+            uint kittenXp = kitten.XP;
+
+            Until<TreasureChestBattle>();
+            VictoryView victory = Until<VictoryView>();
+            Dismiss(victory, victory.Close);
+            PlayerLoop.Run(1f);
+
+            Assert.Equal("Region", SceneManager.GetActiveScene().name);
+            Assert.True(Game.Root<IWorld>().HasUnlockedLocationWithCode(70001));
+            Assert.Equal(70002, Game.Root<IWorld>().CurrentLocation.Code);
+            Assert.Equal(energy - 3, hero.Energy);
+            Assert.Equal(xp + 100, hero.XP);
+            Assert.Equal(kittenXp + 111, kitten.XP);
+            Assert.Equal(1u, hero.BattlesWonThisDay);
+            Assert.InRange(Game.Root<IBank>().ValueAt("coins") - coins, 100, 200);
+        }
+
+        [Fact]
+        public void BattleWhoseTimeRunsOutIsLostAsTimedOut()
+        {
+            BattleFromTheMap(1);
+            Battle().RemainingTime = System.TimeSpan.FromSeconds(3);
+
+            DefeatedView defeated = Until<DefeatedView>(30f);
+
+            Assert.Contains("TimeOut", defeated.GetComponentsInChildren<UnityEngine.UI.Text>().Select(t => t.text));
         }
     }
 }
