@@ -136,7 +136,7 @@ namespace Evvoto.Tests
             BattleFromTheMap(9).ToggleAuto();
             IHero hero = Game.Root<IHero>();
             uint energy = hero.Energy, xp = hero.XP;
-            int coins = Game.Root<IBank>().ValueAt("coins");
+            int coins = Game.Root<IBank>().ValueAt("coins"), catnip = Game.Root<IBank>().ValueAt("catnip");
             IKitten kitten = hero.UnlockedKittens[0];
             uint kittenXp = kitten.XP;
 
@@ -152,7 +152,12 @@ namespace Evvoto.Tests
             Assert.Equal(xp + 100, hero.XP);
             Assert.Equal(kittenXp + 111, kitten.XP);
             Assert.Equal(1u, hero.BattlesWonThisDay);
-            Assert.InRange(Game.Root<IBank>().ValueAt("coins") - coins, 100, 200);
+            // The chest gives treats, or else 50 to 100 coins or 1 to 3 catnip and counts a miss.
+            int chestCoins = Game.Root<IBank>().ValueAt("coins") - coins - 100;
+            int chestCatnip = Game.Root<IBank>().ValueAt("catnip") - catnip;
+            bool missed = Game.Root<IWorld>().CurrentRegion.ChestsOpenedWithoutTreats == 1;
+            Assert.True(missed ? chestCoins >= 50 && chestCoins <= 100 && chestCatnip == 0 || chestCoins == 0 && chestCatnip >= 1 && chestCatnip <= 3
+                : chestCoins == 0 && chestCatnip == 0);
         }
 
         [Fact]
@@ -161,7 +166,12 @@ namespace Evvoto.Tests
             BattleFromTheMap(1);
             Battle().RemainingTime = System.TimeSpan.FromSeconds(3);
 
+            uint energy = Game.Root<IHero>().Energy;
+
             DefeatedView defeated = Until<DefeatedView>(30f);
+
+            // A loss costs one energy, whatever the location's cost (3 here).
+            Assert.Equal(energy - 1, Game.Root<IHero>().Energy);
 
             Assert.Contains("TimeOut", defeated.GetComponentsInChildren<UnityEngine.UI.Text>().Select(t => t.text));
         }
