@@ -113,7 +113,8 @@ namespace UnityEngine
         // Resources/PrefabComponents.json lists for the first pattern (* for any text) that fits
         // its path: the prefabs whose name is not a type. An entry "Field=Type" also wires the
         // serialized fields of that name to the component of that type on the prefab itself
-        // ("Field=null": the prefab leaves that field empty); "tag=Name" tags the prefab.
+        // ("Field=null": the prefab leaves that field empty); "tag=Name" tags the prefab;
+        // "Child/Path.Field=value" sets a plain serialized value on that child's components.
         static GameObject BlankPrefab(string path, string typeName)
         {
             PlayerLoop.assetMode++;
@@ -125,9 +126,15 @@ namespace UnityEngine
                 names.AddRange(PrefabComponents(path));
                 List<Component> added = new List<Component>();
                 Dictionary<string, Object> wired = new Dictionary<string, Object>();
+                List<string[]> values = new List<string[]>();
                 foreach (string name in names)
                 {
                     string[] pair = name.Split('=');
+                    if (pair[0].Contains('.'))
+                    {
+                        values.Add(pair);
+                        continue;
+                    }
                     if (pair[0] == "tag")
                     {
                         prefab.tag = pair[1];
@@ -164,6 +171,17 @@ namespace UnityEngine
                     Fill(component, new HashSet<Type> { component.GetType() }, wired);
                 }
                 FillLists(prefab);
+                // "Child/Path.Field=value": a plain serialized value of the components on that child.
+                foreach (string[] value in values)
+                {
+                    int dot = value[0].LastIndexOf('.');
+                    Transform holder = prefab.transform.Find(value[0].Substring(0, dot));
+                    foreach (Component component in holder == null ? new List<Component>() : holder.gameObject.components)
+                    {
+                        FieldInfo f = component.GetType().GetField(value[0].Substring(dot + 1), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                        f?.SetValue(component, Convert.ChangeType(value[1], f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+                    }
+                }
                 return prefab;
             }
             finally

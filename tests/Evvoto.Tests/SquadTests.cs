@@ -152,13 +152,14 @@ namespace Evvoto.Tests
         {
             OpenSquad();
             IKitten kitten = Game.Root<IHero>().UnlockedKittens[0];
-            Game.Root<IInventory>().AddArmor(Def<ArmorDef>(20001), 1);
+            Game.Root<IInventory>().AddArmor(Def<ArmorDef>(20003), 1);
 
             Tap(Newest<ArmorEquipView>().ArmorInfo);
             Tap(Newest<CraftItemView>().Equip);
 
-            Assert.Equal(20001, kitten.ArmorAt(0).Code);
-            Assert.Equal(0u, Game.Root<IInventory>().NumberOfArmors(Def<ArmorDef>(20001)));
+            Assert.Equal(20003, kitten.ArmorAt(4).Code);
+            Assert.Null(kitten.ArmorAt(0));
+            Assert.Equal(0u, Game.Root<IInventory>().NumberOfArmors(Def<ArmorDef>(20003)));
             Assert.Empty(Object.FindObjectsOfType<CraftItemView>());
         }
 
