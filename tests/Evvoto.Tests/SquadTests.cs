@@ -63,10 +63,9 @@ namespace Evvoto.Tests
         [Fact]
         public void KittenWithEnoughTreatsIsUnlockedForTreatsAndCoins()
         {
-            SquadView squad = OpenSquad();
+            OpenSquad();
             KittenDef pepper = Def<KittenDef>(4);
             Game.Root<IInventory>().AddTreatsForKitten(pepper, 12);
-            Tap(squad.OnHeroUpdated);
 
             Tap(Hud(4).OnInteract);
             Tap(Newest<ConfirmUnlockView>().Unlock);
