@@ -1,4 +1,3 @@
-using System.Linq;
 using Facebook.Unity;
 using UnityEngine.Analytics;
 using Xunit;
@@ -14,7 +13,7 @@ namespace Evvoto.Tests
             Game.NewDataFolder();
             Game.Start(10f);
 
-            Assert.Contains("FinishTutorial {\"Code\":1,\"Step\":1}", Analytics.Events);
+            Assert.Equal(new[] { "FinishTutorial {\"Code\":1,\"Step\":1}" }, Analytics.Events);
         }
 
         [Fact]
