@@ -1,4 +1,6 @@
+using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Evvoto.Framework;
 using Evvoto.KittensTwo;
 using UnityEngine;
@@ -55,9 +57,9 @@ namespace Evvoto.Tests
         }
 
         [Fact]
-        public void MissionInProgressKeepsItsTeamAndTimerAcrossARestart()
+        public void MissionInProgressKeepsItsTeamAndTimerAcrossARestartAndIsDoneWhenItsTimePassedMeanwhile()
         {
-            Game.NewDataFolder();
+            string folder = Game.NewDataFolder();
             Game.Start(10f);
             IMission mission = Game.Root<IMissions>().AvailableMissions.First(m => m.Definition.NumberOfKittens == 1);
             mission.Kitten1 = Game.Root<IHero>().UnlockedKittens[0];
@@ -65,11 +67,22 @@ namespace Evvoto.Tests
             Game.Root<GameLoaderSignals.SaveGameSignal>().Dispatch();
 
             Game.Start(10f);
-
             IMission loaded = Game.Root<IMissions>().InProgresssMissions.Single();
             Assert.Same(Game.Root<IHero>().UnlockedKittens[0], loaded.Kitten1);
             Assert.InRange(loaded.RemainingTime, 1700u, 1800u);
             Assert.Empty(Game.Root<IMissions>().AvailableMissions);
+
+            // The game stays closed for 13 hours: the save's clock readings are that much older.
+            string data = System.IO.Path.Combine(folder, "GameData.txt");
+            IStringSigner signer = Game.Root<IStringSigner>();
+            string json = signer.ExtractOriginalFromSignedString(File.ReadAllText(data).Base64Decode());
+            json = Regex.Replace(json, @"(lastincreasedateticks\\*"":)(\d+)", m => m.Groups[1].Value + (long.Parse(m.Groups[2].Value) - System.TimeSpan.FromHours(13).Ticks));
+            File.WriteAllText(data, signer.SignString(json).Base64Encode());
+            Game.Start(10f);
+
+            Assert.Equal(0u, Game.Root<IMissions>().InProgresssMissions.Single().RemainingTime);
+            Assert.True(Game.Root<IMissions>().ReadyToCollect);
+            Assert.Single(Game.Root<IMissions>().AvailableMissions);
         }
 
         static T View<T>() where T : Object
