@@ -114,6 +114,7 @@ namespace UnityEngine
         // its path: the prefabs whose name is not a type. An entry "Field=Type" also wires the
         // serialized fields of that name to the component of that type on the prefab itself
         // ("Field=null": the prefab leaves that field empty); "tag=Name" tags the prefab.
+        // "Child/Path/Type Field=Value": the prefab sets that plain serialized field of the component.
         static GameObject BlankPrefab(string path, string typeName)
         {
             PlayerLoop.assetMode++;
@@ -125,8 +126,10 @@ namespace UnityEngine
                 names.AddRange(PrefabComponents(path));
                 List<Component> added = new List<Component>();
                 Dictionary<string, Object> wired = new Dictionary<string, Object>();
-                foreach (string name in names)
+                foreach (string entry in names)
                 {
+                    string[] values = entry.Split(' ');
+                    string name = values[0];
                     string[] pair = name.Split('=');
                     if (pair[0] == "tag")
                     {
@@ -157,6 +160,16 @@ namespace UnityEngine
                     if (pair.Length > 1)
                     {
                         wired[pair[0]] = component;
+                    }
+                    for (int i = 1; i < values.Length; i++)
+                    {
+                        string[] value = values[i].Split('=');
+                        FieldInfo field = null;
+                        for (Type t = type; field == null && t != null; t = t.BaseType)
+                        {
+                            field = t.GetField(value[0], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+                        }
+                        field.SetValue(component, Convert.ChangeType(value[1], field.FieldType, System.Globalization.CultureInfo.InvariantCulture));
                     }
                 }
                 foreach (Component component in added)

@@ -41,7 +41,7 @@ namespace Evvoto.Tests
         }
 
         [Fact]
-        public void MapLoadsTheCurrentRegionAndItsCurrentLocationOpensItsInfo()
+        public void MapLoadsTheCurrentRegionWithItsNodesAndAnUnlockedNodeOpensItsLocationInfo()
         {
             StartOnMap();
             Assert.Equal("Region", SceneManager.GetActiveScene().name);
@@ -49,7 +49,14 @@ namespace Evvoto.Tests
             Assert.NotNull(GameObject.Find("Region 2D"));
             Assert.NotNull(View<Tutorial_3_1_View>());
 
-            View<RegionView>().CurrentLocationTapped();
+            NodeInfoView[] nodes = Object.FindObjectsOfType<NodeInfoView>();
+            Assert.Equal(new uint[] { 70001, 70002 }, nodes.Select(n => n.LocationCode).OrderBy(c => c));
+
+            // What NodesPathGenerator does for a tapped node: a locked location's does nothing.
+            View<RegionView>().NodeTapped(70002);
+            PlayerLoop.Run(1f);
+            Assert.Null(View<LocationInfoView>());
+            View<RegionView>().NodeTapped(nodes.Single(n => n.LocationCode == 70001).LocationCode);
             PlayerLoop.Run(1f);
 
             LocationInfoView info = View<LocationInfoView>();
@@ -174,6 +181,7 @@ namespace Evvoto.Tests
             Assert.Equal(120002, world.CurrentRegion.Code);
             Assert.Single(Object.FindObjectsOfType<NodesPathGenerator>());
             Assert.Equal("Prefab Instance for Region 120002", View<NodesPathGenerator>().name);
+            Assert.Equal(4, Object.FindObjectsOfType<NodeInfoView>().Length);
         }
 
         [Fact]
