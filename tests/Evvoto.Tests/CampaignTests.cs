@@ -225,10 +225,13 @@ namespace Evvoto.Tests
             ReenterMap();
             Assert.NotNull(View<Tutorial_3_4_View>());
             Assert.True(View<MenuView>().IsOpen);
+            uint coins = Game.Root<IBank>().Coins;
             View<MenuView>().OpenSquad();
             PlayerLoop.Run(1f);
             Assert.Null(View<Tutorial_3_4_View>());
             Assert.NotNull(View<SquadView>());
+            Assert.NotNull(View<Tutorial_3_5_View>());
+            Assert.Equal(coins + 100, Game.Root<IBank>().Coins);
         }
 
         [Fact]
