@@ -264,5 +264,33 @@ namespace Evvoto.Tests
             Assert.NotNull(View<Tutorial_7_1_View>());
             Assert.Null(View<Tutorial_8_1_View>());
         }
+
+        [Fact]
+        public void TeamTakesFourKittensTwoAtTheBackThenTheFront()
+        {
+            StartOnMap();
+            IHero hero = Game.Root<IHero>();
+            for (int code = 2; code <= 5; code++)
+            {
+                hero.AddUnlockedKitten(Game.Root<IEntitiesFactory>().CreateEntity<IKitten, KittenDef>(code));
+            }
+            View<RegionView>().CurrentLocationTapped();
+            PlayerLoop.Run(1f);
+            View<LocationInfoView>().Play();
+            PlayerLoop.Run(1f);
+            ConfigureTeamView team = View<ConfigureTeamView>();
+            System.Action<IKitten> tap = k => team.GetComponentsInChildren<SmallKittenHudView>().First(h => h.Visible && h.KittenInfo == k).OnInteract();
+            IKitten fifth = hero.UnlockedKittens.Single(k => !hero.AdventureTeam.HasKittenWithInfo(k));
+            IKitten back = hero.AdventureTeam.BackKittens[0];
+
+            tap(fifth);
+            Assert.Equal(4, hero.AdventureTeam.AllKittens.Count);
+            Assert.False(hero.AdventureTeam.HasKittenWithInfo(fifth));
+            tap(back);
+            tap(fifth);
+            Assert.Equal(2, hero.AdventureTeam.BackKittens.Count);
+            Assert.Contains(fifth, hero.AdventureTeam.BackKittens);
+            Assert.Equal(2, hero.AdventureTeam.FrontKittens.Count);
+        }
     }
 }
