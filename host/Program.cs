@@ -119,8 +119,15 @@ public static class Program
         return go.GetComponent<T>();
     }
 
+    // "tap <name>" with no method: a tap on the active 3D object of that name (a map node).
     static void Tap(string target)
     {
+        GameObject tapped = target.Contains('.') ? null : GameObject.Find(target);
+        if (tapped != null)
+        {
+            PlayerLoop.Click(tapped);
+            return;
+        }
         int dot = target.LastIndexOf('.');
         string typeName = dot > 0 ? target.Substring(0, dot) : target;
         string methodName = dot > 0 ? target.Substring(dot + 1) : "";

@@ -86,7 +86,7 @@ namespace UnityEngine
 
         public static bool GetMouseButtonDown(int button)
         {
-            return false;
+            return button == 0 && PlayerLoop.Clicked != null;
         }
 
         public static float GetAxis(string axisName)

@@ -1,4 +1,5 @@
-// Stands in for the Unity engine's physics: there are no colliders, so a ray hits nothing.
+// Stands in for the Unity engine's physics: there are no colliders, so a ray hits nothing but the
+// object that the host clicks (PlayerLoop.Click), in the frame of that click.
 namespace UnityEngine
 {
     public struct Ray
@@ -15,9 +16,11 @@ namespace UnityEngine
 
     public struct RaycastHit
     {
+        internal Transform hit;
+
         public Transform transform
         {
-            get { return null; }
+            get { return hit; }
         }
     }
 
@@ -26,7 +29,13 @@ namespace UnityEngine
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
         {
             hitInfo = default(RaycastHit);
-            return false;
+            GameObject clicked = PlayerLoop.Clicked;
+            if (clicked == null || (layerMask & (1 << clicked.layer)) == 0)
+            {
+                return false;
+            }
+            hitInfo.hit = clicked.transform;
+            return true;
         }
     }
 }

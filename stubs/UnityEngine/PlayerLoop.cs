@@ -19,6 +19,8 @@ namespace UnityEngine
         internal static string activeScene = "";
         internal static int assetMode;
         internal static int frame;
+        static GameObject clicked;
+        static int clickFrame = -1;
         static readonly Dictionary<string, Action> builders = new Dictionary<string, Action>();
         static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
         static string buildingScene;
@@ -65,6 +67,21 @@ namespace UnityEngine
             DestroyPending();
         }
 
+        /// <summary>
+        /// A tap on a 3D object: in the next frame the mouse button goes down and a ray hits that
+        /// object (there are no colliders).
+        /// </summary>
+        public static void Click(GameObject target)
+        {
+            clicked = target;
+            clickFrame = frame + 1;
+        }
+
+        internal static GameObject Clicked
+        {
+            get { return clickFrame == frame && clicked != null && clicked.activeInHierarchy ? clicked : null; }
+        }
+
         public static void Run(float seconds)
         {
             for (int i = (int)Math.Ceiling(seconds / FrameTime - 0.001f); i > 0; i--)
@@ -100,6 +117,7 @@ namespace UnityEngine
             builders.Clear();
             activeScene = "";
             frame = 0;
+            clicked = null;
             FrameTime = 1f / 30f;
             Time.time = 0f;
             Time.deltaTime = 0f;

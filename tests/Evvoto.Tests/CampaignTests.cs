@@ -52,11 +52,11 @@ namespace Evvoto.Tests
             NodeInfoView[] nodes = Object.FindObjectsOfType<NodeInfoView>();
             Assert.Equal(new uint[] { 70001, 70002 }, nodes.Select(n => n.LocationCode).OrderBy(c => c));
 
-            // What NodesPathGenerator does for a tapped node: a locked location's does nothing.
-            View<RegionView>().NodeTapped(70002);
+            // A tap on a locked location's node does nothing.
+            PlayerLoop.Click(GameObject.Find("70002"));
             PlayerLoop.Run(1f);
             Assert.Null(View<LocationInfoView>());
-            View<RegionView>().NodeTapped(nodes.Single(n => n.LocationCode == 70001).LocationCode);
+            PlayerLoop.Click(nodes.Single(n => n.LocationCode == 70001).gameObject);
             PlayerLoop.Run(1f);
 
             LocationInfoView info = View<LocationInfoView>();
