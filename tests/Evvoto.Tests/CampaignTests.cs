@@ -41,7 +41,7 @@ namespace Evvoto.Tests
         }
 
         [Fact]
-        public void MapLoadsTheCurrentRegionAndItsCurrentLocationOpensItsInfo()
+        public void MapLoadsTheCurrentRegionWithItsNodesAndAnUnlockedNodeOpensItsLocationInfo()
         {
             StartOnMap();
             Assert.Equal("Region", SceneManager.GetActiveScene().name);
@@ -49,7 +49,14 @@ namespace Evvoto.Tests
             Assert.NotNull(GameObject.Find("Region 2D"));
             Assert.NotNull(View<Tutorial_3_1_View>());
 
-            View<RegionView>().CurrentLocationTapped();
+            NodeInfoView[] nodes = Object.FindObjectsOfType<NodeInfoView>();
+            Assert.Equal(new uint[] { 70001, 70002 }, nodes.Select(n => n.LocationCode).OrderBy(c => c));
+
+            // A tap on a locked location's node does nothing.
+            PlayerLoop.Click(GameObject.Find("70002"));
+            PlayerLoop.Run(1f);
+            Assert.Null(View<LocationInfoView>());
+            PlayerLoop.Click(nodes.Single(n => n.LocationCode == 70001).gameObject);
             PlayerLoop.Run(1f);
 
             LocationInfoView info = View<LocationInfoView>();
@@ -174,6 +181,7 @@ namespace Evvoto.Tests
             Assert.Equal(120002, world.CurrentRegion.Code);
             Assert.Single(Object.FindObjectsOfType<NodesPathGenerator>());
             Assert.Equal("Prefab Instance for Region 120002", View<NodesPathGenerator>().name);
+            Assert.Equal(4, Object.FindObjectsOfType<NodeInfoView>().Length);
         }
 
         [Fact]
@@ -217,10 +225,13 @@ namespace Evvoto.Tests
             ReenterMap();
             Assert.NotNull(View<Tutorial_3_4_View>());
             Assert.True(View<MenuView>().IsOpen);
+            uint coins = Game.Root<IBank>().Coins;
             View<MenuView>().OpenSquad();
             PlayerLoop.Run(1f);
             Assert.Null(View<Tutorial_3_4_View>());
             Assert.NotNull(View<SquadView>());
+            Assert.NotNull(View<Tutorial_3_5_View>());
+            Assert.Equal(coins + 100, Game.Root<IBank>().Coins);
         }
 
         [Fact]
@@ -252,6 +263,34 @@ namespace Evvoto.Tests
             PlayerLoop.Run(3f);
             Assert.NotNull(View<Tutorial_7_1_View>());
             Assert.Null(View<Tutorial_8_1_View>());
+        }
+
+        [Fact]
+        public void TeamTakesFourKittensTwoAtTheBackThenTheFront()
+        {
+            StartOnMap();
+            IHero hero = Game.Root<IHero>();
+            for (int code = 2; code <= 5; code++)
+            {
+                hero.AddUnlockedKitten(Game.Root<IEntitiesFactory>().CreateEntity<IKitten, KittenDef>(code));
+            }
+            View<RegionView>().CurrentLocationTapped();
+            PlayerLoop.Run(1f);
+            View<LocationInfoView>().Play();
+            PlayerLoop.Run(1f);
+            ConfigureTeamView team = View<ConfigureTeamView>();
+            System.Action<IKitten> tap = k => team.GetComponentsInChildren<SmallKittenHudView>().First(h => h.Visible && h.KittenInfo == k).OnInteract();
+            IKitten fifth = hero.UnlockedKittens.Single(k => !hero.AdventureTeam.HasKittenWithInfo(k));
+            IKitten back = hero.AdventureTeam.BackKittens[0];
+
+            tap(fifth);
+            Assert.Equal(4, hero.AdventureTeam.AllKittens.Count);
+            Assert.False(hero.AdventureTeam.HasKittenWithInfo(fifth));
+            tap(back);
+            tap(fifth);
+            Assert.Equal(2, hero.AdventureTeam.BackKittens.Count);
+            Assert.Contains(fifth, hero.AdventureTeam.BackKittens);
+            Assert.Equal(2, hero.AdventureTeam.FrontKittens.Count);
         }
     }
 }
