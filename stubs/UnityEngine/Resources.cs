@@ -113,8 +113,8 @@ namespace UnityEngine
         // Resources/PrefabComponents.json lists for the first pattern (* for any text) that fits
         // its path: the prefabs whose name is not a type. An entry "Field=Type" also wires the
         // serialized fields of that name to the component of that type on the prefab itself
-        // ("Field=null": the prefab leaves that field empty); "tag=Name" tags the prefab.
-        // "Child/Path/Type Field=Value": the prefab sets that plain serialized field of the component.
+        // ("Field=null": the prefab leaves that field empty); "tag=Name" tags the prefab;
+        // "Child/Path.Field=value" sets a plain serialized value on that child's components.
         static GameObject BlankPrefab(string path, string typeName)
         {
             PlayerLoop.assetMode++;
@@ -124,13 +124,18 @@ namespace UnityEngine
                 prefab.blank = true;
                 List<string> names = new List<string> { typeName };
                 names.AddRange(PrefabComponents(path));
-                List<Component> added = new List<Component>();
+                List<Component> wiredComponents = new List<Component>();
                 Dictionary<string, Object> wired = new Dictionary<string, Object>();
-                foreach (string entry in names)
+                List<string[]> values = new List<string[]>();
+                // The wired components first, so that the fields filled below find them.
+                foreach (string name in names.OrderBy(n => n.Contains("=") ? 0 : 1))
                 {
-                    string[] values = entry.Split(' ');
-                    string name = values[0];
                     string[] pair = name.Split('=');
+                    if (pair[0].Contains('.'))
+                    {
+                        values.Add(pair);
+                        continue;
+                    }
                     if (pair[0] == "tag")
                     {
                         prefab.tag = pair[1];
@@ -144,39 +149,39 @@ namespace UnityEngine
                         owner = Child(owner.transform, parts[i]);
                     }
                     Type type = ComponentType(parts[parts.Length - 1]);
-                    if (type == null)
-                    {
-                        if (pair.Length > 1 && pair[1] == "null")
-                        {
-                            wired[pair[0]] = null;
-                        }
-                        continue;
-                    }
-                    Component component = owner.components.FirstOrDefault(c => c.GetType() == type);
-                    if (component == null)
-                    {
-                        added.Add(component = owner.AddComponent(type));
-                    }
                     if (pair.Length > 1)
                     {
-                        wired[pair[0]] = component;
-                    }
-                    for (int i = 1; i < values.Length; i++)
-                    {
-                        string[] value = values[i].Split('=');
-                        FieldInfo field = null;
-                        for (Type t = type; field == null && t != null; t = t.BaseType)
+                        Component component = type == null ? null : owner.components.FirstOrDefault(c => c.GetType() == type);
+                        if (type != null && component == null)
                         {
-                            field = t.GetField(value[0], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+                            wiredComponents.Add(component = owner.AddComponent(type));
                         }
-                        field.SetValue(component, Convert.ChangeType(value[1], field.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+                        if (type != null || pair[1] == "null")
+                        {
+                            wired[pair[0]] = component;
+                        }
+                    }
+                    else if (type != null && owner.GetComponent(type) == null)
+                    {
+                        Fill(owner.AddComponent(type), new HashSet<Type> { type }, wired);
                     }
                 }
-                foreach (Component component in added)
+                foreach (Component component in wiredComponents)
                 {
                     Fill(component, new HashSet<Type> { component.GetType() }, wired);
                 }
                 FillLists(prefab);
+                // "Child/Path.Field=value": a plain serialized value of the components on that child.
+                foreach (string[] value in values)
+                {
+                    int dot = value[0].LastIndexOf('.');
+                    Transform holder = prefab.transform.Find(value[0].Substring(0, dot));
+                    foreach (Component component in holder == null ? new List<Component>() : holder.gameObject.components)
+                    {
+                        FieldInfo f = component.GetType().GetField(value[0].Substring(dot + 1), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                        f?.SetValue(component, Convert.ChangeType(value[1], f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+                    }
+                }
                 return prefab;
             }
             finally
