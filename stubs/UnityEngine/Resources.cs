@@ -134,6 +134,7 @@ namespace UnityEngine
                         Fill(owner.AddComponent(type), new HashSet<Type> { type });
                     }
                 }
+                FillLists(prefab);
                 return prefab;
             }
             finally
@@ -215,7 +216,10 @@ namespace UnityEngine
                     }
                     else if (type == typeof(GameObject))
                     {
-                        value = Child(component.transform, f.Name);
+                        // A "Type.Field" entry of Resources/PrefabComponents.json: the field refers to
+                        // a prefab (an asset, not a child) that carries those components.
+                        string key = t.Name + "." + f.Name;
+                        value = PrefabComponents(key).Any() ? BlankPrefab(key, f.Name) : Child(component.transform, f.Name);
                     }
                     else if (typeof(Component).IsAssignableFrom(type))
                     {
@@ -234,6 +238,42 @@ namespace UnityEngine
                     }
                     f.SetValue(component, value);
                 }
+            }
+        }
+
+        // A serialized list of components holds those on the children of the child named after it
+        // (that Resources/PrefabComponents.json gives as "List/Item/Type"), else none.
+        static void FillLists(GameObject go)
+        {
+            foreach (Component component in go.components.ToArray())
+            {
+                for (Type t = component.GetType(); t != null && !Cloner.IsEngine(t); t = t.BaseType)
+                {
+                    foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    {
+                        Type type = f.FieldType;
+                        if (!Cloner.IsSerialized(f) || f.GetValue(component) != null || !type.IsGenericType
+                            || type.GetGenericTypeDefinition() != typeof(List<>) || !typeof(Component).IsAssignableFrom(type.GetGenericArguments()[0]))
+                        {
+                            continue;
+                        }
+                        System.Collections.IList list = (System.Collections.IList)Activator.CreateInstance(type);
+                        Transform holder = component.transform.Find(f.Name);
+                        foreach (Transform item in holder == null ? new List<Transform>() : holder.children)
+                        {
+                            Component element = item.gameObject.GetComponent(type.GetGenericArguments()[0]);
+                            if (element != null)
+                            {
+                                list.Add(element);
+                            }
+                        }
+                        f.SetValue(component, list);
+                    }
+                }
+            }
+            foreach (Transform child in go.transform.children.ToArray())
+            {
+                FillLists(child.gameObject);
             }
         }
 
