@@ -238,5 +238,60 @@ namespace Evvoto.Tests
             Assert.Equal(3, Store.AvailableProducts.Count);
             Assert.Equal("500", Top<CatnipItemView>().GetComponentsInChildren<BFLabel>()[0].Text);
         }
+
+        [Fact]
+        public void ChestOrRestockDearerThanTheCatnipHeldIsRefused()
+        {
+            OpenMerchant();
+            IMerchant merchant = Game.Root<IMerchant>();
+            IMerchantChest gold = merchant.Chests.Find(c => c.IsGold);
+
+            Tap(Object.FindObjectsOfType<MerchantChestItemView>()[2].BuyButtonTapped);
+            Tap(Top<MerchantChestConfirmPopupView>().Ok);
+            Assert.Equal("You don't have enough catnip", Message);
+            Assert.Single(Object.FindObjectsOfType<MerchantChestConfirmPopupView>());
+            Assert.Contains(gold, merchant.Chests);
+
+            Bank.SpendCatnip(550 - merchant.ReStockPrice);
+            Tap(Top<MerchantView>().ReStock);
+            Assert.Equal("Messages.NotEnoughCatnip", Message);
+            Assert.Empty(Object.FindObjectsOfType<RestockMerchantConfirmPopupView>());
+            Assert.Equal((int)merchant.ReStockPrice, Bank.ValueAt("catnip"));
+        }
+
+        [Fact]
+        public void SubscriptionIsKeptInTheSaveAndItsDailyChestGivesCatnipAndTreats()
+        {
+            StartPastTheOpeningTutorials();
+            Game.Root<IStoreDelegate>().OnStoreDidBuyProduct(Store.ProductWithId("com.kt.subscription.chest"));
+            PlayerLoop.Run(1f);
+            Game.Start(10f);
+            IMerchant merchant = Game.Root<IMerchant>();
+            Assert.True(merchant.HasPurchasedSubscriptionChest);
+            int treats = AllTreats();
+
+            ((Merchant)merchant).CounterForDailyReward.Value = 1; // the day has passed
+            Tap(Object.FindObjectsOfType<HomeView>().Single().ClaimReward);
+
+            Assert.Equal(650, Bank.ValueAt("catnip"));
+            Assert.Equal(2000, Bank.ValueAt("coins"));
+            Assert.Equal(treats + 2, AllTreats());
+        }
+
+        [Fact]
+        public void WhileTheStoreIsOfflineEnergyAsksForInternetAndRestoreConnectsIt()
+        {
+            Game.NewDataFolder();
+            Game.Start(10f);
+
+            Tap(Top<EnergyHudView>().EnergyTapped);
+            Assert.Equal("Messages.NoInternet", Message);
+            Assert.Empty(Object.FindObjectsOfType<EnergyConfirmPopupView>());
+
+            Game.Root<ITutorials>().FinishedTutorial(3, 1);
+            Tap(Top<MenuView>().OpenSettings);
+            Tap(Top<SettingsView>().RestorePurchases);
+            Assert.True(Store.IsOnline);
+        }
     }
 }
