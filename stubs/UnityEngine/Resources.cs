@@ -2,7 +2,9 @@
 // Resources/ folder gives a TextAsset. Art is not shipped: a path with no file gives a blank
 // placeholder of the asked type, and a GameObject path a blank prefab carrying the component
 // that the path's last segment names (Prefabs/<TypeName>), its serialized references filled
-// with blank children (engine components looked up on them are added blank, see GameObject).
+// with blank children (engine components looked up on them are added blank, see GameObject);
+// Resources/PrefabComponents.json adds the components of prefabs whose name is not a type, of
+// their named children, and those that always sit beside a component type.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -109,7 +111,9 @@ namespace UnityEngine
 
         // The prefab carries the component that its name names, and the components that
         // Resources/PrefabComponents.json lists for the first pattern (* for any text) that fits
-        // its path: the prefabs whose name is not a type.
+        // its path: the prefabs whose name is not a type. An entry "Field=Type" also wires the
+        // serialized fields of that name to the component of that type on the prefab itself
+        // ("Field=null": the prefab leaves that field empty); "tag=Name" tags the prefab.
         static GameObject BlankPrefab(string path, string typeName)
         {
             PlayerLoop.assetMode++;
@@ -119,20 +123,45 @@ namespace UnityEngine
                 prefab.blank = true;
                 List<string> names = new List<string> { typeName };
                 names.AddRange(PrefabComponents(path));
+                List<Component> added = new List<Component>();
+                Dictionary<string, Object> wired = new Dictionary<string, Object>();
                 foreach (string name in names)
                 {
+                    string[] pair = name.Split('=');
+                    if (pair[0] == "tag")
+                    {
+                        prefab.tag = pair[1];
+                        continue;
+                    }
                     // "Child/Path/Type": the component sits on that named child (Transform: none).
                     GameObject owner = prefab;
-                    string[] parts = name.Split('/');
+                    string[] parts = pair[pair.Length - 1].Split('/');
                     for (int i = 0; i < parts.Length - 1; i++)
                     {
                         owner = Child(owner.transform, parts[i]);
                     }
                     Type type = ComponentType(parts[parts.Length - 1]);
-                    if (type != null && owner.GetComponent(type) == null)
+                    if (type == null)
                     {
-                        Fill(owner.AddComponent(type), new HashSet<Type> { type });
+                        if (pair.Length > 1 && pair[1] == "null")
+                        {
+                            wired[pair[0]] = null;
+                        }
+                        continue;
                     }
+                    Component component = owner.components.FirstOrDefault(c => c.GetType() == type);
+                    if (component == null)
+                    {
+                        added.Add(component = owner.AddComponent(type));
+                    }
+                    if (pair.Length > 1)
+                    {
+                        wired[pair[0]] = component;
+                    }
+                }
+                foreach (Component component in added)
+                {
+                    Fill(component, new HashSet<Type> { component.GetType() }, wired);
                 }
                 FillLists(prefab);
                 return prefab;
@@ -185,18 +214,91 @@ namespace UnityEngine
             }
         }
 
+        // A serialized list or array of components holds those on the children of the child named
+        // after it (that Resources/PrefabComponents.json gives: "List/Item/Type"), else none, in order.
+        static void FillLists(GameObject go)
+        {
+            foreach (Component component in go.components.ToArray())
+            {
+                for (Type t = component.GetType(); t != null && !Cloner.IsEngine(t); t = t.BaseType)
+                {
+                    foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    {
+                        Type type = f.FieldType;
+                        Type element = type.IsArray ? type.GetElementType() : type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>) ? type.GetGenericArguments()[0] : null;
+                        if (!Cloner.IsSerialized(f) || element == null || !typeof(Component).IsAssignableFrom(element)
+                            || f.GetValue(component) != null && ((System.Collections.IList)f.GetValue(component)).Count > 0)
+                        {
+                            continue;
+                        }
+                        List<Component> items = new List<Component>();
+                        Transform holder = component.transform.Find(f.Name);
+                        foreach (Transform item in holder == null ? new List<Transform>() : holder.children)
+                        {
+                            Component found = item.gameObject.GetComponent(element);
+                            if (found != null)
+                            {
+                                items.Add(found);
+                            }
+                        }
+                        System.Collections.IList list = type.IsArray ? Array.CreateInstance(element, items.Count) : (System.Collections.IList)Activator.CreateInstance(type);
+                        for (int i = 0; i < items.Count; i++)
+                        {
+                            if (type.IsArray)
+                            {
+                                list[i] = items[i];
+                            }
+                            else
+                            {
+                                list.Add(items[i]);
+                            }
+                        }
+                        f.SetValue(component, list);
+                    }
+                }
+            }
+            foreach (Transform child in go.transform.children.ToArray())
+            {
+                FillLists(child.gameObject);
+            }
+        }
+
         // Fills the null serialized object references of a blank prefab's component with blank
         // children and assets, without entering a component type twice on one path.
-        static void Fill(Component component, HashSet<Type> path)
+        static void Fill(Component component, HashSet<Type> path, Dictionary<string, Object> wired)
         {
             // A component type listed in Resources/PrefabComponents.json brings the components
-            // that always sit beside it.
+            // that always sit beside it (or on its named children: "Child/Type"); "Field=Type":
+            // that field refers to a prefab (an asset, not a child) carrying that type.
             foreach (string name in PrefabComponents(component.GetType().Name))
             {
-                Type type = ComponentType(name);
-                if (type != null && component.gameObject.GetComponent(type) == null && path.Add(type))
+                string[] pair = name.Split('=');
+                if (pair.Length > 1)
                 {
-                    Fill(component.gameObject.AddComponent(type), path);
+                    if (!wired.ContainsKey(pair[0]))
+                    {
+                        GameObject asset = new GameObject(pair[0]);
+                        asset.blank = true;
+                        Type assetType = ComponentType(pair[1]);
+                        if (assetType != null)
+                        {
+                            // A prefab of its own: its fields are wired apart from this one's.
+                            Fill(asset.AddComponent(assetType), new HashSet<Type> { assetType }, new Dictionary<string, Object>());
+                        }
+                        wired[pair[0]] = asset;
+                    }
+                    continue;
+                }
+                GameObject owner = component.gameObject;
+                string[] parts = name.Split('/');
+                for (int i = 0; i < parts.Length - 1; i++)
+                {
+                    owner = Child(owner.transform, parts[i]);
+                }
+                Type type = ComponentType(parts[parts.Length - 1]);
+                if (type != null && owner.GetComponent(type) == null && path.Add(type))
+                {
+                    Fill(owner.AddComponent(type), path, wired);
                     path.Remove(type);
                 }
             }
@@ -210,16 +312,18 @@ namespace UnityEngine
                         continue;
                     }
                     object value = null;
-                    if (type.IsArray)
+                    Object own;
+                    if (wired.TryGetValue(f.Name, out own) && ((object)own == null || type.IsInstanceOfType(own)))
+                    {
+                        value = own;
+                    }
+                    else if (type.IsArray)
                     {
                         value = Array.CreateInstance(type.GetElementType(), 0);
                     }
                     else if (type == typeof(GameObject))
                     {
-                        // A "Type.Field" entry of Resources/PrefabComponents.json: the field refers to
-                        // a prefab (an asset, not a child) that carries those components.
-                        string key = t.Name + "." + f.Name;
-                        value = PrefabComponents(key).Any() ? BlankPrefab(key, f.Name) : Child(component.transform, f.Name);
+                        value = Child(component.transform, f.Name);
                     }
                     else if (typeof(Component).IsAssignableFrom(type))
                     {
@@ -227,7 +331,7 @@ namespace UnityEngine
                         {
                             GameObject child = Child(component.transform, f.Name);
                             Component added = typeof(Transform).IsAssignableFrom(type) ? child.transform : child.GetComponent(type) ?? child.AddComponent(type);
-                            Fill(added, path);
+                            Fill(added, path, wired);
                             path.Remove(type);
                             value = added;
                         }
@@ -238,42 +342,6 @@ namespace UnityEngine
                     }
                     f.SetValue(component, value);
                 }
-            }
-        }
-
-        // A serialized list of components holds those on the children of the child named after it
-        // (that Resources/PrefabComponents.json gives as "List/Item/Type"), else none.
-        static void FillLists(GameObject go)
-        {
-            foreach (Component component in go.components.ToArray())
-            {
-                for (Type t = component.GetType(); t != null && !Cloner.IsEngine(t); t = t.BaseType)
-                {
-                    foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    {
-                        Type type = f.FieldType;
-                        if (!Cloner.IsSerialized(f) || f.GetValue(component) != null || !type.IsGenericType
-                            || type.GetGenericTypeDefinition() != typeof(List<>) || !typeof(Component).IsAssignableFrom(type.GetGenericArguments()[0]))
-                        {
-                            continue;
-                        }
-                        System.Collections.IList list = (System.Collections.IList)Activator.CreateInstance(type);
-                        Transform holder = component.transform.Find(f.Name);
-                        foreach (Transform item in holder == null ? new List<Transform>() : holder.children)
-                        {
-                            Component element = item.gameObject.GetComponent(type.GetGenericArguments()[0]);
-                            if (element != null)
-                            {
-                                list.Add(element);
-                            }
-                        }
-                        f.SetValue(component, list);
-                    }
-                }
-            }
-            foreach (Transform child in go.transform.children.ToArray())
-            {
-                FillLists(child.gameObject);
             }
         }
 

@@ -113,9 +113,16 @@ namespace Evvoto.Tests
             Assert.Equal(50, Bank.ValueAt("catnip"));
             Assert.Equal(kittens + chest.KittensAddedToHero.Count, Game.Root<IHero>().UnlockedKittens.Count);
             Assert.Equal(1, chest.KittensAddedToHero.Count + chest.KittensConvertedToTreats.Count);
-            Assert.Single(Object.FindObjectsOfType<ChestOpenView>());
             Assert.DoesNotContain(chest, merchant.Chests);
             Assert.Single(merchant.Chests, c => c.IsBronze);
+
+            // The chest opens, then each tap shows the next kitten or treat, then closes it.
+            for (int i = 0; i < 20 && Object.FindObjectsOfType<ChestOpenView>().Length > 0; i++)
+            {
+                PlayerLoop.Run(3f);
+                Tap(Object.FindObjectsOfType<KittenUnlockView>().Length > 0 ? Top<KittenUnlockView>().Close : Top<ChestOpenView>().ShowNextOrCloseTapped);
+            }
+            Assert.Empty(Object.FindObjectsOfType<ChestOpenView>());
         }
 
         [Fact]
