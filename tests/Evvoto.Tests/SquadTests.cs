@@ -63,10 +63,9 @@ namespace Evvoto.Tests
         [Fact]
         public void KittenWithEnoughTreatsIsUnlockedForTreatsAndCoins()
         {
-            SquadView squad = OpenSquad();
+            OpenSquad();
             KittenDef pepper = Def<KittenDef>(4);
             Game.Root<IInventory>().AddTreatsForKitten(pepper, 12);
-            Tap(squad.OnHeroUpdated);
 
             Tap(Hud(4).OnInteract);
             Tap(Newest<ConfirmUnlockView>().Unlock);
@@ -152,13 +151,14 @@ namespace Evvoto.Tests
         {
             OpenSquad();
             IKitten kitten = Game.Root<IHero>().UnlockedKittens[0];
-            Game.Root<IInventory>().AddArmor(Def<ArmorDef>(20001), 1);
+            Game.Root<IInventory>().AddArmor(Def<ArmorDef>(20003), 1);
 
             Tap(Newest<ArmorEquipView>().ArmorInfo);
             Tap(Newest<CraftItemView>().Equip);
 
-            Assert.Equal(20001, kitten.ArmorAt(0).Code);
-            Assert.Equal(0u, Game.Root<IInventory>().NumberOfArmors(Def<ArmorDef>(20001)));
+            Assert.Equal(20003, kitten.ArmorAt(4).Code);
+            Assert.Null(kitten.ArmorAt(0));
+            Assert.Equal(0u, Game.Root<IInventory>().NumberOfArmors(Def<ArmorDef>(20003)));
             Assert.Empty(Object.FindObjectsOfType<CraftItemView>());
         }
 
