@@ -300,7 +300,8 @@ namespace UnityEngine
                         Type assetType = ComponentType(pair[1]);
                         if (assetType != null)
                         {
-                            Fill(asset.AddComponent(assetType), new HashSet<Type> { assetType }, wired);
+                            // A prefab of its own: its fields are wired apart from this one's.
+                            Fill(asset.AddComponent(assetType), new HashSet<Type> { assetType }, new Dictionary<string, Object>());
                         }
                         wired[pair[0]] = asset;
                     }
