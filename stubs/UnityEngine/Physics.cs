@@ -4,14 +4,6 @@ namespace UnityEngine
 {
     public struct Ray
     {
-        Vector3 origin;
-        Vector3 direction;
-
-        internal Ray(Vector3 origin, Vector3 direction)
-        {
-            this.origin = origin;
-            this.direction = direction;
-        }
     }
 
     public struct RaycastHit

@@ -1,6 +1,5 @@
 // Stands in for the Unity engine's rendering types. Nothing is drawn: values that are set are
 // kept and read back; Camera.main is the active camera tagged "MainCamera".
-using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -18,17 +17,8 @@ namespace UnityEngine
 
     public struct Rect
     {
-        float x;
-        float y;
-        float width;
-        float height;
-
         public Rect(float x, float y, float width, float height)
         {
-            this.x = x;
-            this.y = y;
-            this.width = width;
-            this.height = height;
         }
     }
 
@@ -73,7 +63,7 @@ namespace UnityEngine
 
         public Ray ScreenPointToRay(Vector3 position)
         {
-            return new Ray(transform.position, transform.forward);
+            return new Ray();
         }
     }
 

@@ -8,7 +8,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using strange.framework.api;
-using strange.extensions.injector.impl;
 
 namespace strange.extensions.injector.api
 {

@@ -1,6 +1,5 @@
 // Stand-in for Unity UI's controls (UnityEngine.UI.Selectable, Button, Slider, Dropdown, ScrollRect,
 // Outline and ColorBlock): nothing is drawn or touched; the values that are set are kept and read back.
-// A click is the host calling button.onClick.Invoke().
 using UnityEngine.Events;
 
 namespace UnityEngine.UI
