@@ -1,5 +1,6 @@
 // Stands in for the Unity engine's rendering types. Nothing is drawn: values that are set are
-// kept and read back; Camera.main is the active camera tagged "MainCamera".
+// kept and read back (texture offsets and scales are not kept); Camera.main is the active camera
+// tagged "MainCamera".
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -96,8 +97,6 @@ namespace UnityEngine
     public class Material : Object
     {
         readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
-        readonly Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>();
-        readonly Dictionary<string, Vector2> scales = new Dictionary<string, Vector2>();
 
         internal Material()
         {
@@ -118,12 +117,10 @@ namespace UnityEngine
 
         public void SetTextureOffset(string propertyName, Vector2 offset)
         {
-            offsets[propertyName] = offset;
         }
 
         public void SetTextureScale(string propertyName, Vector2 scale)
         {
-            scales[propertyName] = scale;
         }
     }
 
