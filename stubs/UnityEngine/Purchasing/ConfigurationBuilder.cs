@@ -35,7 +35,7 @@ namespace UnityEngine.Purchasing
             this.module = module;
         }
 
-        public static ConfigurationBuilder Instance(IPurchasingModule first, params IPurchasingModule[] rest)
+        public static ConfigurationBuilder Instance(IPurchasingModule first)
         {
             return new ConfigurationBuilder(first);
         }
