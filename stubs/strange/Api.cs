@@ -1,6 +1,5 @@
 // Replaces StrangeIoC's small API types (written from the game's calls): the instance provider,
-// the context interface and start-up flags, the pool type the game's IPooledCommandBinder names,
-// and one internal type for each namespace the game imports without taking anything from it.
+// the context interface and start-up flags, and the pool type the game's IPooledCommandBinder names.
 using System;
 
 namespace strange.framework.api
@@ -32,48 +31,6 @@ namespace strange.extensions.context.api
 namespace strange.extensions.pool.impl
 {
     public class Pool<T>
-    {
-    }
-}
-
-namespace strange.extensions.signal.api
-{
-    internal class NamespacePlaceholder
-    {
-    }
-}
-
-namespace strange.extensions.implicitBind.api
-{
-    internal class NamespacePlaceholder
-    {
-    }
-}
-
-namespace strange.extensions.implicitBind.impl
-{
-    internal class NamespacePlaceholder
-    {
-    }
-}
-
-namespace strange.extensions.invoked.api
-{
-    internal class NamespacePlaceholder
-    {
-    }
-}
-
-namespace strange.extensions.sequencer.impl
-{
-    internal class NamespacePlaceholder
-    {
-    }
-}
-
-namespace strange.extensions.mvcs.core
-{
-    internal class NamespacePlaceholder
     {
     }
 }

@@ -1,10 +1,8 @@
 using UnityEngine;
 using strange.extensions.context.api;
 using strange.extensions.context.impl;
-using strange.extensions.invoked.api;
 using strange.extensions.command.api;
 using strange.extensions.injector.api;
-using strange.extensions.sequencer.impl;
 using strange.extensions.signal.impl;
 using strange.extensions.mediation.api;
 using Evvoto.Framework;

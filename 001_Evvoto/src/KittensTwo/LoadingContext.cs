@@ -4,10 +4,8 @@ using strange.extensions.command.api;
 using strange.extensions.command.impl;
 using strange.extensions.context.api;
 using strange.extensions.context.impl;
-using strange.extensions.implicitBind.impl;
 using strange.extensions.injector.api;
 using strange.extensions.mediation.api;
-using strange.extensions.mvcs.core;
 
 namespace Evvoto.KittensTwo
 {

@@ -2,10 +2,8 @@ using UnityEngine;
 
 using strange.extensions.context.api;
 using strange.extensions.command.api;
-using strange.extensions.signal.api;
 using strange.extensions.mediation.api;
 using strange.extensions.mediation.impl;
-using strange.extensions.implicitBind.api;
 using strange.extensions.injector.api;
 
 using Evvoto.Framework;
