@@ -21,7 +21,7 @@ namespace Evvoto.Framework.Store {
                 BFDebug.AssertNotNull(obj);
                 var payload = obj.ToString(PayloadKey);
                 BFDebug.AssertNotNull(payload);
-                return _ActualProduct.receipt;
+                return payload;
             }
         }
 
