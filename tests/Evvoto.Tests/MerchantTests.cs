@@ -100,6 +100,23 @@ namespace Evvoto.Tests
         }
 
         [Fact]
+        public void TreatBoughtIsStillSoldAfterTheGameRestarts()
+        {
+            OpenMerchant();
+            Tap(Top<MerchantTreatItemView>().BuyButtonTapped);
+            Tap(Top<MerchantItemConfirmPopupView>().Ok);
+            int coins = Bank.ValueAt("coins");
+            Game.Root<IGameLoader>().SaveGame(Game.Root<IKTGameProgress>());
+
+            Game.Start(10f);
+            Tap(Object.FindObjectsOfType<HomeView>().Single().OpenMerchant);
+            Tap(Top<MerchantTreatItemView>().BuyButtonTapped);
+
+            Assert.Empty(Object.FindObjectsOfType<MerchantItemConfirmPopupView>());
+            Assert.Equal(coins, Bank.ValueAt("coins"));
+        }
+
+        [Fact]
         public void BronzeChestBoughtWithCatnipGivesAKittenAndTreatsAndIsReplaced()
         {
             OpenMerchant();
@@ -150,7 +167,7 @@ namespace Evvoto.Tests
 
             Assert.Equal(550 - (int)merchant.ReStockPrice, Bank.ValueAt("catnip"));
             Assert.True(merchant.IsTreatAvailable(treat));
-            Assert.DoesNotContain(treat, merchant.Treats);
+            Assert.Contains(treat, merchant.Treats);
         }
 
         [Fact]
@@ -259,11 +276,11 @@ namespace Evvoto.Tests
             Assert.Single(Object.FindObjectsOfType<MerchantChestConfirmPopupView>());
             Assert.Contains(gold, merchant.Chests);
 
-            Bank.SpendCatnip(550 - merchant.ReStockPrice);
+            Bank.SpendCatnip(550 - merchant.ReStockPrice + 1);
             Tap(Top<MerchantView>().ReStock);
             Assert.Equal("Messages.NotEnoughCatnip", Message);
             Assert.Empty(Object.FindObjectsOfType<RestockMerchantConfirmPopupView>());
-            Assert.Equal((int)merchant.ReStockPrice, Bank.ValueAt("catnip"));
+            Assert.Equal((int)merchant.ReStockPrice - 1, Bank.ValueAt("catnip"));
         }
 
         [Fact]

@@ -284,10 +284,10 @@ namespace Evvoto.Tests
         }
 
         [Fact]
-        public void RefillNeedsMoreCatnipThanItsCost()
+        public void RefillNeedsAtLeastItsCostInCatnip()
         {
             OpenSquad();
-            Game.Root<IBank>().SpendCatnip(530);
+            Game.Root<IBank>().SpendCatnip(531);
 
             Tap(Newest<SquadSkillsView>().Refill);
 

@@ -199,7 +199,7 @@ namespace Evvoto.KittensTwo
         }
 
         /// <summary>
-        /// Dead kittens are not excluded; returns null when every energy is 0.
+        /// Only alive kittens count; returns null when none has energy above 0.
         /// </summary>
         public IBattleKitten KittenWithHighestEnergy()
         {
@@ -208,7 +208,7 @@ namespace Evvoto.KittensTwo
 
             foreach (IBattleKitten k in this.Kittens)
             {
-                if (k.Energy > highest)
+                if (k.IsAlive && k.Energy > highest)
                 {
                     highest = k.Energy;
                     kitten = k;

@@ -71,8 +71,6 @@ namespace Evvoto.KittensTwo
 			cb.normalColor = new Color(1f, 1f, 1f, 0.5f);
 			IngredientsBtn.colors = cb;
 
-			// The empty label is set only here, so after switching to armor or ingredients it
-			// keeps the visibility it had on the treats filter.
 			EmptyLabel.Visible = this.CurrentLoot.Count==0;
     	}
     	
@@ -99,6 +97,8 @@ namespace Evvoto.KittensTwo
 			cb = IngredientsBtn.colors;
 			cb.normalColor = new Color(1f, 1f, 1f, 0.5f);
 			IngredientsBtn.colors = cb;
+
+			EmptyLabel.Visible = this.CurrentLoot.Count==0;
    		}
     	
     	public void FilterIngredients()
@@ -124,6 +124,8 @@ namespace Evvoto.KittensTwo
 			cb = IngredientsBtn.colors;
 			cb.normalColor = Color.white;
 			IngredientsBtn.colors = cb;
+
+			EmptyLabel.Visible = this.CurrentLoot.Count==0;
    		}
 
 		public int GetNumberOfRowsForTableView(global::Tacticsoft.TableView tableView)

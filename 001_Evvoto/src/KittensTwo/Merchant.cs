@@ -127,8 +127,7 @@ namespace Evvoto.KittensTwo
 			}
 			, converter, 0, false);
 
-			// Entries are new instances, so this only removes anything when Contains matches by
-			// something other than reference.
+			// Entries are new instances; Contains matches them to the sold ones by treat.
 			InternalTreats.RemoveAll(delegate(ITreatMerchantItem treat)
 			{
 				return SoldTreats.Contains( treat );
@@ -137,8 +136,8 @@ namespace Evvoto.KittensTwo
 
 		/// <summary>
 		/// Filters out NPC definitions, then applies the predicate. Count 0 means every match. With
-		/// repeat, picks count times with replacement; without, takes at most count in definition
-		/// order, then shuffles.
+		/// repeat, picks count times with replacement; without, shuffles, then takes at most
+		/// count.
 		/// </summary>
 		private List<T> RandomizeKittenDefs<T>(Predicate<KittenDef> predicate, Converter<KittenDef, T> converter, uint count = 0, bool repeat = false)
 		{
@@ -161,9 +160,7 @@ namespace Evvoto.KittensTwo
 			}
 			else
 			{
-				// The first min(Count, count) definitions are taken before shuffling, so with 10
-				// matches and count 3 only the first three can ever appear.
-				listOfDefs = available.GetRange(0, (int)Math.Min(available.Count, count)).Randomize();
+				listOfDefs = available.Randomize().GetRange(0, (int)Math.Min(available.Count, count));
 			}
 			
 			return listOfDefs.ConvertAll<T>( converter );

@@ -100,8 +100,7 @@ namespace Evvoto.KittensTwo
 		}
 
         public void ReStock() {
-            // Strictly greater: having exactly the restock price is reported as not enough catnip.
-            if (Bank.Catnip > Merchant.ReStockPrice) {
+            if (Bank.Catnip >= Merchant.ReStockPrice) {
                 RestockSignal.Dispatch();
             } else {
                 MessagePopup.Open(Language.Get("Messages.NotEnoughCatnip"));

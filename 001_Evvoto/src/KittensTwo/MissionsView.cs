@@ -93,20 +93,19 @@ namespace Evvoto.KittensTwo
         {
             this.ShowingAvailable = false;
 
-            TableView.scrollY = 0;
-            TableView.ReloadData();
-
             AvailableBtn.ReloadWithName("bk_button_tan_gradient");
             InProgressBtn.ReloadWithName("bk_button_tan_gradient_flip");
 
             this.MaxReachedImg.gameObject.SetActive(false);
 
-            // Sorted after ReloadData, so the rows built just above may still be in the old order
-            // until the next reload; soonest-finishing first.
+            // Soonest-finishing first.
             Missions.InProgresssMissions.Sort((IMission m1, IMission m2) => 
             {
                 return m1.RemainingTime.CompareTo(m2.RemainingTime);
             });
+
+            TableView.scrollY = 0;
+            TableView.ReloadData();
         }
 
         public void Reload()

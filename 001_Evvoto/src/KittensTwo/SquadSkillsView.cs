@@ -83,9 +83,7 @@ namespace Evvoto.KittensTwo
 
 		public void Refill()
 		{
-			// Needs strictly more catnip than the refill cost. Having exactly the cost does not
-			// open the dialog.
-			if(Bank.Catnip > ImportedConstants.ValueAt("SkillPointsRefillCost"))
+			if(Bank.Catnip >= ImportedConstants.ValueAt("SkillPointsRefillCost"))
 			{
 				IScreen dialog = ScreenFactory.GetScreen();
 				dialog.Open<SkillPointsRefillView>();

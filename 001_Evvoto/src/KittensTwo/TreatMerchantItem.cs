@@ -88,9 +88,7 @@ namespace Evvoto.KittensTwo{
 					return false;
 				}
 				TreatMerchantItem other = (TreatMerchantItem)obj;
-				// Compares treats with ==, which for interface types is reference equality, not
-				// Treat.Equals.
-				return Treat == other.Treat;
+				return Equals(Treat, other.Treat);
 			}
 		}
 
