@@ -199,7 +199,7 @@ namespace Evvoto.Tests
             Tap(Top<SubscriptionChestView>().BuyButtonTapped);
             Tap(Top<BuySubscriptionChestConfirmPopupView>().Ok);
             Assert.False(merchant.HasPurchasedSubscriptionChest);
-            Assert.Equal("Messages.StoreFailedToBuyProductFormat", Message);
+            Assert.Equal("Could not buy com.kt.subscription.chest.", Message);
 
             // Behind the receipt check: the store reports the purchase done.
             Game.Root<IStoreDelegate>().OnStoreDidBuyProduct(Store.ProductWithId("com.kt.subscription.chest"));
@@ -220,7 +220,7 @@ namespace Evvoto.Tests
             Tap(Top<CatnipItemView>().BuyButtonTapped);
             Tap(Top<BuyCatnipBundleConfirmPopupView>().Ok);
             Assert.Equal(550, Bank.ValueAt("catnip"));
-            Assert.Equal("Messages.StoreFailedToBuyProductFormat", Message);
+            Assert.Equal("Could not buy com.kt.catnip.bundle.t1.", Message);
 
             Game.Root<IStoreDelegate>().OnStoreDidBuyProduct(Store.ProductWithId("com.kt.catnip.bundle.t1"));
             PlayerLoop.Run(1f);
@@ -238,7 +238,7 @@ namespace Evvoto.Tests
             Tap(Top<EnergyHudView>().EnergyTapped);
             Tap(Top<EnergyConfirmPopupView>().Ok);
             Assert.Equal(99u, hero.Energy);
-            Assert.Equal("Messages.StoreFailedToBuyProductFormat", Message);
+            Assert.Equal("Could not buy com.kt.energy.bundle.t1.", Message);
 
             Game.Root<IStoreDelegate>().OnStoreDidBuyProduct(Store.ProductWithId("com.kt.energy.bundle.t1"));
             PlayerLoop.Run(1f);
@@ -254,6 +254,7 @@ namespace Evvoto.Tests
             Game.Start(10f);
             Tap(Top<ResourceHudView>().ResourceTapped);
             Assert.False(Store.IsOnline);
+            Assert.Empty(Object.FindObjectsOfType<CatnipItemView>());
 
             Game.Root<ITutorials>().FinishedTutorial(3, 1);
             Tap(Top<MerchantView>().ConnectToStore);

@@ -117,6 +117,19 @@ namespace Evvoto.Tests
         }
 
         [Fact]
+        public void PromotionIsOffWhileAnArmorIsMissingAndSoAreItsIngredients()
+        {
+            OpenSquad(304, 305);
+            IInventory inventory = Game.Root<IInventory>();
+            inventory.AddArmor(Def<ArmorDef>(20002), 1);
+            inventory.AddArmor(Def<ArmorDef>(20003), 3);
+
+            Tap(Newest<SquadView>().FilterRanks);
+
+            Assert.False(Newest<SquadView>().transform.Find("UpgradePromotionButton").GetComponent<BFButton>().IsEnabled);
+        }
+
+        [Fact]
         public void SkillGoesUpForASkillPointAndCoinsUpToTheKittensLevel()
         {
             OpenSquad();
