@@ -232,8 +232,9 @@ namespace UnityEngine
             }
         }
 
-        // A serialized list or array of components holds those on the children of the child named
-        // after it (that Resources/PrefabComponents.json gives: "List/Item/Type"), else none, in order.
+        // A serialized list or array of components (or of GameObjects) holds those on (or those
+        // that are) the children of the child named after it (that Resources/PrefabComponents.json
+        // gives: "List/Item/Type"), else none, in order.
         static void FillLists(GameObject go)
         {
             foreach (Component component in go.components.ToArray())
@@ -244,16 +245,16 @@ namespace UnityEngine
                     {
                         Type type = f.FieldType;
                         Type element = type.IsArray ? type.GetElementType() : type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>) ? type.GetGenericArguments()[0] : null;
-                        if (!Cloner.IsSerialized(f) || element == null || !typeof(Component).IsAssignableFrom(element)
+                        if (!Cloner.IsSerialized(f) || element == null || !typeof(Component).IsAssignableFrom(element) && element != typeof(GameObject)
                             || f.GetValue(component) != null && ((System.Collections.IList)f.GetValue(component)).Count > 0)
                         {
                             continue;
                         }
-                        List<Component> items = new List<Component>();
+                        List<Object> items = new List<Object>();
                         Transform holder = component.transform.Find(f.Name);
                         foreach (Transform item in holder == null ? new List<Transform>() : holder.children)
                         {
-                            Component found = item.gameObject.GetComponent(element);
+                            Object found = element == typeof(GameObject) ? item.gameObject : item.gameObject.GetComponent(element);
                             if (found != null)
                             {
                                 items.Add(found);

@@ -53,7 +53,8 @@ namespace Evvoto.Tests
             Game.Root<IHero>().UnlockedKittens[0].Level = kittenLevel;
             Game.Root<IGameLoader>().SaveGame(Game.Root<IKTGameProgress>());
             Game.Start(10f);
-            Until<RegionView>().CurrentLocationTapped();
+            Until<RegionView>();
+            PlayerLoop.Click(GameObject.Find("70001"));
             Until<LocationInfoView>().Play();
             Until<ConfigureTeamView>().Confirm();
             return Until<BattleView>();
@@ -116,18 +117,20 @@ namespace Evvoto.Tests
     
 
         [Fact]
-        public void BattleInAutoModeRunsToItsResultOnItsOwn()
+        public void AutoModeKeepsThePlayerKittensUltimatesOnAndUsesThem()
         {
-            BattleFromTheMap(1).ToggleAuto();
+            BattleFromTheMap(9).ToggleAuto();
             IBattle battle = Battle();
-            Assert.All(battle.PlayerTeam.Kittens, k => Assert.True(k.IsUltimateAttackEnabledForever));
+            int ultimates = 0;
+            Game.Root<BattleSignals.KittenPerformedUltimateAttack>().AddListener(k => ultimates += battle.PlayerTeam.Kittens.Contains(k) ? 1 : 0);
 
-            for (float t = 0f; t < 120f && UnityEngine.Object.FindObjectsOfType<VictoryView>().Length + UnityEngine.Object.FindObjectsOfType<DefeatedView>().Length == 0; t += 1f)
+            for (float t = 0f; t < 60f && ultimates == 0; t += 1f)
             {
                 PlayerLoop.Run(1f);
             }
 
-            Assert.True(UnityEngine.Object.FindObjectsOfType<VictoryView>().Length == 1 ? battle.EnemyTeam.AllDead : battle.PlayerTeam.AllDead);
+            Assert.All(battle.PlayerTeam.Kittens, k => Assert.True(k.IsUltimateAttackEnabledForever));
+            Assert.Equal(1, ultimates);
         }
 
         [Fact]

@@ -35,6 +35,12 @@ namespace Evvoto.Tests
             }
         }
 
+        // A tap on the current location's node on the map.
+        static void TapCurrentLocation()
+        {
+            PlayerLoop.Click(GameObject.Find(Game.Root<IWorld>().CurrentLocation.Code.ToString()));
+        }
+
         static T View<T>() where T : Object
         {
             return Object.FindObjectsOfType<T>().LastOrDefault();
@@ -70,7 +76,7 @@ namespace Evvoto.Tests
         public void TeamIsChangedByTappingKittensAndConfirmingOpensTheBattle()
         {
             StartOnMap();
-            View<RegionView>().CurrentLocationTapped();
+            TapCurrentLocation();
             PlayerLoop.Run(1f);
             View<LocationInfoView>().Play();
             PlayerLoop.Run(1f);
@@ -143,10 +149,13 @@ namespace Evvoto.Tests
             ILocation elite = world.CurrentLocation;
             Assert.Equal(70002, elite.Code);
             Assert.True(elite.IsElite);
-            View<RegionView>().CurrentLocationTapped();
+            TapCurrentLocation();
             PlayerLoop.Run(0.5f);
             BFButton play = View<LocationInfoView>().gameObject.GetComponentInChildren<BFButton>();
             Assert.True(play.IsEnabled);
+            Transform info = View<LocationInfoView>().transform;
+            Assert.Equal("Location 1-2", info.Find("LocationNameLabel").GetComponent<BFLabel>().Text);
+            Assert.Equal("Chances left: 3/3", info.Find("ChancesLabel").GetComponent<BFLabel>().Text);
 
             elite.DecreaseChancesLeft();
             elite.DecreaseChancesLeft();
@@ -212,7 +221,7 @@ namespace Evvoto.Tests
         {
             StartOnMap();
             Assert.NotNull(View<Tutorial_3_1_View>());
-            View<RegionView>().CurrentLocationTapped();
+            TapCurrentLocation();
             PlayerLoop.Run(1f);
             Assert.Null(View<Tutorial_3_1_View>());
             Assert.NotNull(View<Tutorial_3_2_View>());
@@ -245,7 +254,7 @@ namespace Evvoto.Tests
             }
             ReenterMap();
             Assert.NotNull(View<Tutorial_4_1_View>());
-            View<RegionView>().CurrentLocationTapped();
+            TapCurrentLocation();
             PlayerLoop.Run(0.5f);
             Assert.Null(View<Tutorial_4_1_View>());
 
@@ -274,7 +283,7 @@ namespace Evvoto.Tests
             {
                 hero.AddUnlockedKitten(Game.Root<IEntitiesFactory>().CreateEntity<IKitten, KittenDef>(code));
             }
-            View<RegionView>().CurrentLocationTapped();
+            TapCurrentLocation();
             PlayerLoop.Run(1f);
             View<LocationInfoView>().Play();
             PlayerLoop.Run(1f);

@@ -2,6 +2,5 @@ namespace Evvoto.Framework
 {
     public interface IAsyncTaskProgress<T>
     {
-        void Report(T value);
     }
 }

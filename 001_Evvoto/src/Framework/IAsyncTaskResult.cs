@@ -3,6 +3,5 @@ namespace Evvoto.Framework
     public interface IAsyncTaskResult
     {
         bool IsSuccess { get; }
-        bool IsError { get; }
     }
 }

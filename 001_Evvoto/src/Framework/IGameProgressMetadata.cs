@@ -6,6 +6,5 @@ namespace Evvoto.Framework
     {
         string GameVersion { get; set; }
         Dictionary<string, object> Metadata { get; set; }
-        bool HasProperty(string propName);
     }
 }

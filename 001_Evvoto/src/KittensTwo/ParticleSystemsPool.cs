@@ -15,31 +15,17 @@ namespace Evvoto.KittensTwo
 		/// </summary>
 		public GameObject[] UltimateChargeLoopSystems;
 
-		private const int PLAYER_KITTENS = 4;
-
 		private Dictionary<string, ParticleControl> Pool = new Dictionary<string, ParticleControl>();
 		private KittenDashDust DashDust;
 
-		private void Awake()
-		{
-			if (UltimateChargeLoopSystems == null || UltimateChargeLoopSystems.Length == 0)
-			{
-				UltimateChargeLoopSystems = new GameObject[PLAYER_KITTENS];
-				for (int i = 0; i < PLAYER_KITTENS; i++)
-				{
-					UltimateChargeLoopSystems[i] = CreateControlledParticle(Constants.Prefabs.Particles.Ultimate_Charge_Loop).gameObject;
-				}
-			}
-		}
-
 		public ParticleSystem CreateParticle(string particleStr)
 		{
-			return Ensure<ParticleSystem>(CreateParticleObject(particleStr));
+			return CreateParticleObject(particleStr).GetComponent<ParticleSystem>();
 		}
 
 		public ParticleControl CreateControlledParticle(string particleStr)
 		{
-			return Ensure<ParticleControl>(CreateParticleObject(particleStr));
+			return CreateParticleObject(particleStr).GetComponent<ParticleControl>();
 		}
 
 		/// <summary>
@@ -49,7 +35,7 @@ namespace Evvoto.KittensTwo
 		{
 			if (DashDust == null)
 			{
-				DashDust = Ensure<KittenDashDust>(CreateParticleObject(Constants.Prefabs.Particles.DashDust));
+				DashDust = CreateParticleObject(Constants.Prefabs.Particles.DashDust).GetComponent<KittenDashDust>();
 			}
 			return DashDust;
 		}
@@ -112,18 +98,7 @@ namespace Evvoto.KittensTwo
 			GameObject particleGO = Instantiate(prefab) as GameObject;
 			// Kept under the pool, and so under its context, which the dash dust (a view) needs.
 			particleGO.transform.SetParent(transform);
-			Ensure<ParticleSystem>(particleGO);
 			return particleGO;
-		}
-
-		/// <summary>
-		/// A prefab whose art is missing (a blank placeholder) gets the component it should carry,
-		/// so the effect still plays, showing nothing.
-		/// </summary>
-		private static T Ensure<T>(GameObject go) where T : Component
-		{
-			T component = go.GetComponent<T>();
-			return component != null ? component : go.AddComponent<T>();
 		}
 	}
 }

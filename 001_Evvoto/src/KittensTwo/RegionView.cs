@@ -7,14 +7,12 @@ namespace Evvoto.KittensTwo
 {
 	/// <summary>
 	/// The region map. Its terrain and nodes are loaded for it (LoadRegionPrefabSignal), and a
-	/// node tapped on the map, or the current location's button, asks its mediator to open that
-	/// location. Going home, it keeps itself shown as the cross-scene "Region Screen" until
+	/// node tapped on the map asks its mediator to open that location. Going home, it keeps itself shown as the cross-scene "Region Screen" until
 	/// HomeView fades it out, as the loading screen does.
 	/// </summary>
 	public class RegionView : ScreenView
 	{
 		[Inject] public ICrossScenesGameObjectContainer CrossScenesContainer { get; set; }
-		[Inject] public IWorld World { get; set; }
 
 		public Action<uint> OnNodeTappedAction { get; set; }
 		public Action OnHomeTappedAction { get; set; }
@@ -25,11 +23,6 @@ namespace Evvoto.KittensTwo
 			{
 				OnNodeTappedAction(locationCode);
 			}
-		}
-
-		public void CurrentLocationTapped()
-		{
-			NodeTapped((uint)World.CurrentLocation.Code);
 		}
 
 		/// <summary>

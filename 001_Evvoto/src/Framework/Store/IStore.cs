@@ -11,9 +11,7 @@ namespace Evvoto.Framework.Store
         bool IsOnline { get; }
         void Connect();
         void BuyProduct(IStoreProduct product);
-        void BuyProductWithId(string productId);
         IStoreProduct ProductWithId(string productId);
-        bool IsNonConsumableWithIdOwned(string productId);
         void RestorePurchases();
         void FinishPurchaseForProductWithId(string productId);
     }

@@ -7,7 +7,6 @@ namespace Evvoto.Framework.Store
         IBillerProduct BillerProduct { get; set; }
         string Id { get; }
         bool IsConsumable { get; }
-        bool IsNonConsumable { get; }
         bool IsSubscription { get; }
         bool IsAvailable { get; }
         void LoadFromDictionary(IDictionary<string, object> dictRepresentation);
