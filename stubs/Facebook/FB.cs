@@ -1,6 +1,7 @@
 // Stand-in for the Facebook SDK for Unity (Facebook.Unity.FB), compiled into the game because FB.Init takes
 // delegates that the game's project_source.cs declares. There is no Facebook service here: the calls are
-// only recorded in Calls; Init marks the SDK initialized and calls the init callback at once.
+// only recorded in Calls and written to the log; Init marks the SDK initialized and calls the init
+// callback at once.
 using System.Collections.Generic;
 
 namespace Facebook.Unity
@@ -14,6 +15,7 @@ namespace Facebook.Unity
         public static void Init(InitDelegate onInitComplete, HideUnityDelegate onHideUnity = null)
         {
             Calls.Add("Init");
+            UnityEngine.Debug.Log("FB.Init");
             IsInitialized = true;
             if (onInitComplete != null)
             {
@@ -24,6 +26,7 @@ namespace Facebook.Unity
         public static void ActivateApp()
         {
             Calls.Add("ActivateApp");
+            UnityEngine.Debug.Log("FB.ActivateApp");
         }
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for Unity Analytics (UnityEngine.Analytics.Analytics): there is no analytics service here,
-// so each custom event is only recorded in Events, as "<name> <parameters as JSON>", for a run to show.
+// so each custom event is only recorded in Events, as "<name> <parameters as JSON>", and written to the log.
 using System.Collections.Generic;
 
 namespace UnityEngine.Analytics
@@ -11,6 +11,7 @@ namespace UnityEngine.Analytics
         public static void CustomEvent(string customEventName, IDictionary<string, object> eventData)
         {
             Events.Add(customEventName + " " + MiniJSON.Json.Serialize(eventData));
+            Debug.Log("Analytics.CustomEvent " + Events[Events.Count - 1]);
         }
     }
 }
