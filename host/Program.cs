@@ -1,6 +1,7 @@
 // The start: plays the engine's part and no more. It creates the root context's object, registers
 // the root objects of each scene the game loads, loads "Loading" and runs frames; then it reads
-// commands from standard input (tap View.Method, wait seconds, show, quit) and prints the screen.
+// commands from standard input (tap View.Method, set View.Field value, wait seconds, pause, show, quit)
+// and prints the screen.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -33,6 +34,14 @@ public static class Program
             {
                 case "tap":
                     Tap(argument);
+                    break;
+                case "set":
+                    Set(argument);
+                    break;
+                case "pause":
+                    PlayerLoop.Pause(true);
+                    PlayerLoop.RunFrame();
+                    PlayerLoop.Pause(false);
                     break;
                 case "wait":
                     PlayerLoop.Run(float.Parse(argument, System.Globalization.CultureInfo.InvariantCulture));
@@ -128,10 +137,8 @@ public static class Program
             PlayerLoop.Click(tapped);
             return;
         }
-        int dot = target.LastIndexOf('.');
-        string typeName = dot > 0 ? target.Substring(0, dot) : target;
-        string methodName = dot > 0 ? target.Substring(dot + 1) : "";
-        MonoBehaviour view = UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().LastOrDefault(v => v.GetType().Name == typeName);
+        string methodName;
+        MonoBehaviour view = Find(target, out methodName);
         MethodInfo method = view == null ? null : view.GetType().GetMethod(methodName, BindingFlags.Public | BindingFlags.Instance, null, Type.EmptyTypes, null);
         if (method == null)
         {
@@ -148,37 +155,91 @@ public static class Program
         }
     }
 
+    // "set View.Field value": sets the value of that Slider field of the view, as a player's drag does.
+    static void Set(string argument)
+    {
+        string[] words = argument.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+        string fieldName;
+        MonoBehaviour view = Find(words[0], out fieldName);
+        FieldInfo field = view == null ? null : view.GetType().GetField(fieldName, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+        Slider slider = field == null ? null : field.GetValue(view) as Slider;
+        if (slider == null)
+        {
+            Console.WriteLine("no slider " + words[0]);
+            return;
+        }
+        slider.value = float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture);
+    }
+
+    // The view that "Type.Member" names (the newest active one of that type) or "Type#N.Member" names
+    // (the Nth of that type, from 1, in the order show prints them), and the member's name.
+    static MonoBehaviour Find(string target, out string member)
+    {
+        int dot = target.LastIndexOf('.');
+        string typeName = dot > 0 ? target.Substring(0, dot) : target;
+        member = dot > 0 ? target.Substring(dot + 1) : "";
+        string[] named = typeName.Split('#');
+        int number;
+        return named.Length == 2 && int.TryParse(named[1], out number)
+            ? Views().Where(v => v.GetType().Name == named[0]).ElementAtOrDefault(number - 1)
+            : UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().LastOrDefault(v => v.GetType().Name == typeName);
+    }
+
     /// <summary>
-    /// Prints the scene, then each active view from the top down with its labels' texts and its
-    /// tap targets (public methods with no parameters that its own classes declare).
+    /// Prints the scene, then each active view from the top down with its number where its type
+    /// appears more than once, its labels' texts, its tap targets (public methods with no
+    /// parameters that its own classes declare) and the buttons and images it refers to that are off.
     /// </summary>
     public static void Show()
     {
         Console.WriteLine("== scene " + SceneManager.GetActiveScene().name);
-        foreach (GameObject root in PlayerLoop.RootObjects)
+        List<View> views = Views().ToList();
+        foreach (View view in views)
         {
-            Show(root, 0);
+            List<View> same = views.Where(v => v.GetType().Name == view.GetType().Name).ToList();
+            string labels = string.Join(" | ", Labels(view.gameObject).Where(t => !string.IsNullOrEmpty(t)).Select(t => "\"" + t + "\""));
+            string taps = string.Join(" ", TapTargets(view.GetType()));
+            string off = string.Join(", ", Off(view));
+            int depth = 0;
+            for (Transform t = view.transform.parent; t != null; t = t.parent)
+            {
+                depth += t.GetComponent<View>() != null ? 1 : 0;
+            }
+            Console.WriteLine(new string(' ', 2 * depth) + view.GetType().Name + (same.Count > 1 ? "#" + (same.IndexOf(view) + 1) : "")
+                + (labels.Length > 0 ? "  " + labels : "") + (taps.Length > 0 ? "  [" + taps + "]" : "") + (off.Length > 0 ? "  off: " + off : ""));
         }
         Console.Out.Flush();
     }
 
-    static void Show(GameObject go, int depth)
+    // The active views from the top down, in the order show prints them.
+    static IEnumerable<View> Views()
     {
-        if (!go.activeInHierarchy)
-        {
-            return;
-        }
+        return PlayerLoop.RootObjects.SelectMany(Views);
+    }
+
+    static IEnumerable<View> Views(GameObject go)
+    {
         View view = go.GetComponent<View>();
-        if (view != null)
+        IEnumerable<View> below = go.transform.Cast<Transform>().SelectMany(child => Views(child.gameObject));
+        return !go.activeInHierarchy ? Enumerable.Empty<View>() : view != null ? below.Prepend(view) : below;
+    }
+
+    // The serialized fields of a view (public or [SerializeField]) that refer to a button a player
+    // can't press (its object inactive, or not interactable: BFButton.IsEnabled false) or to an
+    // inactive image.
+    static IEnumerable<string> Off(View view)
+    {
+        for (Type type = view.GetType(); type.Assembly == typeof(RootContextView).Assembly; type = type.BaseType)
         {
-            string labels = string.Join(" | ", Labels(go).Where(t => !string.IsNullOrEmpty(t)).Select(t => "\"" + t + "\""));
-            string taps = string.Join(" ", TapTargets(view.GetType()));
-            Console.WriteLine(new string(' ', 2 * depth) + view.GetType().Name + (labels.Length > 0 ? "  " + labels : "") + (taps.Length > 0 ? "  [" + taps + "]" : ""));
-            depth++;
-        }
-        foreach (Transform child in go.transform)
-        {
-            Show(child.gameObject, depth);
+            foreach (FieldInfo f in type.GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly))
+            {
+                Component c = f.IsPublic || f.IsDefined(typeof(SerializeField), true) ? f.GetValue(view) as Component : null;
+                Button button = c is BFButton || c is Button ? c.GetComponent<Button>() : null;
+                if ((button != null || c is Image) && (!c.gameObject.activeInHierarchy || button != null && !button.interactable))
+                {
+                    yield return f.Name;
+                }
+            }
         }
     }
 
