@@ -7,8 +7,9 @@ namespace Evvoto.KittensTwo
 {
 	/// <summary>
 	/// The region map. Its terrain and nodes are loaded for it (LoadRegionPrefabSignal), and a
-	/// node tapped on the map asks its mediator to open that location. Going home, it keeps itself shown as the cross-scene "Region Screen" until
-	/// HomeView fades it out, as the loading screen does.
+	/// node tapped on the map asks its mediator to open that location. Going home, it keeps itself
+	/// shown as the cross-scene "Region Screen" until HomeView fades it out, as the loading screen
+	/// does.
 	/// </summary>
 	public class RegionView : ScreenView
 	{
