@@ -203,33 +203,39 @@ namespace Evvoto.Framework
 
 			var otherObj = (TestObject)obj;
 
-			// Only this object's list counts are iterated; an empty list here matches any other
-			// list, and a longer list on the other side is not noticed. A null PublicListOfStrings
-			// throws here.
-			for (int i = 0; i < PublicListOfStrings.Count; i++)
+			// Lists must have the same length to match; a null PublicListOfStrings only matches
+			// another null list.
+			if ((PublicListOfStrings == null) != (otherObj.PublicListOfStrings == null))
+				return false;
+			if (PublicListOfStrings != null && PublicListOfStrings.Count != otherObj.PublicListOfStrings.Count)
+				return false;
+			for (int i = 0; PublicListOfStrings != null && i < PublicListOfStrings.Count; i++)
 			{
 				if (!PublicListOfStrings [i].Equals (otherObj.PublicListOfStrings [i]))
 					return false;
 			}
 
+			if (PrivateListOfAssociations.Count != otherObj.PrivateListOfAssociations.Count)
+				return false;
 			for (int i = 0; i < PrivateListOfAssociations.Count; i++)
 			{
 				if (!PrivateListOfAssociations [i].Equals (otherObj.PrivateListOfAssociations [i]))
 					return false;
 			}
 			
+			if (PublicListOfAssociations.Count != otherObj.PublicListOfAssociations.Count)
+				return false;
 			for (int i = 0; i < PublicListOfAssociations.Count; i++)
 			{
 				if (!PublicListOfAssociations [i].Equals (otherObj.PublicListOfAssociations [i]))
 					return false;
 			}
 
-			// PublicString, PublicInt and PublicFloat are not compared, so objects that differ
-			// only there still count as equal.
-			bool pfEquals = PrivateFloat.Equals(otherObj.PrivateFloat);
-			bool piEquals = PrivateInt.Equals(otherObj.PrivateInt);
+			// PublicString, PublicInt and PublicFloat are compared along with the private values.
+			bool pfEquals = PrivateFloat.Equals(otherObj.PrivateFloat) && PublicFloat.Equals(otherObj.PublicFloat);
+			bool piEquals = PrivateInt.Equals(otherObj.PrivateInt) && PublicInt.Equals(otherObj.PublicInt);
 			bool psEquals = PrivateString.Equals(otherObj.PrivateString);
-			bool psEquals2 = PrivateString.Equals(otherObj.PrivateString);
+			bool psEquals2 = PublicString.Equals(otherObj.PublicString);
 
 			bool piaEquals = PublicAssociation.Equals (otherObj.PublicAssociation);
 			bool priaEquals = PrivateAssociation.Equals (otherObj.PrivateAssociation);
