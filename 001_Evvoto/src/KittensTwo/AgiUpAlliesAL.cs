@@ -42,7 +42,7 @@ namespace Evvoto.KittensTwo
 
 			// Lasts 1u, with the amount as a percent: 0.2 gives 20. The effect is built for
 			// kitten.
-			Kitten.AddEffect(new AgilityBuffBE(kitten, 1u, (int)(Kitten.SecondaryMultiplier * 100.0f)));
+			kitten.AddEffect(new AgilityBuffBE(kitten, 1u, (int)(Kitten.SecondaryMultiplier * 100.0f)));
 		}
 	}
 }
