@@ -136,6 +136,11 @@ namespace UnityEngine
             return (a - b).Magnitude;
         }
 
+        public static float Dot(Vector3 a, Vector3 b)
+        {
+            return a.x * b.x + a.y * b.y + a.z * b.z;
+        }
+
         public static Vector3 Lerp(Vector3 a, Vector3 b, float t)
         {
             t = Mathf.Clamp(t, 0f, 1f);

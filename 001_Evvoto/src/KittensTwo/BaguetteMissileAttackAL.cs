@@ -164,9 +164,10 @@ namespace Evvoto.KittensTwo
 
 				var targetDistance = Vector3.Distance(BaguetteMissile.transform.position, TargetPoint);
 
-				// Contact means within 2.5 units plus the enemy radius; the loop only ends on
-				// contact.
-				if (targetDistance < 2.5f + EnemyView.RadiusOfKitten)
+				// Contact means within 2.5 units plus the enemy radius, or having passed the target
+				// point; the loop only ends on contact.
+				if (targetDistance < 2.5f + EnemyView.RadiusOfKitten ||
+				    Vector3.Dot(TargetPoint - BaguetteMissile.transform.position, BaguetteMissile.transform.forward) <= 0f)
 				{
 					hasContactedEnemy = true;
 				}
