@@ -137,6 +137,8 @@ namespace Evvoto.Tests
         public void WonBattleOpensItsChestThenPaysItsRewardsAndUnlocksTheNextLocation()
         {
             BattleFromTheMap(9).ToggleAuto();
+            // The battle begins at full hit points, the passive skill's included.
+            Assert.All(Battle().PlayerTeam.Kittens, k => Assert.Equal(k.TotalHitPoints, k.HitPoints));
             IHero hero = Game.Root<IHero>();
             uint energy = hero.Energy, xp = hero.XP;
             int coins = Game.Root<IBank>().ValueAt("coins"), catnip = Game.Root<IBank>().ValueAt("catnip");

@@ -179,7 +179,7 @@ namespace Evvoto.KittensTwo
             // code, can include its filter.
             AddEffect(skillEffect);
             
-            HitPoints = Kitten.TotalHitPoints;            
+            HitPoints = TotalHitPoints;            
             SpecialCooldown = Kitten.SpecialCooldown;
         }
         //------------------------------------------------------------------
