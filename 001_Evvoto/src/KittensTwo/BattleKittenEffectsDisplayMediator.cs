@@ -84,14 +84,14 @@ private void AddIconForEffect( IBattleKittenEffect effect )
 
 private void OnEffectAdded( IBattleKittenEffect effect )
 {
-	if( IsInitializedAfterBattleStarted && effect.BattleKitten == Kitten ){ 
+	if( IsInitializedAfterBattleStarted && effect.BattleKitten == Kitten && effect.HasIcon ){ 
 		AddIconForEffect( effect );
 	}
 }
 
 private void OnEffectRemoved( IBattleKittenEffect effect )
 {
-	if( IsInitializedAfterBattleStarted && effect.BattleKitten == Kitten ){ 
+	if( IsInitializedAfterBattleStarted && effect.BattleKitten == Kitten && effect.HasIcon ){ 
 		// An icon must exist for the effect; RemoveIconForEffect asserts it.
 		View.RemoveIconForEffect( effect );
 	}
