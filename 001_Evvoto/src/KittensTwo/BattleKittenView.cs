@@ -744,15 +744,18 @@ namespace Evvoto.KittensTwo
                     this.FXPool.PlayUltimateCharge(this.Position);
                     this.Flash(MeshFXFlashColour.YELLOW, 2);
                     SoundPlayer.PlaySound(SoundIdentifier.ULTIMATE_CHARGE_UP);
-                    this.UltimateChargeLoopFX.Play();
+                    if (this.UltimateChargeLoopFX != null)
+                    {
+                        this.UltimateChargeLoopFX.Play();
+                    }
                 }
-                else
+                else if (this.UltimateChargeLoopFX != null)
                 {
                     this.UltimateChargeLoopFX.Stop();
                 }
             }
             // The loop effect follows the kitten every frame while the ultimate stays charged.
-            if (this.IsUltimateAttackForNextTurn)
+            if (this.IsUltimateAttackForNextTurn && this.UltimateChargeLoopFX != null)
             {
                 this.UltimateChargeLoopFX.SetPosition(this.Position);
             }
