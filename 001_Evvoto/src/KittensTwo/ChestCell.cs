@@ -38,6 +38,7 @@ namespace Evvoto.KittensTwo
         	Region = null;
             NameLabel.Text = Language.Get("MerchantTreatChests");
             RegionLabel.Text = Language.Get("Merchant");
+            Icon.ReloadWithName("chest_merch_1");
         }
         
         public void UpdateWithRegion(RegionDef region)
@@ -45,6 +46,7 @@ namespace Evvoto.KittensTwo
         	Region = region;
             NameLabel.Text = Language.Get("Chest_" + Region.RegionNumber);
             RegionLabel.Text = Region.Name;
+            Icon.ReloadWithName("chest_" + Region.RegionNumber);
             
             Invoke("PostInit", 0.1f);
         }
