@@ -48,8 +48,8 @@ namespace Evvoto.KittensTwo
           this.Comparer = condArray[1].RemoveWhiteSpaces();
           BFDebug.Assert(new List<string> { ">", "<", "=", ">=", "<=" }.Contains(this.Comparer));
 
-          // float.Parse uses the current culture and throws on malformed text.
-          this.ConditionThreshold = float.Parse(condArray[2].RemoveWhiteSpaces());
+          // float.Parse uses the invariant culture and throws on malformed text.
+          this.ConditionThreshold = float.Parse(condArray[2].RemoveWhiteSpaces(), System.Globalization.CultureInfo.InvariantCulture);
           BFDebug.Assert(this.ConditionThreshold > 0);
         }
       }
