@@ -219,6 +219,11 @@ namespace Evvoto.Tests
             Tap(view.FilterIngredients);
             Tap(Portrait(0).Info);
             Assert.Single(Object.FindObjectsOfType<IngredientDetailsView>());
+
+            // A location still locked in the unlocked first region takes the player nowhere.
+            Tap(Object.FindObjectsOfType<GoToRegionCell>().First(c => c.NameLabel.Text == "Location 1-2").OpenRegion);
+            Assert.Equal("Home", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+            Assert.Single(Object.FindObjectsOfType<IngredientDetailsView>());
         }
 
         [Fact]

@@ -65,10 +65,10 @@ namespace Evvoto.KittensTwo
 
 		public void OpenRegion()
 		{
-			// Travel is dispatched only when the location's region is unlocked; otherwise the tap
+			// Travel is dispatched only when the location and its region are unlocked; otherwise the tap
 			// does nothing.
 			bool regionUnlocked = World.HasUnlockedRegionWithCode((uint)this.Location.RegionDef.Code);
-			if(regionUnlocked)
+			if(regionUnlocked && World.HasUnlockedLocationWithCode((uint)this.Location.Code))
 				this.GoToRegionSignal.Dispatch(this.Location.RegionDef, this.Location);
 
 		}
