@@ -101,7 +101,7 @@ namespace Evvoto.KittensTwo
 		/// </summary>
 		public void ConfigureDailyQuestsReset(uint increaseInSeconds) {
 			DailyQuestsResetCounter.Configure(1, increaseInSeconds);
-			SkillPointsCounter.Value = 0;
+			DailyQuestsResetCounter.Value = 0;
 		}
 
 		public void ConfigureSkillPoints(uint max, uint increaseInSeconds){

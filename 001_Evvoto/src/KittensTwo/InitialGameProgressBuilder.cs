@@ -32,7 +32,6 @@ namespace Evvoto.KittensTwo
         {
             IHero hero = gp.Hero;
             hero.ConfigureEnergy(Constants.Hero.MaxEnergy, Constants.Hero.SecondsToRegenerateEnergy);
-            // Configuring the daily reset empties the skill points, so they are configured after it.
             hero.ConfigureDailyQuestsReset(Constants.Hero.SecondsToQuestReset);
             hero.ConfigureSkillPoints(Constants.Hero.MaxSkillPoints, Constants.Hero.SecondsToRegenerateSkillPoints);
 
