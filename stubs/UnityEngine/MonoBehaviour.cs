@@ -56,6 +56,12 @@ namespace UnityEngine
             }
         }
 
+        public void StopCoroutine(Coroutine routine)
+        {
+            routine.done = true;
+            routines.Remove(routine);
+        }
+
         public void Invoke(string methodName, float time)
         {
             invokes.Add(new PendingInvoke { method = methodName, at = Time.time + time, repeat = -1f });

@@ -23,6 +23,7 @@ namespace Evvoto.KittensTwo {
 		private Image Image { get; set; }
 		private Vector2 ScaleDefault { get; set; }
 		private float Scale { get; set; }
+		private Coroutine GrowCoroutine { get; set; }
 
 		void Awake() {
 			Scale = 1.0f;
@@ -33,7 +34,7 @@ namespace Evvoto.KittensTwo {
 			DefaultColour = Image.color;
 
 			StartCoroutine(RoutineDelayBeforeFadeOut());
-			StartCoroutine(RoutineGrow(ScaleTarget, ScaleChangeSpeed));
+			GrowCoroutine = StartCoroutine(RoutineGrow(ScaleTarget, ScaleChangeSpeed));
 		}
 
 		public void AttachToParent(Transform parent) {
@@ -53,13 +54,16 @@ namespace Evvoto.KittensTwo {
 		}
 
 		public void Grow(float scaleTarget, float duration) {
-			StartCoroutine(RoutineGrow(scaleTarget, duration));
+			if(GrowCoroutine != null) {
+				StopCoroutine(GrowCoroutine);
+			}
+			GrowCoroutine = StartCoroutine(RoutineGrow(scaleTarget, duration));
 		}
 
 		/// <summary>
 		/// Runs forever with exponential easing: each frame closes the fraction deltaTime*speed of
-		/// the remaining gap, e.g. 0.5 of the gap at speed 30 and 60 fps. Several calls to Grow run
-		/// side by side.
+		/// the remaining gap, e.g. 0.5 of the gap at speed 30 and 60 fps. Each call to Grow replaces
+		/// the grow that was running before it.
 		/// </summary>
 		private IEnumerator RoutineGrow(float scaleTarget, float speed) {
 			while(true) {
