@@ -132,6 +132,8 @@ namespace Evvoto.Tests
             hero.AddXp(50);
             kitten.AddXP(10000);
             Assert.Equal(2u, kitten.Level);
+            Assert.Equal(0u, kitten.XpForNextLevel);
+            Assert.Equal(150u, kitten.XpNeededForNextLevel);
             kitten.AddXP(10000);
             Assert.Equal(2u, kitten.Level);
 

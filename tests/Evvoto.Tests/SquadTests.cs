@@ -173,6 +173,14 @@ namespace Evvoto.Tests
             Assert.Null(kitten.ArmorAt(0));
             Assert.Equal(0u, Game.Root<IInventory>().NumberOfArmors(Def<ArmorDef>(20003)));
             Assert.Empty(Object.FindObjectsOfType<CraftItemView>());
+
+            // Hit point armour raises the hit points and leaves the critical damage.
+            uint hitPoints = kitten.TotalHitPoints;
+            Game.Root<IInventory>().AddArmor(Def<ArmorDef>(20001), 1);
+            Tap(Object.FindObjectsOfType<ArmorEquipView>().First(v => v.SlotNumber == 0).ArmorInfo);
+            Tap(Newest<CraftItemView>().Equip);
+            Assert.Equal(hitPoints + 20, kitten.TotalHitPoints);
+            Assert.Equal(150u, kitten.CriticalDamage);
         }
 
         [Fact]

@@ -239,8 +239,8 @@ namespace Evvoto.KittensTwo
             }
             else if(Level < Hero.Level)
             {
-                // Remaining XP in the current level; e.g. level 4 needs 300, so with 120 already
-                // earned at most 180 is added.
+                // Remaining XP in the current level; e.g. level 4 needs 250, so with 120 already
+                // earned at most 130 is added.
                 var actualXP = Math.Min(ammount, XpNeededForNextLevel - XpForNextLevel);
                 XP += actualXP;
             }
@@ -357,9 +357,9 @@ namespace Evvoto.KittensTwo
         {
             get
             {
-                // Width of the current level in XP: level 1 is 150, level 2 is 200, which is the
-                // step the Level loop subtracts for the following level.
-                return 100 + (Level * 50);
+                // Width of the current level in XP: level 1 is 100, level 2 is 150, which is the
+                // step the Level loop subtracts for that level.
+                return 100 + ((Level - 1) * 50);
             }
         }
 
@@ -499,9 +499,9 @@ namespace Evvoto.KittensTwo
             get
             {
                 uint defaultValue = 150; // 150%
-                // Filtered under the HitPoints stat type, so armour that boosts hit points also
-                // alters this value.
-                IStat stat = StatFilteredWithArmors(StatType.HitPoints, defaultValue);
+                // Filtered under the CriticalDamage stat type, so only armour that modifies
+                // critical damage alters this value.
+                IStat stat = StatFilteredWithArmors(StatType.CriticalDamage, defaultValue);
                 return stat.Value;
             }
         }
