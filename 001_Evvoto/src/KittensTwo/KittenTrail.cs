@@ -36,7 +36,7 @@ namespace Evvoto.KittensTwo
 			t = KittenView.transform.Find("PIVOT/BONE_core/BONE_spine_0/BONE_spine_1/BONE_clav_R/BONE_leg_FR_0/BONE_leg_FR_1").transform;
 			CreateHolder(t, TrailType.CLAW_RIGHT);
 
-			t = KittenView.transform.Find("PIVOT/BONE_core/BONE_spine_0/BONE_spine_1/BONE_clav_R/BONE_leg_FR_0/BONE_leg_FR_1").transform;
+			t = KittenView.transform.Find("PIVOT/BONE_core/BONE_spine_0/BONE_spine_1/BONE_clav_L/BONE_leg_FL_0/BONE_leg_FL_1").transform;
 			CreateHolder(t, TrailType.CLAW_LEFT);
 		}
 
