@@ -114,9 +114,9 @@ namespace Evvoto.KittensTwo
 					IKitten k = Kittens.Find(delegate(IKitten obj) {
 						// Each required trait is matched against a pet's first trait; a matched
 						// pet is removed so one pet cannot satisfy two traits.
-						return obj.Definition.Trait1Def == Definition.PossitiveTrait1Def;
+						return Definition.PossitiveTrait1 > 0 && obj.Definition.Trait1Def == Definition.PossitiveTrait1Def;
 					});
-					if( k == null )
+					if( k == null && Definition.PossitiveTrait1 > 0 )
 					{
 						decreeTraitSum++;
 					}
