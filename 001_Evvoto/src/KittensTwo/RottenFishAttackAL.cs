@@ -256,6 +256,7 @@ namespace Evvoto.KittensTwo
 			yield return new WaitForSeconds(0.4f);
 
 			Destroy(RottenFish.gameObject);
+			Destroy(blink);
 			if (FishShadow != null)
 			{
 				BattleView.ShadowPool.ReturnShadowToPool(FishShadow);
