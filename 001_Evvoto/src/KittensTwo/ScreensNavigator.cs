@@ -1,3 +1,4 @@
+using System.Linq;
 using Evvoto.Framework;
 
 namespace Evvoto.KittensTwo
@@ -51,12 +52,12 @@ namespace Evvoto.KittensTwo
 		}
 
 		/// <summary>
-		/// Each screen's Close pops the navigator's stack while this loop walks it, so with more
-		/// than one screen the enumeration is changed during the loop.
+		/// Each screen's Close pops the navigator's stack, so this loop walks a copy of it taken
+		/// before any screen is closed.
 		/// </summary>
 		public void CloseAll ()
 		{
-			foreach (IUIElement element in Elements)
+			foreach (IUIElement element in Elements.ToList ())
 			{
 				element.Close ();
 			}
