@@ -234,7 +234,7 @@ namespace Evvoto.KittensTwo
             }
 
             // Special case for Kitten Coins and Catnip
-            if (WonCatnip > 0 && WonCoins > 0)
+            if (WonCatnip > 0 && WonCoins > 0 && row >= LootList.Count)
             {
                 // With both rewards present, catnip takes the second-to-last row and coins take
                 // the last. For example, 3 loots give rows 3 and 4.
