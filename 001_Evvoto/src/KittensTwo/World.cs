@@ -188,9 +188,9 @@ namespace Evvoto.KittensTwo
 		
 		public override int GetHashCode ()
 		{
-			return CurrentLocation.GetHashCode () 
-				* ( (object ) Locations).GetHashCode () 
-				* LastLocation.GetHashCode ();
+			return unchecked(((CurrentLocation != null) ? CurrentLocation.GetHashCode () : 0) 
+				* 31 + Locations.Aggregate (17, (h, l) => unchecked(h * 31 + l.GetHashCode ())) 
+				* 31 + ((LastLocation != null) ? LastLocation.GetHashCode () : 0));
 		}
 		
 		#endregion
