@@ -68,7 +68,7 @@ namespace Evvoto.KittensTwo
             YarnDust =  GetParticleSystem(DustStr, YarnBoulder.transform);
 
             YarnShadow = BattleView.ShadowPool.GetShadowFromPool();
-            YarnShadow.Initiate(1.9f);
+            if (YarnShadow != null) YarnShadow.Initiate(1.9f);
         }
 
         #endregion Creation_Functions
