@@ -1,6 +1,7 @@
 using System.Diagnostics;
 using System;
 using UnityEngine;
+using Debug = UnityEngine.Debug;
 
 
 namespace Evvoto.Framework
@@ -30,7 +31,7 @@ namespace Evvoto.Framework
 				// A null reason skips the log, but the exception is still thrown.
 				if (reason != null)
 				{
-					UnityEngine.Debug.LogError("******** ASSERTION Failed: " + reason);	
+					Debug.LogError("******** ASSERTION Failed: " + reason);	
 				}
 				throw new AssertException();
 			}
@@ -43,7 +44,7 @@ namespace Evvoto.Framework
 			{
 				// Frame 0 is Trace itself, so frame 1 is the method that called it.
 				var frame = t.GetFrame(1);
-				UnityEngine.Debug.Log(frame.GetMethod().DeclaringType.FullName + " " + frame.GetMethod());
+				Debug.Log(frame.GetMethod().DeclaringType.FullName + " " + frame.GetMethod());
 			}
 		}
 		
