@@ -40,11 +40,11 @@ namespace Evvoto.Framework
 				{
                     // Requires an object named "Root Context View" in the scene; the container is
                     // created under it and lives as long as that object.
-                    var cextGo = GameObject.Find("Root Context View");
-					BFDebug.AssertNotNull(cextGo);
+                    var rootContextGo = GameObject.Find("Root Context View");
+					BFDebug.AssertNotNull(rootContextGo);
 					this._Container = new GameObject();
 					this._Container.name = "Cross Scenes Container";
-					this._Container.transform.SetParent(cextGo.transform);
+					this._Container.transform.SetParent(rootContextGo.transform);
 				}
 				return this._Container;
 			}

@@ -212,7 +212,7 @@ namespace Evvoto.Framework
 		{
 			object resultDict = null;
 			
-			Func<object, string> convertKeyToString = (object input) => {
+			Func<object, string> convertToString = (object input) => {
 				return Convert.ToString(input);
 			};
 			Func<object, int> convertToInt = (object input) => {
@@ -235,30 +235,30 @@ namespace Evvoto.Framework
 			{
 				if(valueType == typeof(string))
 				{
-					resultDict = ConvertToDictionaryUsingConverters<string, string>(theDict, convertKeyToString, convertKeyToString);
+					resultDict = ConvertToDictionaryUsingConverters<string, string>(theDict, convertToString, convertToString);
 				}
 				else if(valueType == typeof(int))
 				{
-					resultDict = ConvertToDictionaryUsingConverters<string, int>(theDict, convertKeyToString, convertToInt);
+					resultDict = ConvertToDictionaryUsingConverters<string, int>(theDict, convertToString, convertToInt);
 				}
 				else if(valueType == typeof(uint))
 				{
-					resultDict = ConvertToDictionaryUsingConverters<string, uint>(theDict, convertKeyToString, convertToUInt);
+					resultDict = ConvertToDictionaryUsingConverters<string, uint>(theDict, convertToString, convertToUInt);
 				}
 				else if(valueType == typeof(float))
 				{
-					resultDict = ConvertToDictionaryUsingConverters<string, float>(theDict, convertKeyToString, convertToFloat);
+					resultDict = ConvertToDictionaryUsingConverters<string, float>(theDict, convertToString, convertToFloat);
 				}
 				else
 				{
-					resultDict = ConvertToDictionaryUsingConverters<string, object>(theDict, convertKeyToString, castToObject);
+					resultDict = ConvertToDictionaryUsingConverters<string, object>(theDict, convertToString, castToObject);
 				}
 			}
 			else if(keyType == typeof(int))
 			{
 				if(valueType == typeof(string))
 				{
-					resultDict = ConvertToDictionaryUsingConverters<int, string>(theDict, convertToInt, convertKeyToString);
+					resultDict = ConvertToDictionaryUsingConverters<int, string>(theDict, convertToInt, convertToString);
 				}
 				else if(valueType == typeof(int))
 				{
@@ -281,7 +281,7 @@ namespace Evvoto.Framework
 			{
 				if(valueType == typeof(string))
 				{
-					resultDict = ConvertToDictionaryUsingConverters<uint, string>(theDict, convertToUInt, convertKeyToString);
+					resultDict = ConvertToDictionaryUsingConverters<uint, string>(theDict, convertToUInt, convertToString);
 				}
 				else if(valueType == typeof(int))
 				{
@@ -304,7 +304,7 @@ namespace Evvoto.Framework
 			{
 				if(valueType == typeof(string))
 				{
-					resultDict = ConvertToDictionaryUsingConverters<float, string>(theDict, convertToFloat, convertKeyToString);
+					resultDict = ConvertToDictionaryUsingConverters<float, string>(theDict, convertToFloat, convertToString);
 				}
 				else if(valueType == typeof(int))
 				{

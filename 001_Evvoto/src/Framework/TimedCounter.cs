@@ -137,16 +137,16 @@ namespace Evvoto.Framework
                 return false;
             }
 
-            TimedCounter otherResourceManager = (TimedCounter)obj;
+            TimedCounter otherCounter = (TimedCounter)obj;
         
-            bool clocksAreEqual = Clock.Equals(otherResourceManager.Clock);
-            bool theIncreaseInSecondsRateAreEqual = IncreaseInSeconds.Equals(otherResourceManager.IncreaseInSeconds);
-            bool theMaxValueAreEqual = this.MaxValue.Equals(otherResourceManager.MaxValue);
+            bool clocksAreEqual = Clock.Equals(otherCounter.Clock);
+            bool theIncreaseInSecondsRateAreEqual = IncreaseInSeconds.Equals(otherCounter.IncreaseInSeconds);
+            bool theMaxValueAreEqual = this.MaxValue.Equals(otherCounter.MaxValue);
             // Reading Value and SecondsUntilNextIncrease advances the counter as a side effect, so
             // comparing can change both objects.
-            bool theValueAreEqual = this.Value.Equals(otherResourceManager.Value);
-            bool theLastIncreaseDateAreEqual = this.LastIncreaseDate.Equals(otherResourceManager.LastIncreaseDate);
-            bool theSecondsUntilNextIncreaseAreEqual = SecondsUntilNextIncrease.Equals(otherResourceManager.SecondsUntilNextIncrease);
+            bool theValueAreEqual = this.Value.Equals(otherCounter.Value);
+            bool theLastIncreaseDateAreEqual = this.LastIncreaseDate.Equals(otherCounter.LastIncreaseDate);
+            bool theSecondsUntilNextIncreaseAreEqual = SecondsUntilNextIncrease.Equals(otherCounter.SecondsUntilNextIncrease);
 
             return
                 clocksAreEqual &&
