@@ -225,7 +225,7 @@ namespace Evvoto.KittensTwo
             // picked.
             int lowestCooldown = 1;
             uint highestAgilityOfKittenWithLowestCooldown = 0;
-            bool foundKittenWithLowestCooldownAndHasSameAgility = false;
+            bool foundRestingKitten = false;
             
             foreach (var kitten in AllKittens)
             {    
@@ -236,7 +236,7 @@ namespace Evvoto.KittensTwo
                     // highestAgility, which stays 0 in this branch.
                     if (kitten.IsResting && kitten.IsReadyToComeback)
                     {
-                        if (foundKittenWithLowestCooldownAndHasSameAgility)
+                        if (foundRestingKitten)
                         {
                             if (highestAgilityOfKittenWithLowestCooldown < kitten.Agility)
                             {
@@ -246,11 +246,11 @@ namespace Evvoto.KittensTwo
                         else
                         {
                             KittenReadyToAttack = kitten;
-                            foundKittenWithLowestCooldownAndHasSameAgility = true;
+                            foundRestingKitten = true;
                         }
                                                         
                     }
-                    else if (!foundKittenWithLowestCooldownAndHasSameAgility)
+                    else if (!foundRestingKitten)
                     {
                         
                         if (kitten.IsReadyToAttack(lowestCooldown, highestAgilityOfKittenWithLowestCooldown))
@@ -270,7 +270,7 @@ namespace Evvoto.KittensTwo
                 }
             }
             // True when a returning kitten was found or some kitten's cooldown fell below 1.
-            return foundKittenWithLowestCooldownAndHasSameAgility || lowestCooldown < 1;
+            return foundRestingKitten || lowestCooldown < 1;
         }
         //------------------------------------------------------------------
     }

@@ -22,10 +22,10 @@ namespace Evvoto.KittensTwo
                 return false;
             }
 
-            BattleKitten b2 = (BattleKitten)obj;
+            BattleKitten otherBattleKitten = (BattleKitten)obj;
             // Two battle kittens are equal when they wrap the same IKitten, so list Contains
             // checks on teams compare by kitten.
-            return Kitten == b2.Kitten;
+            return Kitten == otherBattleKitten.Kitten;
         }
 
         public override int GetHashCode()

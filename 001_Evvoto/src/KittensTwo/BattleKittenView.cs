@@ -520,10 +520,10 @@ namespace Evvoto.KittensTwo
 
             if (catWhining)
             {
-                float cat = UnityEngine.Random.value;
+                float whineRoll = UnityEngine.Random.value;
                 // Gives a whine about 60% of the time. Random.Range with ints excludes the upper
                 // bound, so every index 0..4 can be picked.
-                if (cat > 0.4f)
+                if (whineRoll > 0.4f)
                 {
                     SoundIdentifier[] sounds = { SoundIdentifier.CAT_HURT_0, SoundIdentifier.CAT_HURT_1, SoundIdentifier.CAT_HURT_2, SoundIdentifier.CAT_HURT_3, SoundIdentifier.CAT_HURT_4 };
                     int i = UnityEngine.Random.Range(0, sounds.Length);

@@ -584,11 +584,10 @@ namespace Evvoto.KittensTwo
         public void DestroyAllHearts()
         {
             GameObject[] allHearts = GameObject.FindGameObjectsWithTag("Heart");
-            // Holds the list of hearts to destroy.
-            GameObject[] nearObjectsCloned = (GameObject[])allHearts.Clone();
+            GameObject[] heartsToDestroy = (GameObject[])allHearts.Clone();
             for (int i = 0; i < allHearts.Length; i++)
             {
-                Destroy(nearObjectsCloned[i].gameObject);
+                Destroy(heartsToDestroy[i].gameObject);
             }
         }
 

@@ -39,13 +39,13 @@ namespace Evvoto.KittensTwo
         if (this._TreatsAndItems == null)
         {
           this._TreatsAndItems = new List<ILoot>();
-          foreach (var ia in this.Treats)
+          foreach (var treat in this.Treats)
           {
-            this._TreatsAndItems.Add(ia);
+            this._TreatsAndItems.Add(treat);
           }
-          foreach (var ia2 in this.Items)
+          foreach (var item in this.Items)
           {
-            this._TreatsAndItems.Add(ia2);
+            this._TreatsAndItems.Add(item);
           }
         }
         return this._TreatsAndItems;

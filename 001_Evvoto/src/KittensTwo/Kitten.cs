@@ -19,13 +19,13 @@ namespace Evvoto.KittensTwo
         /// Evolution and promotion start at 1 because CumulativeXpForLevel, CurrentPromotionDef and
         /// the cost formulas all assert or assume a nonzero level.
         /// </summary>
-        public Kitten(IEntitiesFactory binder)
+        public Kitten(IEntitiesFactory entitiesFactory)
 		{
-            BFDebug.AssertNotNull(binder);
+            BFDebug.AssertNotNull(entitiesFactory);
             PromotionLevel = 1;
             EvolutionLevel = 1;
             ArmorSlots = new List<IArmorSlot>();
-            EntitiesFactory = binder;
+            EntitiesFactory = entitiesFactory;
         }
 
 		#region Interfaces
@@ -220,10 +220,10 @@ namespace Evvoto.KittensTwo
             }
 
             uint previousLevel = level - 1;
-            uint energy = previousLevel * 100;
+            uint xp = previousLevel * 100;
             previousLevel--;
-            energy += (uint)(50 * (previousLevel * (previousLevel + 1)) / 2);
-            return energy;
+            xp += (uint)(50 * (previousLevel * (previousLevel + 1)) / 2);
+            return xp;
         }
 
         /// <summary>
@@ -367,11 +367,11 @@ namespace Evvoto.KittensTwo
         {
             get
             {
-                // Starting energy from previous level
-                uint previousLevelEnergy = CumulativeXpForLevel(Level);
+                // Starting XP from previous level
+                uint levelStartXp = CumulativeXpForLevel(Level);
                 // Unsigned subtraction; relies on XP never being below the start of its own level,
                 // which Level guarantees.
-                return XP - previousLevelEnergy;
+                return XP - levelStartXp;
             }
         }
 
@@ -401,8 +401,8 @@ namespace Evvoto.KittensTwo
             {
                 // The extra 1 lands XP one point into the level, so the getter returns this level
                 // and XpForNextLevel reads 1, not 0.
-                uint requiredEnergy = CumulativeXpForLevel(value) + 1;
-                XP = requiredEnergy;
+                uint requiredXp = CumulativeXpForLevel(value) + 1;
+                XP = requiredXp;
             }
         }
 

@@ -140,16 +140,16 @@ namespace Evvoto.KittensTwo {
         /// </summary>
         public String IconName {
             get {
-                int ioni = Code;
-                if(ioni == 1001) {
-                    ioni = 30;
-                } else if(ioni == 1002) {
-                    ioni = 24;
-                } else if(ioni == 1003) {
-                    ioni = 9;
+                int iconCode = Code;
+                if(iconCode == 1001) {
+                    iconCode = 30;
+                } else if(iconCode == 1002) {
+                    iconCode = 24;
+                } else if(iconCode == 1003) {
+                    iconCode = 9;
                 }
 
-				return "kitten_" + ioni.ToString( "00" );
+				return "kitten_" + iconCode.ToString( "00" );
             }
         }
 

@@ -37,16 +37,16 @@ public class LightSaberAttackAL : MoveAndAttackAnimationLogic
     public void LightSaberHit(int hitType)
     {
         float multiplier = Kitten.UltimateMultiplier;
-        bool isHCrit = false;
+        bool isFinalHit = false;
 
         if(hitType == 1)
         {
             multiplier *= 1.5f;
-            isHCrit = true;
+            isFinalHit = true;
         }
 
         EnemyView.HitAnimationType = HitAnimationType.Default;
-        Kitten.DoMagicalAttackTo(EnemyKitten, multiplier, isHCrit);
+        Kitten.DoMagicalAttackTo(EnemyKitten, multiplier, isFinalHit);
 
         SoundPlayer.PlaySound(SoundIdentifier.LIGHT_SABER_HIT);
         EnemyView.LookAt(transform.position);

@@ -66,13 +66,13 @@ public class LoafAroundAttackAL : KittenAnimationLogic
             Constants.ColourSettings.ToonDefault.HighlightColour);
 
         GlowColour breadGlowColour = GlowColour.GREEN;
-        float breadGlowMult = 0.75f;
+        float breadGlowDuration = 0.75f;
 
         GlowFX breadGlow = LoafAroundBread.AddComponent<GlowFX>();
         breadGlow.Run(BreadMesh, 0);
-        breadGlow.RunGlow(breadGlowColour, breadGlowMult);
+        breadGlow.RunGlow(breadGlowColour, breadGlowDuration);
 
-        KittenView.Glow(breadGlowColour, breadGlowMult);
+        KittenView.Glow(breadGlowColour, breadGlowDuration);
 
         // Parented to the kitten view with zeroed local transform so the loaf sits exactly where
         // the kitten is.

@@ -82,8 +82,8 @@ namespace Evvoto.KittensTwo
 		{
 			RottenFish = CreateEffect("Dead Fish");
 			
-			Renderer foamRenderer = GetMeshRenderer(FishMeshStr, RottenFish.transform);
-			RottingFishMeshDefinition = new MeshDefinition(foamRenderer, GetEffectTexture("Dead Fish"), MeshMaterialType.TOON_OPAQUE);
+			Renderer fishRenderer = GetMeshRenderer(FishMeshStr, RottenFish.transform);
+			RottingFishMeshDefinition = new MeshDefinition(fishRenderer, GetEffectTexture("Dead Fish"), MeshMaterialType.TOON_OPAQUE);
 			RottingFishMeshDefinition.SetBaseColours(Constants.ColourSettings.ToonDefault.MainColour, Constants.ColourSettings.ToonDefault.ShadowColour, Constants.ColourSettings.ToonDefault.HighlightColour);
 			// Keeps the fish glued to the paw every frame until ThrowFish sets the launch flag,
 			// which ends this loop.

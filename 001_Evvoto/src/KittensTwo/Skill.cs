@@ -29,9 +29,9 @@ namespace Evvoto.KittensTwo
 					
 					BFDebug.Assert( type.GetInterfaces().ToList().Contains(typeof(ISkillDescriptor))); 
 					
-					ISkillDescriptor campaign = (ISkillDescriptor)Activator.CreateInstance( type ); 
-					BFDebug.AssertNotNull( campaign );
-					_Descriptor = campaign;
+					ISkillDescriptor descriptor = (ISkillDescriptor)Activator.CreateInstance( type ); 
+					BFDebug.AssertNotNull( descriptor );
+					_Descriptor = descriptor;
 					
 				}
 				
