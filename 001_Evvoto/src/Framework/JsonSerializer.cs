@@ -37,8 +37,7 @@ namespace Evvoto.Framework
 			var visitor = new SerializePropertiesVisitor (this);
 			toSerialize.AcceptSerializedPropertiesVisitorOnType(visitor, dict);
 			visitor.Output[kContainsSerializedPropertyKey] = true;
-			var output = MiniJSON.Json.Serialize(visitor.Output);
-			return output;
+			return MiniJSON.Json.Serialize(visitor.Output);
 		}
 		
 		public object Deserialize (object target, string json)
@@ -94,7 +93,7 @@ namespace Evvoto.Framework
 					if(converted == null)
 					{
 						UnityEngine.Debug.LogError("Cannot get value for property: " + property.Name + ". propertyType.GetGenericArguments is " + 
-						                           MiniJSON.Json.Serialize((propertyType.GetGenericArguments() as System.Array)));
+						                           MiniJSON.Json.Serialize(propertyType.GetGenericArguments()));
 						UnityEngine.Debug.LogError("Value is " + MiniJSON.Json.Serialize(valueToSet));
 					}
 				}
@@ -105,7 +104,7 @@ namespace Evvoto.Framework
 					if(converted == null)
 					{
 						UnityEngine.Debug.LogError("Cannot get value for property: " + property.Name + ". propertyType.GetGenericArguments is " + 
-						                           MiniJSON.Json.Serialize((propertyType.GetGenericArguments() as System.Array)));
+						                           MiniJSON.Json.Serialize(propertyType.GetGenericArguments()));
 						UnityEngine.Debug.LogError("Value is " + MiniJSON.Json.Serialize(valueToSet));
 					}
 				}
@@ -120,7 +119,7 @@ namespace Evvoto.Framework
 
 					UnityEngine.Debug.LogError("Cannot get value for property: " + property.Name + ". propertyType.GetGenericArguments is " + 
 					                           propertyType.GetType() + " generic types " +
-					                           MiniJSON.Json.Serialize((propertyType.GetGenericArguments() as System.Array)));
+					                           MiniJSON.Json.Serialize(propertyType.GetGenericArguments()));
 					UnityEngine.Debug.LogError("Value is " + MiniJSON.Json.Serialize(valueToSet));
 				}
 				BFDebug.AssertNotNull(converted);

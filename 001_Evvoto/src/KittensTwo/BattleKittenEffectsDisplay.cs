@@ -72,7 +72,7 @@ public void UpdateXOffset( int i, int iconTotal)
 	float tot = iconTotal;
 	float XPosBefore = XPos;
 	// Centres the row on the panel: three icons sit at -20, 0 and 20.
-	float XPosAfter = IconSpacing * (float)i - (float)( tot * IconSpacing ) * 0.5f + 10; 
+	float XPosAfter = IconSpacing * (float)i - ( tot * IconSpacing ) * 0.5f + 10; 
 	RectTransform.anchoredPosition = new Vector2( XPosBefore, 0f );
 	LeanTween.value( gameObject, XPosBefore, XPosAfter, 0.4f ).setEase( LeanTweenType.easeOutExpo ).setOnUpdate( (float val )=>{ 
 		RectTransform.anchoredPosition = new Vector2( val , 0f );
@@ -83,7 +83,7 @@ private IEnumerator Rotate( float rotationSpeed )
 {
 	float rotCurrent = 0;
 	while( true ){
-		rotCurrent += Time.deltaTime * (float)rotationSpeed;
+		rotCurrent += Time.deltaTime * rotationSpeed;
 		// Keeps the angle within 0 to 360; one wrap per frame is enough while the frame's turn
 		// stays under 360 degrees.
 		if( rotCurrent >= 360 ){

@@ -161,33 +161,33 @@ namespace Evvoto.KittensTwo
     		// Filter method keeps by clearing before refilling.
     		switch(CurrentFilter){
     			case InventoryViewFilters.Armor:
-    				uint qtty1 = (uint) ((loot01 == null)?0:Inventory.NumberOfArmors((ArmorDef) loot01));
-    				uint qtty2 = (uint) ((loot02 == null)?0:Inventory.NumberOfArmors((ArmorDef) loot02));
-    				uint qtty3 = (uint) ((loot03 == null)?0:Inventory.NumberOfArmors((ArmorDef) loot03));
-    				uint qtty4 = (uint) ((loot04 == null)?0:Inventory.NumberOfArmors((ArmorDef) loot04));
-    				uint qtty5 = (uint) ((loot05 == null)?0:Inventory.NumberOfArmors((ArmorDef) loot05));
-    				uint qtty6 = (uint) ((loot06 == null)?0:Inventory.NumberOfArmors((ArmorDef) loot06));
+    				uint qtty1 = (loot01 == null)?0:Inventory.NumberOfArmors((ArmorDef) loot01);
+    				uint qtty2 = (loot02 == null)?0:Inventory.NumberOfArmors((ArmorDef) loot02);
+    				uint qtty3 = (loot03 == null)?0:Inventory.NumberOfArmors((ArmorDef) loot03);
+    				uint qtty4 = (loot04 == null)?0:Inventory.NumberOfArmors((ArmorDef) loot04);
+    				uint qtty5 = (loot05 == null)?0:Inventory.NumberOfArmors((ArmorDef) loot05);
+    				uint qtty6 = (loot06 == null)?0:Inventory.NumberOfArmors((ArmorDef) loot06);
 					
     				inventoryCell.UpdateWith(loot01, qtty1, loot02, qtty2, loot03, qtty3, loot04, qtty4, loot05, qtty5, loot06, qtty6);
     				break;
     			case InventoryViewFilters.Ingredients:
-    				uint qtty11 = (uint) ((loot01 == null)?0:Inventory.NumberOfIngredients((IngredientDef) loot01));
-    				uint qtty12 = (uint) ((loot02 == null)?0:Inventory.NumberOfIngredients((IngredientDef) loot02));
-    				uint qtty13 = (uint) ((loot03 == null)?0:Inventory.NumberOfIngredients((IngredientDef) loot03));
-    				uint qtty14 = (uint) ((loot04 == null)?0:Inventory.NumberOfIngredients((IngredientDef) loot04));
-    				uint qtty15 = (uint) ((loot05 == null)?0:Inventory.NumberOfIngredients((IngredientDef) loot05));
-    				uint qtty16 = (uint) ((loot06 == null)?0:Inventory.NumberOfIngredients((IngredientDef) loot06));
+    				uint qtty11 = (loot01 == null)?0:Inventory.NumberOfIngredients((IngredientDef) loot01);
+    				uint qtty12 = (loot02 == null)?0:Inventory.NumberOfIngredients((IngredientDef) loot02);
+    				uint qtty13 = (loot03 == null)?0:Inventory.NumberOfIngredients((IngredientDef) loot03);
+    				uint qtty14 = (loot04 == null)?0:Inventory.NumberOfIngredients((IngredientDef) loot04);
+    				uint qtty15 = (loot05 == null)?0:Inventory.NumberOfIngredients((IngredientDef) loot05);
+    				uint qtty16 = (loot06 == null)?0:Inventory.NumberOfIngredients((IngredientDef) loot06);
 					
     				inventoryCell.UpdateWith(loot01, qtty11, loot02, qtty12, loot03, qtty13, loot04, qtty14, loot05, qtty15, loot06, qtty16);
 
     				break;
     			case InventoryViewFilters.Treats:
-    				uint qtty21 = (uint) ((loot01 == null)?0:Inventory.NumberOfTreatsForKitten((KittenDef) loot01));
-    				uint qtty22 = (uint) ((loot02 == null)?0:Inventory.NumberOfTreatsForKitten((KittenDef) loot02));
-    				uint qtty23 = (uint) ((loot03 == null)?0:Inventory.NumberOfTreatsForKitten((KittenDef) loot03));
-    				uint qtty24 = (uint) ((loot04 == null)?0:Inventory.NumberOfTreatsForKitten((KittenDef) loot04));
-    				uint qtty25 = (uint) ((loot05 == null)?0:Inventory.NumberOfTreatsForKitten((KittenDef) loot05));
-    				uint qtty26 = (uint) ((loot06 == null)?0:Inventory.NumberOfTreatsForKitten((KittenDef) loot06));
+    				uint qtty21 = (loot01 == null)?0:Inventory.NumberOfTreatsForKitten((KittenDef) loot01);
+    				uint qtty22 = (loot02 == null)?0:Inventory.NumberOfTreatsForKitten((KittenDef) loot02);
+    				uint qtty23 = (loot03 == null)?0:Inventory.NumberOfTreatsForKitten((KittenDef) loot03);
+    				uint qtty24 = (loot04 == null)?0:Inventory.NumberOfTreatsForKitten((KittenDef) loot04);
+    				uint qtty25 = (loot05 == null)?0:Inventory.NumberOfTreatsForKitten((KittenDef) loot05);
+    				uint qtty26 = (loot06 == null)?0:Inventory.NumberOfTreatsForKitten((KittenDef) loot06);
 					
     				inventoryCell.UpdateWith(loot01, qtty21, loot02, qtty22, loot03, qtty23, loot04, qtty24, loot05, qtty25, loot06, qtty26);
 

@@ -71,8 +71,8 @@ namespace Evvoto.KittensTwo
             
             // Duration is in minutes: 120 shows "2 hr", 45 shows "45 min". Whole hours only; 90
             // would show "1 hr" and trip the assert.
-            int durationH = (int) Mission.Definition.Duration/60;
-            int durationM = (int) Mission.Definition.Duration;
+            int durationH = Mission.Definition.Duration/60;
+            int durationM = Mission.Definition.Duration;
             if(durationH > 0)
             {
                 this.MissionTimeLabel.text = durationH + " hr";

@@ -36,7 +36,7 @@ namespace Evvoto.KittensTwo {
         public string QuestDescription {
             get{
                 string key = ConditionKey;
-                int requiredQtty = (int)Condition[key];
+                int requiredQtty = Condition[key];
                 string translatedQuestDescription = Language.Get(key + "Desc");
                 return string.Format(translatedQuestDescription, requiredQtty);
             }

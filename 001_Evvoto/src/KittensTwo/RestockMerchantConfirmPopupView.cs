@@ -19,7 +19,7 @@ namespace Evvoto.KittensTwo
         {
             set
             {
-                CostLabel.Text = $"" + value;
+                CostLabel.Text = "" + value;
             }
         }
     }
