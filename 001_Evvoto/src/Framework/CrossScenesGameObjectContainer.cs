@@ -72,8 +72,7 @@ namespace Evvoto.Framework
 			BFDebug.AssertNotNull(key);
 			BFDebug.Assert( this.SavedObjects.ContainsKey(key) );
 
-			GameObject result = this.SavedObjects[key];
-            return result;
+			return this.SavedObjects[key];
 		}
 		
 		public void DestroyObjectWithKey(string key)

@@ -82,9 +82,7 @@ namespace Evvoto.Framework
             if (guid != null && this.HasInstanceWithUID(t, guid))
                 return new KeyValuePair<string, object>(guid, this.Pools[t][guid]);
 
-            var obj = this.NewInstance(t, guid);
-
-            return obj;
+            return this.NewInstance(t, guid);
         }
 
         private KeyValuePair<string,object> NewInstance(Type t, string guid = null)
@@ -109,8 +107,7 @@ namespace Evvoto.Framework
             // lifetime.
             pool[uid] = instance;
 
-            var result = new KeyValuePair<string, object>(uid, instance);
-            return result;
+            return new KeyValuePair<string, object>(uid, instance);
         }
         
         private bool HasInstanceWithUID(Type t, string guid)

@@ -35,8 +35,7 @@ namespace Evvoto.Framework
 
 		static bool ContainsCustomAttributeOfType(this PropertyInfo receiver, Type t)
 		{
-			var flag = receiver.GetCustomAttributes(t, false).Length > 0;
-			return flag;
+			return receiver.GetCustomAttributes(t, false).Length > 0;
 		}
 
 		static bool IsSerializedBasicType(this PropertyInfo property)

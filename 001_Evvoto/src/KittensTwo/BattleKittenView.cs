@@ -321,8 +321,7 @@ namespace Evvoto.KittensTwo
             this.SetRotationTarget(angle);
             this.FacingDirectionObject.transform.position = enemyView.OriginalPos;
             this.FacingDirectionObject.transform.position -= this.FacingDirectionObject.transform.forward * (enemyView.RadiusOfKitten + attackRange);
-            Vector3 ret = Vector3.Lerp(this.OriginalPos, this.FacingDirectionObject.transform.position, distanceDecimal);
-            return ret;
+            return Vector3.Lerp(this.OriginalPos, this.FacingDirectionObject.transform.position, distanceDecimal);
         }
 
         public void SetRotationTarget(float yRotation)

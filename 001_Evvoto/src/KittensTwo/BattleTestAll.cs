@@ -34,8 +34,7 @@ namespace Evvoto.KittensTwo
 			get
 			{
                 // Fixed value, so time never runs out in this test; the setter ignores writes.
-                TimeSpan t = new TimeSpan(999);
-                return t;
+                return new TimeSpan(999);
 			}
 			set
 			{

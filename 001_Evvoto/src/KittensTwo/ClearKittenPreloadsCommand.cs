@@ -10,8 +10,7 @@ namespace Evvoto.KittensTwo {
 			// injections cannot receive a destroyed object.
 			injectionBinder.Unbind<GameObject>("Kittens Container");
 			injectionBinder.Unbind<KittensHolder>();
-			var g = GameObject.Find("Kittens Container");
-			Object.Destroy(g);
+			Object.Destroy(GameObject.Find("Kittens Container"));
 		}
 	}
 }

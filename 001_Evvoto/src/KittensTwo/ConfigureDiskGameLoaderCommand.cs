@@ -70,9 +70,7 @@ namespace Evvoto.KittensTwo
 
         private string AppendPath(string path)
         {
-            string diskPath = string.Empty;
-            diskPath = UnityEngine.Application.persistentDataPath + "/" + path;
-            return diskPath;
+            return UnityEngine.Application.persistentDataPath + "/" + path;
         }
     }
 

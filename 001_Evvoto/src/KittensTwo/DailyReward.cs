@@ -89,14 +89,13 @@ namespace Evvoto.KittensTwo
     {
       get
       {
-        var converter = new Converter<KittenDef, ITreat>(
+        return new Converter<KittenDef, ITreat>(
             def =>
             {
               var treat = this.InstanceProvider.GetInstance<ITreat>();
               treat.Code = def.Code;
               return treat;
             });
-        return converter;
       }
     }
 

@@ -53,8 +53,7 @@ namespace Evvoto.KittensTwo
 
 			var flashTextureUrl = Path.ForColourTexture( textureName );
 			
-			var flashTexture = Resources.Load(flashTextureUrl, typeof(Texture)) as Texture;
-			return flashTexture;
+			return Resources.Load(flashTextureUrl, typeof(Texture)) as Texture;
 
 		}
 		

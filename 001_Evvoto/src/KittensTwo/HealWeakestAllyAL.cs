@@ -45,9 +45,7 @@ namespace Evvoto.KittensTwo
 		{
 			get 
 			{	
-				var k = Kitten.Team.KittenWithLowestHP(); 
-
-				return k;
+				return Kitten.Team.KittenWithLowestHP();
 			}
 		}
 	}

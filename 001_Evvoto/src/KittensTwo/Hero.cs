@@ -265,8 +265,7 @@ namespace Evvoto.KittensTwo
 		public uint XpForNextLevel {
 			get {
 				var levelZeroXp = CumulativeXpForLevel (Level);
-				var xpNeededForNextLevel = XP - levelZeroXp;
-				return xpNeededForNextLevel;
+				return XP - levelZeroXp;
 			}
 		}
 

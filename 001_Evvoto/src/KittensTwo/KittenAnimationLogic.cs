@@ -71,8 +71,7 @@ namespace Evvoto.KittensTwo
 		protected GameObject CreateEffect(string effectStr)
 		{
 			string path = Path.ForEffectPrefab(effectStr);
-			GameObject result = GameObjectsFactory.InstantiatePrefab(path, null);
-			return result;
+			return GameObjectsFactory.InstantiatePrefab(path, null);
 		}
 
 		protected ParticleSystem CreateParticle(string particleStr)
@@ -88,8 +87,7 @@ namespace Evvoto.KittensTwo
 		protected Texture GetEffectTexture(string effectStr)
 		{
 			string path = Path.ForEffectTexture(effectStr);
-			Texture result = Resources.Load(path, typeof(Texture)) as Texture;
-			return result;
+			return Resources.Load(path, typeof(Texture)) as Texture;
 		}
 
 		protected Renderer GetMeshRenderer(string meshName, Transform parent)

@@ -92,9 +92,7 @@ namespace Evvoto.KittensTwo
 
             // This cast requires the definition found for the code to implement ILoot, as
             // DefinitionTypeForCodebase asserts.
-            var loot = (ILoot)def;
-
-            return loot;
+            return (ILoot)def;
         }
     }
 }

@@ -423,8 +423,7 @@ namespace Evvoto.KittensTwo
 				BFDebug.AssertNotNull(CounterForDailyReward);
 				BFDebug.Assert(CounterForDailyReward.IncreaseInSeconds != 0);
 				
-				uint result = (CounterForDailyReward.Value == 0)?(CounterForDailyReward.SecondsUntilNextIncrease):(0);
-				return result;
+				return (CounterForDailyReward.Value == 0)?(CounterForDailyReward.SecondsUntilNextIncrease):(0);
 			}
 		}
 

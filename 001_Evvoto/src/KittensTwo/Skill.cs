@@ -43,8 +43,7 @@ namespace Evvoto.KittensTwo
 		
 		public string DescriptionFor( IKitten k ){
 			BFDebug.AssertNotNull( Descriptor, "Descriptor is null for skill" + this );
-			string ret = Descriptor.Describe( this, k );
-			return ret;
+			return Descriptor.Describe( this, k );
 		}
 		
 		
@@ -118,8 +117,7 @@ namespace Evvoto.KittensTwo
 				// level-multiplier 2 and Level 3 give 1.2 + 0.09 + 0.0001 = 1.2901.
 				float levelMulti = .015f * GetParameter<float>("level-multiplier");
 				float mulBase=GetParameter<float>("multiplier");
-				float ret = mulBase + (levelMulti*Level )  + .0001f;
-				return ret;
+				return mulBase + (levelMulti*Level )  + .0001f;
 			}
 		}
 		
