@@ -332,7 +332,7 @@ namespace Evvoto.KittensTwo
             ConvertedKittens.Remove(kitten);
 
             // The treat count in the converted text is the fixed value 7 for every kitten.
-            string convertedTo = string.Format(Language.Get("ConvertedToTreatsFormat"), 7u);
+            string convertedTo = string.Format(Language.Get("ConvertedToTreatsFormat"), Constants.Kitten.KittenToTreats);
             ConvertedLabel.Text = convertedTo;
             ConvertedLabel.Visible = true;
 			

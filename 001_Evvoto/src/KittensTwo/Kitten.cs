@@ -201,7 +201,7 @@ namespace Evvoto.KittensTwo
         {
             get
             {
-                return ((1f + 0.05f * EvolutionLevel) * (1f + 0.02f * PromotionLevel) * Level);
+                return ((1f + Constants.Kitten.EvolutionPower * EvolutionLevel) * (1f + Constants.Kitten.PromotionPower * PromotionLevel) * Level);
             }
         }
 
@@ -220,9 +220,9 @@ namespace Evvoto.KittensTwo
             }
 
             uint previousLevel = level - 1;
-            uint xp = previousLevel * 100;
+            uint xp = previousLevel * Constants.Kitten.BaseExperienceReq;
             previousLevel--;
-            xp += (uint)(50 * (previousLevel * (previousLevel + 1)) / 2);
+            xp += Constants.Kitten.IncExperienceReq * (previousLevel * (previousLevel + 1)) / 2;
             return xp;
         }
 
@@ -263,7 +263,7 @@ namespace Evvoto.KittensTwo
 			{
                 // Evolution runs from 1 to 6; TreatsForNextEvolution and the frame/colour switches
                 // cover exactly these values.
-                return EvolutionLevel < 6;
+                return EvolutionLevel < Constants.Kitten.MaxEvolutionLevel;
 			}
 		}
         
@@ -271,7 +271,7 @@ namespace Evvoto.KittensTwo
 		{
 			get
 			{
-				return PromotionLevel < 15;
+				return PromotionLevel < Constants.Kitten.MaxPromotionLevel;
 			}
 		}
 
@@ -299,15 +299,15 @@ namespace Evvoto.KittensTwo
                 switch (EvolutionLevel)
                 {
                     case 1:
-                        return 20;
+                        return Constants.Kitten.EvolutionUncommonCost;
                     case 2:
-                        return 30;
+                        return Constants.Kitten.EvolutionRareCost;
                     case 3:
-                        return 50;
+                        return Constants.Kitten.EvolutionEpicCost;
                     case 4:
-                        return 100;
+                        return Constants.Kitten.EvolutionLegendaryCost;
                     case 5:
-                        return 150;
+                        return Constants.Kitten.EvolutionMythicalCost;
                     default:
                         return 0;
                 }
@@ -339,7 +339,7 @@ namespace Evvoto.KittensTwo
                 if (_CurrentPromotionDef == null || _CurrentPromotionDef.Level != PromotionLevel)
                 {
                     BFDebug.Assert(PromotionLevel != 0);
-                    BFDebug.Assert(PromotionLevel <= 15);
+                    BFDebug.Assert(PromotionLevel <= Constants.Kitten.MaxPromotionLevel);
                     var defs = Container.AllDefinitions<PromotionDef>();
                     PromotionDef incomingPromotion = defs.Find(p => p.KittenCode == this.Code && p.Level == PromotionLevel);
                     _CurrentPromotionDef = incomingPromotion;
@@ -359,7 +359,7 @@ namespace Evvoto.KittensTwo
             {
                 // Width of the current level in XP: level 1 is 100, level 2 is 150, which is the
                 // step the Level loop subtracts for that level.
-                return 100 + ((Level - 1) * 50);
+                return Constants.Kitten.BaseExperienceReq + ((Level - 1) * Constants.Kitten.IncExperienceReq);
             }
         }
 
@@ -438,7 +438,7 @@ namespace Evvoto.KittensTwo
             {
                 // Example: definition Fortitude 10 with scaled Fortitude 116 gives 600 + 928 =
                 // 1528 before armour.
-                uint baseValue = (uint)(60f * Definition.Fortitude + 8 * Fortitude);
+                uint baseValue = (uint)(Constants.Kitten.BaseHP * Definition.Fortitude + Constants.Kitten.IncHP * Fortitude);
                 IStat stat = StatFilteredWithArmors(StatType.HitPoints, baseValue);
                 return stat.Value;
             }
@@ -448,7 +448,7 @@ namespace Evvoto.KittensTwo
         {
             get
             {
-                uint defaultAttack = (uint)(20f * Definition.Strength + .8f * Strength);
+                uint defaultAttack = (uint)(Constants.Kitten.BaseDamage * Definition.Strength + Constants.Kitten.IncDamage * Strength);
                 IStat stat = StatFilteredWithArmors(StatType.PhysicalAttack, defaultAttack);
                 return stat.Value;
             }
@@ -458,7 +458,7 @@ namespace Evvoto.KittensTwo
         {
             get
             {
-                uint defaultAttack = (uint)(20f * Definition.Intellect + .8f * Intellect);
+                uint defaultAttack = (uint)(Constants.Kitten.BaseDamage * Definition.Intellect + Constants.Kitten.IncDamage * Intellect);
                 IStat stat = StatFilteredWithArmors(StatType.MagicalAttack, defaultAttack);
                 return stat.Value;
             }
@@ -498,7 +498,7 @@ namespace Evvoto.KittensTwo
         {
             get
             {
-                uint defaultValue = 150; // 150%
+                uint defaultValue = Constants.Kitten.CriticalDamage; // 150%
                 // Filtered under the CriticalDamage stat type, so only armour that modifies
                 // critical damage alters this value.
                 IStat stat = StatFilteredWithArmors(StatType.CriticalDamage, defaultValue);
@@ -622,7 +622,7 @@ namespace Evvoto.KittensTwo
         {
             get
             {
-                float levelMultiplier = 0.015f * UltimateAttackSkill.GetParameter<float>("level-multiplier");
+                float levelMultiplier = Constants.SkillEffectParameters.SkillConst * UltimateAttackSkill.GetParameter<float>("level-multiplier");
                 float multiplier = UltimateAttackSkill.GetParameter<float>("multiplier");
                 // The 0.0001 nudge keeps float results such as 1.2 from landing just under a
                 // boundary when later truncated.
@@ -646,7 +646,7 @@ namespace Evvoto.KittensTwo
         {
             get
             {
-                float levelMultiplier = 0.015f * SecondaryAttackSkill.GetParameter<float>("level-multiplier");
+                float levelMultiplier = Constants.SkillEffectParameters.SkillConst * SecondaryAttackSkill.GetParameter<float>("level-multiplier");
                 float multiplier = SecondaryAttackSkill.GetParameter<float>("multiplier");
                 return SecondaryAttackSkill.Level * levelMultiplier + multiplier + 0.0001f;
             }
@@ -682,7 +682,7 @@ namespace Evvoto.KittensTwo
             get
             {
                 // (p * (p - 1) / 2) * 100 + 100
-                return PromotionLevel * (PromotionLevel - 1) / 2 * 100 + 100;
+                return PromotionLevel * (PromotionLevel - 1) / 2 * Constants.Kitten.RaisePromotionIncCost + Constants.Kitten.RaisePromotionBaseCost;
             }
         }
 
@@ -692,7 +692,7 @@ namespace Evvoto.KittensTwo
             {
                 // Doubles per evolution level: 300, 600, 1200, ...; the tiny addend prevents
                 // truncating a value like 599.99 down.
-                return (uint)(300f * (Mathf.Pow(2, (float)(EvolutionLevel - 1)) + 0.00000001f));
+                return (uint)(Constants.Kitten.UpgradeRarityIncCost * (Mathf.Pow(2, (float)(EvolutionLevel - 1)) + 0.00000001f));
             }
         }
 

@@ -174,7 +174,7 @@ namespace Evvoto.KittensTwo {
         /// </summary>
         public UInt32 CoinsForUnlock {
             get {
-                return (UInt32)(((Mathf.Pow(2f, (Rarity - 1))) + 0.00000001f) * 300) + 200;
+                return (UInt32)(((Mathf.Pow(2f, (Rarity - 1))) + 0.00000001f) * 300) + Constants.Kitten.UnlockBaseCost;
             }
         }
 

@@ -187,11 +187,11 @@ namespace Evvoto.KittensTwo {
 
 		private bool CanUpgradeEvolutionOfKitten(IKitten kitten) {
 			// Evolution caps at level 6 and promotion at level 15.
-			return (kitten.EvolutionLevel < 6) && (Inventory.NumberOfTreatsForKitten(kitten.Definition) >= kitten.TreatsForNextEvolution);
+			return (kitten.EvolutionLevel < Constants.Kitten.MaxEvolutionLevel) && (Inventory.NumberOfTreatsForKitten(kitten.Definition) >= kitten.TreatsForNextEvolution);
 		}
 
 		private bool CanUpgradePromotionOfKitten(IKitten kitten) {
-			return (kitten.PromotionLevel < 15) && (kitten.HasArmorsNecessaryForPromotionUpgrade || MissingArmorsOnInventoryFor(kitten));
+			return (kitten.PromotionLevel < Constants.Kitten.MaxPromotionLevel) && (kitten.HasArmorsNecessaryForPromotionUpgrade || MissingArmorsOnInventoryFor(kitten));
 		}
 
 		/// <summary>

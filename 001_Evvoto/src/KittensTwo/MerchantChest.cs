@@ -105,7 +105,7 @@ namespace Evvoto.KittensTwo
 				else
 				{
 					// The Kittens that can't be added to the User, must be converted into treats.
-					Inventory.AddTreatsForKitten(k.Definition, 7);
+					Inventory.AddTreatsForKitten(k.Definition, Constants.Kitten.KittenToTreats);
 					KittensConvertedToTreats.Add( k );
 
 				}

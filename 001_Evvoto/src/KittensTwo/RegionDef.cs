@@ -100,7 +100,7 @@ namespace Evvoto.KittensTwo
 				foreach( LocationDef location in locations ) {
 					if( (result == null ||	location.Code <= result.Code ) ) {
 						List<UInt32> drops = location.RewardDef.Drops;
-						if( drops.Exists( code => code > 110000 && code < 120000 ) ) {
+						if( drops.Exists( code => code > Constants.Kitten.TreatCodeStart && code < Constants.Kitten.TreatCodeEnd ) ) {
 							result = location;
 						}
 					}
