@@ -125,7 +125,7 @@ namespace Evvoto.KittensTwo
 				{
 					return 0;
 				}
-				return SkillPointsCounter.SecondsUntilNextIncrease + (MaxSkillPoints - SkillPoints - 1) * 240;
+				return SkillPointsCounter.SecondsUntilNextIncrease + (MaxSkillPoints - SkillPoints - 1) * Constants.Hero.SecondsToRegenerateSkillPoints;
 			}
 		}
 		public void ConfigureEnergy (uint max, uint secondsToIncrease){
@@ -163,7 +163,7 @@ namespace Evvoto.KittensTwo
 				}
 				// Uses a fixed 180 seconds per point. Example: max 10, energy 7, next in 60s gives
 				// 60 + 2*180 = 420.
-				return EnergyCounter.SecondsUntilNextIncrease + (MaxEnergy - Energy - 1) * 180;
+				return EnergyCounter.SecondsUntilNextIncrease + (MaxEnergy - Energy - 1) * Constants.Hero.SecondsToRegenerateEnergy;
 			}
 		}
 
@@ -255,7 +255,7 @@ namespace Evvoto.KittensTwo
 		/// </summary>
 		public uint XpNeededForNextLevel {
 			get {
-				return ((uint)((50u + (Level - 1u) * 125u)));
+				return Constants.Hero.BaseExperienceReq + (Level - 1u) * Constants.Hero.IncExperienceReq;
 			}
 		}
 
@@ -284,7 +284,7 @@ namespace Evvoto.KittensTwo
 			var xp = 0u;
 			var levelToCalculate = level - 1u; //Not using the level itself
 			do {
-				xp +=  (50u + (levelToCalculate - 1u) * 125);
+				xp +=  (Constants.Hero.BaseExperienceReq + (levelToCalculate - 1u) * Constants.Hero.IncExperienceReq);
 				levelToCalculate--;
 			} while( levelToCalculate > 0);
 
@@ -301,7 +301,7 @@ namespace Evvoto.KittensTwo
 				// after it. Example: 60 XP leaves 10 after level 1's cost of 50, then -165, so lvl
 				// ends at 3 and returns 2.
 				do {
-					xp = xp - ((int)(50 + (lvl - 1u) * 125));
+					xp = xp - ((int)(Constants.Hero.BaseExperienceReq + (lvl - 1u) * Constants.Hero.IncExperienceReq));
 					lvl++;
 				} while(xp >= 0);
 
@@ -322,11 +322,11 @@ namespace Evvoto.KittensTwo
 
 			// XP stops growing once level 30 is reached; a single large gain can overshoot, so it
 			// is clamped back to level 30.
-			if(Level < 30)
+			if(Level < Constants.Hero.MaxLevel)
 			{
 				XP += ammount;
 			}
-			if(Level > 30)
+			if(Level > Constants.Hero.MaxLevel)
 			{
 				Level = 30;
 			}

@@ -40,7 +40,7 @@ namespace Evvoto.KittensTwo
 		public void Confirm()
 		{
 			Bank.SpendCatnip((uint)ImportedConstants.ValueAt("SkillPointsRefillCost"));
-			Hero.SkillPoints = 10;
+			Hero.SkillPoints = Constants.Hero.MaxSkillPoints;
 			this.Close();
 		}
 
