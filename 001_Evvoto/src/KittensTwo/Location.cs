@@ -12,10 +12,10 @@ namespace Evvoto.KittensTwo
         public Location(ITimedCounter counter)
         {
             BFDebug.AssertNotNull(counter);
-            ChancesLeft = 3;
+            ChancesLeft = Constants.Location.MaxChances;
             CooldownCounter = counter;
             // One increase per 20 * 60 * 60 = 72000 seconds.
-            CooldownCounter.Configure(1, 20*60*60);
+            CooldownCounter.Configure(1, Constants.Location.SecondsToPlayLocationAgain);
         }
 
         #region Serializable Properties
@@ -39,7 +39,7 @@ namespace Evvoto.KittensTwo
             BFDebug.Assert(ChancesLeft != 0);
             // The cooldown starts from the first spent chance, not the last, so later attempts do
             // not extend it.
-            if (ChancesLeft == 3) //first time when the player starts a battle
+            if (ChancesLeft == Constants.Location.MaxChances) //first time when the player starts a battle
             {
                 CooldownCounter.Reset();
             }
@@ -50,7 +50,7 @@ namespace Evvoto.KittensTwo
         {
             get
             {
-                return ChancesLeft == 3;
+                return ChancesLeft == Constants.Location.MaxChances;
             }
         }
 
@@ -62,7 +62,7 @@ namespace Evvoto.KittensTwo
         {
             BFDebug.Assert(!HasMaxChancesLeft);
             BFDebug.Assert(SecondsUntilChancesAreReset == 0);
-            ChancesLeft = 3;
+            ChancesLeft = Constants.Location.MaxChances;
         }
 
         public uint SecondsUntilChancesAreReset
@@ -71,7 +71,7 @@ namespace Evvoto.KittensTwo
             {
                 // With all chances left there is nothing to wait for, so the counter's value is
                 // ignored and 0 is returned.
-                if (ChancesLeft < 3)
+                if (ChancesLeft < Constants.Location.MaxChances)
                 {
                     return CooldownCounter.SecondsUntilNextIncrease;
                 }

@@ -161,7 +161,7 @@ namespace Evvoto.KittensTwo
                     Star3.Visible = Location.Stars >= 3u;
 
                     ChancesLabel.Visible = true;
-                    ChancesLabel.Text = string.Format(Language.Get("location.chances.left"), Location.ChancesLeft, 3u);
+                    ChancesLabel.Text = string.Format(Language.Get("location.chances.left"), Location.ChancesLeft, Constants.Location.MaxChances);
                 }
                 else
                 {

@@ -72,9 +72,9 @@ namespace Evvoto.KittensTwo {
         public UInt32 XPWon {
             get {
 				if( RequiredLevel == 1) {
-					return 100;
+					return Constants.Missions.BaseKittenXPGain;
 				}
-                return (UInt32)(100 + (5 * RequiredLevel));
+                return (UInt32)(Constants.Missions.BaseKittenXPGain + (Constants.Missions.IncKittenXPGain * RequiredLevel));
             }
         }
 

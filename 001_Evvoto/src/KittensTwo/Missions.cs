@@ -17,7 +17,7 @@ namespace Evvoto.KittensTwo
 			CounterForRestock = counter;
 			InProgresssMissions = new List<IMission>();
 			// 43200 seconds is a 12-hour rotation.
-			ConfigureSecondsToRestock(43200);
+			ConfigureSecondsToRestock(Constants.Missions.MissionsRenewTime);
 		}
 		#region Injectable dependencies
 		
@@ -144,7 +144,7 @@ namespace Evvoto.KittensTwo
 
 			// Picks without replacement from the missions the hero's level allows, so fewer than
 			// eight appear if fewer qualify.
-			for( int i = 0; i < 8 && missions.Count > 0; ++i)
+			for( int i = 0; i < Constants.Missions.MaxAvailableMissions && missions.Count > 0; ++i)
 			{
 				MissionDef randomized = missions[UnityEngine.Random.Range(0, missions.Count)];
 				missions.Remove(randomized);

@@ -85,8 +85,8 @@ namespace Evvoto.KittensTwo
             InProgressBtn.ReloadWithName("bk_button_tan_gradient");
             
             // At most 3 missions can run at once; the limit is written here and in Reload.
-            ActiveMissionsLabel.text = Missions.InProgresssMissions.Count + "/" + 3u + " " + Language.Get("Missions");
-            this.MaxReachedImg.gameObject.SetActive(Missions.InProgresssMissions.Count >= 3u);
+            ActiveMissionsLabel.text = Missions.InProgresssMissions.Count + "/" + Constants.Missions.MaxActiveMissions + " " + Language.Get("Missions");
+            this.MaxReachedImg.gameObject.SetActive(Missions.InProgresssMissions.Count >= Constants.Missions.MaxActiveMissions);
         }
 
         public void FilterInProgress()
@@ -112,11 +112,11 @@ namespace Evvoto.KittensTwo
         {
             TableView.ReloadData();
 
-            ActiveMissionsLabel.text = Missions.InProgresssMissions.Count + "/" + 3u + " " + Language.Get("Missions");
+            ActiveMissionsLabel.text = Missions.InProgresssMissions.Count + "/" + Constants.Missions.MaxActiveMissions + " " + Language.Get("Missions");
 
             // The max-reached marker belongs only to the available tab; FilterInProgress hides it.
             if(this.ShowingAvailable)
-                this.MaxReachedImg.gameObject.SetActive(Missions.InProgresssMissions.Count >= 3u);
+                this.MaxReachedImg.gameObject.SetActive(Missions.InProgresssMissions.Count >= Constants.Missions.MaxActiveMissions);
         }
 
         public int GetNumberOfRowsForTableView(TableView tableView)
