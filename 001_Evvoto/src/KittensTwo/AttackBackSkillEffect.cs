@@ -14,7 +14,7 @@ namespace Evvoto.KittensTwo
 			BFDebug.Assert(kitten.PassiveSkill.HasParameter("multiplier"));
 			BFDebug.Assert(kitten.PassiveSkill.HasParameter("level-multiplier"));
 			// A multiplier of 0.5 and level-multiplier 1 at level 10 give 0.5 + 0.15 = 0.65.
-			this.Percentage = this.Skill.GetParameter<float>("multiplier") + this.Skill.GetParameter<float>("level-multiplier") * 0.015f * this.Skill.Level;
+			this.Percentage = this.Skill.GetParameter<float>("multiplier") + this.Skill.GetParameter<float>("level-multiplier") * Constants.SkillEffectParameters.SkillConst * this.Skill.Level;
 			this.BattleKitten.SignalReceivedAttack.AddListener(this.OnKittenReceivedAttack);
 		}
 

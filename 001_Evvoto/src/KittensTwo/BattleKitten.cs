@@ -366,7 +366,7 @@ namespace Evvoto.KittensTwo
             {
                 // A basic attack restarts the cooldown at 10 ticks of UpdateTime before the next
                 // normal turn.
-                AttackCooldown = 10;
+                AttackCooldown = Constants.Kitten.AttackCooldown;
                 BasicAttack();
             }
         }

@@ -510,7 +510,7 @@ namespace Evvoto.KittensTwo
 
             // Each wave moves the fight 50 units further along z, and the camera follows after
             // 0.75 s.
-            BattleCentre += Vector3.forward * 50;
+            BattleCentre += Vector3.forward * Constants.Battle.DistanceToNextWave;
             WaveNumber++;
             // The camera move finishes before the new team spawns, and the finished-intro signal
             // is sent only after spawning.

@@ -20,7 +20,7 @@ namespace Evvoto.KittensTwo
         public override void Redraw()
         {
             Transform tForLocalHudView = base.gameObject.transform;
-            tForLocalHudView.localPosition = new Vector3(tForLocalHudView.localPosition.x, 50, 0);
+            tForLocalHudView.localPosition = new Vector3(tForLocalHudView.localPosition.x, Constants.KittenHud.EnemyStartYPos, 0);
             HitPointsPB.NonAnimatedCurrentProgress = 1;
 
             LeanTween.moveLocalY(base.gameObject, 0, .5f).setEase(LeanTweenType.easeOutBounce);

@@ -16,7 +16,7 @@ namespace Evvoto.KittensTwo
 			float chance = Random.value;
 
 			// 15% chance of two hearts, else one, so at least one always drops.
-			if (chance < 0.15f)
+			if (chance < Constants.Battle.ChanceToSpawn2Hearts)
 			{
 				hearts = 2;
 			}

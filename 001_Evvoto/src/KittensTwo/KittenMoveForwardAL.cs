@@ -34,7 +34,7 @@ namespace Evvoto.KittensTwo
 		/// </summary>
 		void SetNextWavePosition()
 		{
-			float distanceToMoveFwd = 50.0f;
+			float distanceToMoveFwd = Constants.Battle.DistanceToNextWave;
 			KittenView.SetRotationTarget(KittenView.OriginalRot);
 			Vector3 originalPosition = KittenView.OriginalPos + KittenView.FacingDirection * distanceToMoveFwd;
 			KittenView.EnemyCentre += KittenView.FacingDirection * distanceToMoveFwd;

@@ -18,7 +18,7 @@ namespace Evvoto.KittensTwo
 
       // Each level adds 0.015 times "level-multiplier". For example, multiplier 0.1,
       // level-multiplier 1 and level 2 give 0.13.
-      this.Percentage = this.Skill.GetParameter<float>("multiplier") + this.Skill.GetParameter<float>("level-multiplier") * 0.015f * this.Skill.Level;
+      this.Percentage = this.Skill.GetParameter<float>("multiplier") + this.Skill.GetParameter<float>("level-multiplier") * Constants.SkillEffectParameters.SkillConst * this.Skill.Level;
       this.BattleKitten.SignalDidDamage.AddListener(this.OnKittenPerformedAttack);
       // With "attack-type" set, the attack signals arm the flag before damage is reported. Without
       // it, the flag is always true and every damage event heals.

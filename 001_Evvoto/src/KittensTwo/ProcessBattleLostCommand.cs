@@ -18,7 +18,7 @@ namespace Evvoto.KittensTwo
 		public override void Execute()
 		{
 			// A loss always costs exactly one energy, whatever the location's energy cost.
-			Hero.UseEnergy(+1);
+			Hero.UseEnergy(Constants.Battle.BattleLostEnergyCost);
 
 			AnalyticsHub.NewEvent("CompleteNode", new Dictionary<string, object>
 			{

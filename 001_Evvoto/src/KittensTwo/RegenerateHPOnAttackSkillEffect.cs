@@ -20,7 +20,7 @@ namespace Evvoto.KittensTwo
 
       // This uses the same scaling as the leech effect: multiplier plus 0.015 × level-multiplier ×
       // level.
-      this.Percentage = this.Skill.GetParameter<float>("multiplier") + this.Skill.GetParameter<float>("level-multiplier") * 0.015f * this.Skill.Level;
+      this.Percentage = this.Skill.GetParameter<float>("multiplier") + this.Skill.GetParameter<float>("level-multiplier") * Constants.SkillEffectParameters.SkillConst * this.Skill.Level;
       this.BattleKitten.SignalPerformedBasicAttack.AddListener(this.OnKittenPerformedAttack);
       this.BattleKitten.SignalPerformedSpecialAttack.AddListener(this.OnKittenPerformedAttack);
       this.BattleKitten.SignalPerformedUltimateAttack.AddListener(this.OnKittenPerformedAttack);

@@ -115,7 +115,7 @@ namespace Evvoto.KittensTwo
 				BFDebug.Assert( HasParameter("level-multiplier") );
 				// Each level adds 1.5% of level-multiplier. For example, multiplier 1.2,
 				// level-multiplier 2 and Level 3 give 1.2 + 0.09 + 0.0001 = 1.2901.
-				float levelMulti = .015f * GetParameter<float>("level-multiplier");
+				float levelMulti = Constants.SkillEffectParameters.SkillConst * GetParameter<float>("level-multiplier");
 				float mulBase=GetParameter<float>("multiplier");
 				return mulBase + (levelMulti*Level )  + .0001f;
 			}

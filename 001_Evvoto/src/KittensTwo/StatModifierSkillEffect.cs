@@ -18,7 +18,7 @@ namespace Evvoto.KittensTwo
       if (this.Skill.HasParameter("level-multiplier"))
       {
         // The 0.015 step per level is folded in here. Without the parameter, level adds nothing.
-        this.LevelMultiplier = 0.015f * this.Skill.GetParameter<float>("level-multiplier");
+        this.LevelMultiplier = Constants.SkillEffectParameters.SkillConst * this.Skill.GetParameter<float>("level-multiplier");
       }
 
       if (this.StatTypeName == null)

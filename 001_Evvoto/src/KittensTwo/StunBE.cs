@@ -16,7 +16,7 @@ namespace Evvoto.KittensTwo
         {
             base.UpdateTime ();
 
-            this.BattleKitten.AttackCooldown = 10;
+            this.BattleKitten.AttackCooldown = Constants.Kitten.AttackCooldown;
         }
 
 		public override string GetIconPrefabPath ()
