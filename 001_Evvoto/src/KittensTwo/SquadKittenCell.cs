@@ -93,18 +93,18 @@ namespace Evvoto.KittensTwo
 		private bool CanUpgradeEvolutionOfKitten(IKitten kitten)
 		{
 			// True below evolution level 6, so level 6 counts as the maximum.
-			var maxEvolutionLevel = kitten.EvolutionLevel < 6;
+			var isBelowMaxEvolution = kitten.EvolutionLevel < Constants.Kitten.MaxEvolutionLevel;
 			var hasTreats = !(Inventory.NumberOfTreatsForKitten(kitten.Definition) < kitten.TreatsForNextEvolution);
 
-			return maxEvolutionLevel && hasTreats;
+			return isBelowMaxEvolution && hasTreats;
 		}
 
 		private bool CanUpgradePromotionOfKitten(IKitten kitten)
 		{
 			// Promotion is offered only below level 15, matching the 15 rows of the ranks table.
-			var maxLevel = kitten.PromotionLevel < 15;
+			var isBelowMaxPromotion = kitten.PromotionLevel < Constants.Kitten.MaxPromotionLevel;
 
-			return maxLevel && (kitten.HasArmorsNecessaryForPromotionUpgrade || MissingArmorsOnInventoryFor(kitten));
+			return isBelowMaxPromotion && (kitten.HasArmorsNecessaryForPromotionUpgrade || MissingArmorsOnInventoryFor(kitten));
 		}
 
 		/// <summary>
@@ -192,7 +192,7 @@ namespace Evvoto.KittensTwo
 				}
 			}
 			
-			var notEnough = true;
+			var hasEnoughIngredients = true;
 			
 			var missingArmors = new List<ArmorDef>();
 
@@ -257,12 +257,12 @@ namespace Evvoto.KittensTwo
 				// A single ingredient short is enough to make the result false.
 				if (ingredientsMissing[def] > Inventory.NumberOfIngredients(def))
 				{
-					notEnough = false;
+					hasEnoughIngredients = false;
 					break;
 				}
 			}
 			
-			return notEnough;
+			return hasEnoughIngredients;
 		}
 	}
 }

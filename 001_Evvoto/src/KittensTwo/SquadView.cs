@@ -140,7 +140,7 @@ namespace Evvoto.KittensTwo
 		bool CanUpgradeEvolutionOfKitten(IKitten kitten)
 		{
 			return (Tutorials.HasFinishedTutorial(6, 1) &&
-				kitten.EvolutionLevel < 6 &&
+				kitten.EvolutionLevel < Constants.Kitten.MaxEvolutionLevel &&
 				Inventory.NumberOfTreatsForKitten(kitten.Definition) >= kitten.TreatsForNextEvolution);
 		}
 		
@@ -151,7 +151,7 @@ namespace Evvoto.KittensTwo
 		bool CanUpgradePromotionOfKitten(IKitten kitten)
 		{
 			return (Tutorials.HasFinishedTutorial(3, 4) &&
-				kitten.PromotionLevel < 15 &&
+				kitten.PromotionLevel < Constants.Kitten.MaxPromotionLevel &&
 				(kitten.HasArmorsNecessaryForPromotionUpgrade || MissingArmorsOnInventoryFor(kitten)));
 		}
 		
@@ -167,17 +167,17 @@ namespace Evvoto.KittensTwo
 			IArmor equiped3 = kitten.ArmorAt(2);
 			IArmor equiped4 = kitten.ArmorAt(3);
 			IArmor equiped5 = kitten.ArmorAt(4);
-			ArmorDef missing1 = kitten.CurrentPromotionDef.Armor1Def;
-			ArmorDef missing2 = kitten.CurrentPromotionDef.Armor2Def;
-			ArmorDef missing3 = kitten.CurrentPromotionDef.Armor3Def;
-			ArmorDef missing4 = kitten.CurrentPromotionDef.Armor4Def;
-			ArmorDef missing5 = kitten.CurrentPromotionDef.Armor5Def;
+			ArmorDef requiredArmor1 = kitten.CurrentPromotionDef.Armor1Def;
+			ArmorDef requiredArmor2 = kitten.CurrentPromotionDef.Armor2Def;
+			ArmorDef requiredArmor3 = kitten.CurrentPromotionDef.Armor3Def;
+			ArmorDef requiredArmor4 = kitten.CurrentPromotionDef.Armor4Def;
+			ArmorDef requiredArmor5 = kitten.CurrentPromotionDef.Armor5Def;
 			
-			if(missing1.RequiredLevel > kitten.Level 
-				|| missing2.RequiredLevel > kitten.Level 	
-				|| missing3.RequiredLevel > kitten.Level 
-				|| missing4.RequiredLevel > kitten.Level 
-				|| missing5.RequiredLevel > kitten.Level)
+			if(requiredArmor1.RequiredLevel > kitten.Level 
+				|| requiredArmor2.RequiredLevel > kitten.Level 	
+				|| requiredArmor3.RequiredLevel > kitten.Level 
+				|| requiredArmor4.RequiredLevel > kitten.Level 
+				|| requiredArmor5.RequiredLevel > kitten.Level)
 			{
 				return false;
 			}
@@ -185,21 +185,21 @@ namespace Evvoto.KittensTwo
 			// Counts how many of each armor definition the empty slots need, so two empty slots
 			// asking for the same armor count as 2.
 			Dictionary<ArmorDef, uint> armorsToCheck = new Dictionary<ArmorDef, uint>();
-			if(equiped1 == null) armorsToCheck[missing1] = 1;
+			if(equiped1 == null) armorsToCheck[requiredArmor1] = 1;
 			if(equiped2 == null)
-				if(armorsToCheck.ContainsKey(missing2)) armorsToCheck[missing2]++;
-				else armorsToCheck[missing2] = 1;
+				if(armorsToCheck.ContainsKey(requiredArmor2)) armorsToCheck[requiredArmor2]++;
+				else armorsToCheck[requiredArmor2] = 1;
 			if(equiped3 == null)
-				if(armorsToCheck.ContainsKey(missing3)) armorsToCheck[missing3]++;
-				else armorsToCheck[missing3] = 1;
+				if(armorsToCheck.ContainsKey(requiredArmor3)) armorsToCheck[requiredArmor3]++;
+				else armorsToCheck[requiredArmor3] = 1;
 			if(equiped4 == null)
-				if(armorsToCheck.ContainsKey(missing4)) armorsToCheck[missing4]++;
-				else armorsToCheck[missing4] = 1;
+				if(armorsToCheck.ContainsKey(requiredArmor4)) armorsToCheck[requiredArmor4]++;
+				else armorsToCheck[requiredArmor4] = 1;
 			if(equiped5 == null)
-				if(armorsToCheck.ContainsKey(missing5)) armorsToCheck[missing5]++;
-				else armorsToCheck[missing5] = 1;
+				if(armorsToCheck.ContainsKey(requiredArmor5)) armorsToCheck[requiredArmor5]++;
+				else armorsToCheck[requiredArmor5] = 1;
 			
-			bool hasMissingIngredients = true;
+			bool hasEnoughIngredients = true;
 			List<ArmorDef> missingArmors = new List<ArmorDef>();
 			foreach(ArmorDef armor in armorsToCheck.Keys)
 			{
@@ -248,12 +248,12 @@ namespace Evvoto.KittensTwo
 			{
 				if(ingredientsToCheck[ingredient] > Inventory.NumberOfIngredients(ingredient))
 				{
-					hasMissingIngredients = false;
+					hasEnoughIngredients = false;
 					break;
 				}
 			}
 			
-			return hasMissingIngredients;
+			return hasEnoughIngredients;
 		}
     	
         public void OnHeroUpdated()
@@ -411,7 +411,7 @@ namespace Evvoto.KittensTwo
 			
 			// 15 is the top rank and 6 the top rarity, matching the limits in the CanUpgrade
 			// checks.
-			if(k.PromotionLevel < 15)
+			if(k.PromotionLevel < Constants.Kitten.MaxPromotionLevel)
 			{
 				RaiseLabel.text = Language.Get("Raise");
 				RaiseLabel.alignment = TextAnchor.UpperCenter;
@@ -427,7 +427,7 @@ namespace Evvoto.KittensTwo
 				RaiseCostLabel.gameObject.SetActive(false);
 			}
 			
-			if(k.EvolutionLevel < 6)
+			if(k.EvolutionLevel < Constants.Kitten.MaxEvolutionLevel)
 			{
 				UpgradeLabel.text = Language.Get("Upgrade");
 				UpgradeLabel.alignment = TextAnchor.UpperCenter;

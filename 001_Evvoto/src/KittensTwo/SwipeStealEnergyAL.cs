@@ -17,9 +17,9 @@ namespace Evvoto.KittensTwo
 
 			// Find the kitten to steal from
 
-			var firstEnemy = Kitten.EnemyWithHighestEnergy;
+			var highestEnergyEnemy = Kitten.EnemyWithHighestEnergy;
 			// Overrides EnemyView after base.Run, so the energy is taken from this kitten.
-			EnemyView = ViewOfKitten(firstEnemy);
+			EnemyView = ViewOfKitten(highestEnergyEnemy);
 		}
 
 		protected override void PerformHit()

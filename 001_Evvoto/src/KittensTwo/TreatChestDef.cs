@@ -103,15 +103,15 @@ namespace Evvoto.KittensTwo
             {            
                 // The chance rises with the number of chests in the current region already opened
                 // without treats: 0 gives 33, 1 gives 66, 2 or more give 90.
-                uint dropRate = 33;
-                uint roommChestsWithoutTreats = World.CurrentRegion.ChestsOpenedWithoutTreats;
-                if (roommChestsWithoutTreats == 1)
+                uint dropRate = Constants.Kitten.TreatDropRateFirst;
+                uint regionChestsWithoutTreats = World.CurrentRegion.ChestsOpenedWithoutTreats;
+                if (regionChestsWithoutTreats == 1)
                 {
-                    dropRate = 66;
+                    dropRate = Constants.Kitten.TreatDropRateSecond;
                 }
-                else if (roommChestsWithoutTreats > 1)
+                else if (regionChestsWithoutTreats > 1)
                 {
-                    dropRate = 90;
+                    dropRate = Constants.Kitten.TreatDropRateThird;
                 }
                 
                 return dropRate;

@@ -24,13 +24,13 @@ namespace Evvoto.KittensTwo
             BFDebug.Assert(Kitten.HasEvolutionLevelsToUpgrade, "Cannot upgrade evolution of kitten["+Kitten.Code+"] level no levels to upgrade");
 
             uint treatsInInventory = Inventory.NumberOfTreatsForKitten(Kitten.Definition);
-            uint treatsToUnlock = Kitten.TreatsForNextEvolution;
-            BFDebug.Assert(treatsInInventory >= treatsToUnlock, "Cannot upgrade evolution of kitten["+Kitten.Code+"] treats "+ treatsInInventory + " needed treats "+treatsToUnlock);
+            uint treatsForEvolution = Kitten.TreatsForNextEvolution;
+            BFDebug.Assert(treatsInInventory >= treatsForEvolution, "Cannot upgrade evolution of kitten["+Kitten.Code+"] treats "+ treatsInInventory + " needed treats "+treatsForEvolution);
 
             if (Bank.Coins >= Kitten.UpgradeEvolutionCost)
             {
                 Bank.SpendCoins(Kitten.UpgradeEvolutionCost);
-                Inventory.RemoveTreatsForKitten(Kitten.Definition, treatsToUnlock);
+                Inventory.RemoveTreatsForKitten(Kitten.Definition, treatsForEvolution);
                 // Runs after the spend and the treat removal, so it sees the costs of the level
                 // being bought.
                 Kitten.UpgradeEvolution();

@@ -69,8 +69,8 @@ namespace Evvoto.KittensTwo
 			BFDebug.Assert( ( LastLocation == null ) || ( LastLocation.Code < location.Code) );
 			Locations.Add( location );
 			if( !HasUnlockedRegionWithCode( (uint)location.RegionCode ) ){
-				IRegion rDef = EntitiesFactory.CreateEntity<IRegion, RegionDef>( location.RegionDef );
-				AddRegion( rDef );
+				IRegion region = EntitiesFactory.CreateEntity<IRegion, RegionDef>( location.RegionDef );
+				AddRegion( region );
 			}
 			WorldUpdatedSignal.Dispatch();
 		}
