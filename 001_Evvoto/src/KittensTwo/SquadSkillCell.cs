@@ -81,7 +81,7 @@ namespace Evvoto.KittensTwo
 				PlusIcon.gameObject.SetActive(true);
 				
 				// Cost rises by 40 coins per level: level 0 costs 200 and level 5 costs 400.
-				uint cost = 200 + (Skill.Level * 40);
+				uint cost = Constants.Hero.SkillPointsUpgradeBaseCost + (Skill.Level * Constants.Hero.SkillPointsUpgradeIncCost);
 				CostText.text = cost.ToString();
 				UpgradeButton.IsEnabled = true;
 				// Green if the bank can afford it, red if not. The button stays enabled either

@@ -68,7 +68,7 @@ namespace Evvoto.KittensTwo
 		public bool IsFull{
 			get{
 				// Exactly four counts as full. A team with more than four reports false.
-				return ( ( BackKittens.Count + FrontKittens.Count ) == 4 );
+				return ( ( BackKittens.Count + FrontKittens.Count ) == Constants.Kitten.MaxKittensOnTeam );
 			}
 		}
 		

@@ -11,7 +11,7 @@ namespace Evvoto.KittensTwo
         public TimedBattleEffect(IBattleKitten kitten, uint timeout) : base(kitten)
 		{
 			// A timeout of 3 gives 30 ticks.
-			this.Timeout = (uint)timeout * 10;
+			this.Timeout = timeout * 10;
         }
 
         protected uint Timeout { get; set; }

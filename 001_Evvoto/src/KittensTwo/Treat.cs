@@ -50,8 +50,7 @@ namespace Evvoto.KittensTwo
 		public KittenDef Kitten{
 			get{
 				// Code is read as a kitten definition code, so a treat is looked up per kitten.
-				int kittenCode = Code;
-				return DefinitionsContainer.DefinitionWithCode<KittenDef>(kittenCode);
+				return DefinitionsContainer.DefinitionWithCode<KittenDef>(Code);
 			}
 		}
 

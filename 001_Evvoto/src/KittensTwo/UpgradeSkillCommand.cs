@@ -23,7 +23,7 @@ namespace Evvoto.KittensTwo
         public override void Execute()
         {
             // The cost grows by 40 coins per level, so level 0 costs 200 and level 5 costs 400.
-            uint coinsForUpgrade = 200 + Skill.Level * 40;
+            uint coinsForUpgrade = Constants.Hero.SkillPointsUpgradeBaseCost + Skill.Level * Constants.Hero.SkillPointsUpgradeIncCost;
 
             if (Skill.Level < Kitten.Level && Hero.SkillPoints > 0 && Bank.Coins >= coinsForUpgrade)
             {
