@@ -175,8 +175,8 @@ namespace Evvoto.KittensTwo
             
             IBattleKittenSkillEffect skillEffect = PassiveEffectsFactory.CreatePassiveSkillEffect(this);
             BFDebug.AssertNotNull(skillEffect);
-            // The passive skill effect is added before HP is set so TotalHitPoints, through other
-            // code, can include its filter.
+            // The passive skill effect is added before HP is set so TotalHitPoints includes its
+            // filter.
             AddEffect(skillEffect);
             
             HitPoints = TotalHitPoints;            
