@@ -50,8 +50,7 @@ namespace UnityEngine
             {
                 if (c.method == methodName)
                 {
-                    c.done = true;
-                    routines.Remove(c);
+                    StopCoroutine(c);
                 }
             }
         }
