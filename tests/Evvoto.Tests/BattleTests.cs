@@ -49,7 +49,7 @@ namespace Evvoto.Tests
             {
                 Game.Root<ITutorials>().FinishedTutorial(2, step);
             }
-            Game.Root<IHero>().AddXp(5000);
+            Game.Root<IHero>().AddXp(19000);
             Game.Root<IHero>().UnlockedKittens[0].Level = kittenLevel;
             Game.Root<IGameLoader>().SaveGame(Game.Root<IKTGameProgress>());
             Game.Start(10f);
@@ -136,7 +136,8 @@ namespace Evvoto.Tests
         [Fact]
         public void WonBattleOpensItsChestThenPaysItsRewardsAndUnlocksTheNextLocation()
         {
-            BattleFromTheMap(9).ToggleAuto();
+            // At level 15 the kitten wins whatever the dice; at level 9 it loses about one battle in 70.
+            BattleFromTheMap(15).ToggleAuto();
             // The battle begins at full hit points, the passive skill's included.
             Assert.All(Battle().PlayerTeam.Kittens, k => Assert.Equal(k.TotalHitPoints, k.HitPoints));
             IHero hero = Game.Root<IHero>();
