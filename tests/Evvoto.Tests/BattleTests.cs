@@ -136,7 +136,7 @@ namespace Evvoto.Tests
         [Fact]
         public void WonBattleOpensItsChestThenPaysItsRewardsAndUnlocksTheNextLocation()
         {
-            // At level 15 the kitten wins whatever the dice; at level 9 it loses about one battle in 70.
+            // At level 15 the kitten won all of 250 tries; at level 9 it lost about one battle in 70.
             BattleFromTheMap(15).ToggleAuto();
             // The battle begins at full hit points, the passive skill's included.
             Assert.All(Battle().PlayerTeam.Kittens, k => Assert.Equal(k.TotalHitPoints, k.HitPoints));
