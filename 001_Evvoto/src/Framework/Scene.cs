@@ -64,9 +64,10 @@ namespace Evvoto.Framework
 
 		public void Open ()
 		{
-			// Children are opened additively before the main level loads, and the top screen is
-			// re-enabled first.
+			// The main level loads first, so that the children opened additively after it are
+			// kept rather than replaced by it, and the top screen is re-enabled.
 			BFDebug.Assert(!IsOpen);
+			Application.LoadLevel(Name);
 			
 			foreach (IScene child in Children) 
 			{
@@ -74,7 +75,6 @@ namespace Evvoto.Framework
 			}
 			
 			ScreensNavigator.OpenAllInOrder();
-			Application.LoadLevel(Name);
 			IsOpen = true;
 		}
 

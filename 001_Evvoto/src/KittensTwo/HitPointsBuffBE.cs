@@ -36,10 +36,15 @@ namespace Evvoto.KittensTwo
 	public class HitPointsDeBuffBE : HitPointsBuffBE
 	{
         /// <summary>
-        /// Amount negated; Execute asserts against negative values.
+        /// Amount negated, so a positive amount lowers the total hit points and hits for it.
         /// </summary>
         public HitPointsDeBuffBE(IBattleKitten kitten, int ammount) : base(kitten, -ammount)
 		{
+		}
+
+		public override void Execute ()
+		{
+			this.BattleKitten.Hit((uint)-this.StatModifier);
 		}
 
 		public override string GetIconPrefabPath ()
